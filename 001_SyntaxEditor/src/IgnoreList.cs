@@ -1,0 +1,6 @@
+using System.Collections.Specialized;
+
+internal class IgnoreList
+{
+	internal StringCollection Items = new StringCollection();
+}

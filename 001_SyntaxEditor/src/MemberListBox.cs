@@ -1,0 +1,326 @@
+using QuaneniaSoftware.Drawing;
+using QuaneniaSoftware.SyntaxEditor;
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+internal class MemberListBox : ListBox
+{
+    // Fields
+    private ImageList _imageList;
+    private bool _selectedFromCode;
+    private bool _caseSensitive = true;
+    private EventHandler scrolled;
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddScrolled(EventHandler A_0)
+    {
+        this.scrolled = (EventHandler)Delegate.Combine(this.scrolled, A_0);
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveScrolled(EventHandler A_0)
+    {
+        this.scrolled = (EventHandler)Delegate.Remove(this.scrolled, A_0);
+    }
+
+    // Methods
+    public MemberListBox()
+    {
+        base.DrawMode = DrawMode.OwnerDrawFixed;
+        this.Font = SystemInformation.MenuFont;
+        this.ItemHeight = this.FontHeight + 2;
+    }
+
+    internal void SelectByPrefix(bool incremental, int visibleCount, string text)
+    {
+        int oldIndex = this.SelectedIndex;
+        bool wasFromCode = this.IsSelectingFromCode();
+        ListBox.ObjectCollection collection1 = base.Items;
+        if (incremental)
+        {
+            int length = text.Length;
+            if (length > 0)
+            {
+                int matchIndex = -1;
+                for (int index = 0; index < collection1.Count; index++)
+                {
+                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)collection1[index];
+                    string text1 = item.AutoCompletePreText ?? item.Text;
+                    if (string.Compare(text, 0, text1, 0, length, true) == 0)
+                    {
+                        if (matchIndex == -1)
+                        {
+                            matchIndex = index;
+                        }
+                        if (!this._caseSensitive)
+                        {
+                            break;
+                        }
+                        if (string.Compare(text, 0, text1, 0, length, false) == 0)
+                        {
+                            matchIndex = index;
+                            break;
+                        }
+                    }
+                    else if (matchIndex != -1)
+                    {
+                        break;
+                    }
+                }
+                if (matchIndex != -1)
+                {
+                    int num7 = Math.Min(base.Items.Count, visibleCount);
+                    base.TopIndex = Math.Max(0, matchIndex - (num7 / 2));
+                    this.SelectedIndex = matchIndex;
+                    if ((matchIndex != oldIndex) || wasFromCode)
+                    {
+                        this.Invalidate();
+                    }
+                    return;
+                }
+            }
+            while (text.Length > 0)
+            {
+                text = text.Substring(0, text.Length - 1);
+                length = text.Length;
+                for (int index = 0; index < collection1.Count; index++)
+                {
+                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)collection1[index];
+                    string text1 = item.AutoCompletePreText ?? item.Text;
+                    if (string.Compare(text, 0, text1, 0, length, true) == 0)
+                    {
+                        this.SelectIndexFromCode(index);
+                        if ((index != oldIndex) || !wasFromCode)
+                        {
+                            this.Invalidate();
+                        }
+                        return;
+                    }
+                }
+            }
+        }
+        else
+        {
+            int length = text.Length;
+            if (length > 0)
+            {
+                int matchIndex = base.FindString(text);
+                if (matchIndex != -1)
+                {
+                    if (this._caseSensitive)
+                    {
+                        for (int index = matchIndex; index < collection1.Count; index++)
+                        {
+                            string text1 = ((IntelliPromptMemberListItem)collection1[index]).Text;
+                            if (string.Compare(text, 0, text1, 0, length, true) != 0)
+                            {
+                                break;
+                            }
+                            if (string.Compare(text, 0, text1, 0, length, false) == 0)
+                            {
+                                matchIndex = index;
+                                break;
+                            }
+                        }
+                    }
+                    int num7 = Math.Min(base.Items.Count, visibleCount);
+                    base.TopIndex = Math.Max(0, matchIndex - (num7 / 2));
+                    this.SelectedIndex = matchIndex;
+                    if ((matchIndex != oldIndex) || wasFromCode)
+                    {
+                        this.Invalidate();
+                    }
+                    return;
+                }
+                while (text.Length > 0)
+                {
+                    text = text.Substring(0, text.Length - 1);
+                    int partialIndex = base.FindString(text);
+                    if (partialIndex != -1)
+                    {
+                        this.SelectIndexFromCode(partialIndex);
+                        if ((partialIndex != oldIndex) || !wasFromCode)
+                        {
+                            this.Invalidate();
+                        }
+                        return;
+                    }
+                }
+            }
+        }
+        this.SelectIndexFromCode(0);
+        if ((oldIndex != 0) || !wasFromCode)
+        {
+            this.Invalidate();
+        }
+    }
+
+    public bool IsCaseSensitive()
+    {
+        return this._caseSensitive;
+    }
+
+    public void SetCaseSensitive(bool A_0)
+    {
+        this._caseSensitive = A_0;
+    }
+
+    public int MeasureMaxItemWidth()
+    {
+        int width = 0;
+        Graphics graphics1 = base.CreateGraphics();
+        foreach (IntelliPromptMemberListItem item in base.Items)
+        {
+            width = Math.Max(width, (int)graphics1.MeasureString(item.Text, this.Font).Width);
+        }
+        graphics1.Dispose();
+        width += this.ItemHeight + 8;
+        return width;
+    }
+
+    public ImageList GetImages()
+    {
+        return this._imageList;
+    }
+
+    public void SetImages(ImageList A_0)
+    {
+        this._imageList = A_0;
+        if (this._imageList != null)
+        {
+            this.ItemHeight = Math.Max(this._imageList.ImageSize.Height, this.FontHeight + 2);
+        }
+    }
+
+    public int VisibleItemCount()
+    {
+        return (base.ClientSize.Height / this.ItemHeight);
+    }
+
+    protected override void OnClick(EventArgs e)
+    {
+        if (this._selectedFromCode)
+        {
+            this.SelectedIndex = this.SelectedIndex;
+            this.Invalidate();
+        }
+    }
+
+    protected override void OnDrawItem(DrawItemEventArgs G)
+    {
+        Graphics graphics1 = G.Graphics;
+        if (G.Index == -1)
+        {
+            graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+            return;
+        }
+        IntelliPromptMemberListItem item1 = (IntelliPromptMemberListItem)base.Items[G.Index];
+        bool flag1 = (G.State & DrawItemState.Selected) == DrawItemState.Selected;
+        if (flag1)
+        {
+            if (this._selectedFromCode)
+            {
+                graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+            }
+            else if (this._imageList == null)
+            {
+                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle(G.Bounds.Left + 1, G.Bounds.Top + 1, G.Bounds.Width - 2, G.Bounds.Height - 2));
+                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Width - 1, G.Bounds.Height - 1));
+            }
+            else
+            {
+                graphics1.FillRectangle(SystemBrushes.Window, new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Height + 3, G.Bounds.Height));
+                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle((G.Bounds.Left + G.Bounds.Height) + 4, G.Bounds.Top + 1, (G.Bounds.Width - (G.Bounds.Left + G.Bounds.Height)) - 5, G.Bounds.Height - 2));
+                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle((G.Bounds.Left + G.Bounds.Height) + 3, G.Bounds.Top, (G.Bounds.Width - G.Bounds.Height) - 4, G.Bounds.Height - 1));
+            }
+            Pen pen1 = new Pen(SystemColors.WindowText);
+            pen1.DashStyle = DashStyle.Dot;
+            if (this._imageList != null)
+            {
+                graphics1.DrawRectangle(pen1, new Rectangle((G.Bounds.Left + G.Bounds.Height) + 3, G.Bounds.Top, (G.Bounds.Width - (G.Bounds.Left + G.Bounds.Height)) - 4, G.Bounds.Height - 1));
+            }
+            else
+            {
+                graphics1.DrawRectangle(pen1, new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Width - 1, G.Bounds.Height - 1));
+            }
+            pen1.Dispose();
+        }
+        else
+        {
+            graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+        }
+        if ((this._imageList != null) && (item1.ImageIndex != -1))
+        {
+            this._imageList.Draw(graphics1, G.Bounds.Left + 1, G.Bounds.Top, item1.ImageIndex);
+        }
+        StringFormat format1 = DrawingHelper.GetStringFormat(StringAlignment.Near, StringAlignment.Center, StringTrimming.None, false, false);
+        Color textColor = (flag1 && !this._selectedFromCode) ? SystemColors.HighlightText : SystemColors.WindowText;
+        int num1 = ((this._imageList != null) ? (G.Bounds.Height + 5) : 1);
+        DrawingHelper.DrawString(graphics1, item1.Text, this.Font, textColor, new Rectangle(G.Bounds.Left + num1, G.Bounds.Top, G.Bounds.Width, G.Bounds.Height), format1);
+        format1.Dispose();
+    }
+
+    public override int SelectedIndex
+    {
+        get
+        {
+            return base.SelectedIndex;
+        }
+        set
+        {
+            this._selectedFromCode = false;
+            base.SelectedIndex = value;
+        }
+    }
+
+    public void ScrollDown()
+    {
+        base.TopIndex = Math.Min(base.Items.Count - 1, base.TopIndex + 3);
+    }
+
+    public void ScrollUp()
+    {
+        base.TopIndex = Math.Max(0, base.TopIndex - 3);
+    }
+
+    public int ReadSelectedIndex()
+    {
+        return this.SelectedIndex;
+    }
+
+    internal void SelectIndexFromCode(int A_0)
+    {
+        this._selectedFromCode = true;
+        base.SelectedIndex = A_0;
+    }
+
+    public bool IsSelectingFromCode()
+    {
+        return this._selectedFromCode;
+    }
+
+    protected override void WndProc(ref Message M)
+    {
+        if (M.Msg == 0x317)
+        {
+            M.Result = (IntPtr)1;
+            this.Invalidate();
+        }
+        else
+        {
+            base.WndProc(ref M);
+            int msg = M.Msg;
+            if ((msg != 0x115) && (msg != 0x197))
+            {
+                return;
+            }
+            if (this.scrolled != null)
+            {
+                this.scrolled(this, EventArgs.Empty);
+            }
+        }
+    }
+}

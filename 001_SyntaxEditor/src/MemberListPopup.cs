@@ -1,0 +1,282 @@
+using QuaneniaSoftware.SyntaxEditor;
+using QuaneniaSoftware.WinUICore;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+internal class MemberListPopup : PopupControl
+{
+    // Fields
+    private CancelEventArgs _handlerCancelEventArgs;
+    private InfoTipPopup _memberDescriptionForm;
+    private Timer _recheckTimer;
+    private MemberListBox memberListBox;
+    private IMemberListSink sink;
+
+    // Methods
+    public MemberListPopup(IntelliPrompt A_0, IMemberListSink A_1)
+    {
+        this.InitializeComponent();
+        this.sink = A_1;
+        base.AutoClose = false;
+        base.DropShadowEnabled = false;
+        this._memberDescriptionForm = new InfoTipPopup(A_0);
+        this.SetupTimer();
+    }
+
+    private void InitializeComponent()
+    {
+        int num1 = 0x10;
+        this.memberListBox = new MemberListBox();
+        base.SuspendLayout();
+        this.memberListBox.BorderStyle = BorderStyle.None;
+        this.memberListBox.DrawMode = DrawMode.OwnerDrawFixed;
+        this.memberListBox.Location = new Point(4, 4);
+        this.memberListBox.Name = Module.DecryptString("$$method0x6000934-2", num1);
+        this.memberListBox.Size = new Size(0x11c, 0x35);
+        this.memberListBox.Sorted = true;
+        this.memberListBox.TabIndex = 0;
+        this.memberListBox.SelectIndexFromCode(-1);
+        this.memberListBox.KeyDown += new KeyEventHandler(this.DoMemberListBoxKeyDown);
+        this.memberListBox.DoubleClick += new EventHandler(this.DoMemberListBoxDoubleClick);
+        this.memberListBox.MouseUp += new MouseEventHandler(this.DoMemberListBoxMouseUp);
+        this.memberListBox.AddScrolled(new EventHandler(this.DoMemberListBoxScrolled));
+        this.memberListBox.SelectedIndexChanged += new EventHandler(this.DoMemberListBoxSelectedIndexChanged);
+        base.AutoScaleBaseSize = new Size(5, 13);
+        base.ClientSize = new Size(0x124, 0x3d);
+        base.ControlBox = false;
+        base.Controls.AddRange(new Control[] { this.memberListBox });
+        base.FormBorderStyle = FormBorderStyle.None;
+        base.MaximizeBox = false;
+        base.MinimizeBox = false;
+        base.Name = Module.DecryptString("$$method0x6000934-2", num1);
+        base.ShowInTaskbar = false;
+        base.StartPosition = FormStartPosition.Manual;
+        base.ResumeLayout(false);
+    }
+
+    private void LocateDescriptionForm()
+    {
+        if (!base.Visible || this.memberListBox.IsSelectingFromCode())
+        {
+            this.HideDescriptionForm();
+            return;
+        }
+        if ((this.memberListBox.SelectedIndex < this.memberListBox.TopIndex) || (this.memberListBox.SelectedIndex >= (this.memberListBox.TopIndex + this.memberListBox.VisibleItemCount())))
+        {
+            this.HideDescriptionForm();
+            return;
+        }
+        string text1 = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
+        if ((text1 == null) || (text1.Trim().Length == 0))
+        {
+            this.sink.RaiseDescriptionRequested(EventArgs.Empty);
+            text1 = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
+            if ((text1 == null) || (text1.Trim().Length == 0))
+            {
+                this.HideDescriptionForm();
+                return;
+            }
+        }
+        if (this._memberDescriptionForm.GetTipText() != text1)
+        {
+            this._memberDescriptionForm.SetMaxWidth(int.MaxValue);
+            this._memberDescriptionForm.SetTipText(text1);
+            this._memberDescriptionForm.FitToContent();
+        }
+        Rectangle rectangle1 = this.memberListBox.GetItemRectangle(this.memberListBox.SelectedIndex);
+        Point point1 = this.memberListBox.PointToScreen(new Point(this.memberListBox.Right + 2, rectangle1.Top + ((rectangle1.Height - this._memberDescriptionForm.Height) / 2) + 1));
+        int num2 = this._memberDescriptionForm.Width + 7;
+        Rectangle rectangle2 = Screen.FromPoint(point1).WorkingArea;
+        if ((point1.X + num2) > rectangle2.Right)
+        {
+            Point point2 = this.memberListBox.PointToScreen(new Point(this.memberListBox.Left - 3, rectangle1.Top));
+            if ((point2.X - num2) > rectangle2.Left)
+            {
+                point1 = new Point(point2.X - num2, point1.Y);
+            }
+            else if ((rectangle2.Right - point1.X) > (point2.X - rectangle2.Left))
+            {
+                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, rectangle2.Right - point1.X));
+                this._memberDescriptionForm.FitToContent();
+            }
+            else
+            {
+                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, point2.X - rectangle2.Left));
+                this._memberDescriptionForm.FitToContent();
+                point1 = new Point((point2.X - this._memberDescriptionForm.Width) - 7, point1.Y);
+            }
+        }
+        this._memberDescriptionForm.Location = point1;
+        this._memberDescriptionForm.ShowPopup(this, false);
+    }
+
+    private void SetupTimer()
+    {
+        if (this._recheckTimer != null)
+        {
+            try
+            {
+                this._recheckTimer.Enabled = false;
+                this._recheckTimer.Tick -= new EventHandler(this.DoRecheckTimerTick);
+                this._recheckTimer.Dispose();
+                this._recheckTimer = null;
+            }
+            catch
+            {
+            }
+        }
+        this._recheckTimer = new Timer();
+        this._recheckTimer.Enabled = false;
+        this._recheckTimer.Interval = 500;
+        this._recheckTimer.Tick += new EventHandler(this.DoRecheckTimerTick);
+    }
+
+    internal Font GetDescriptionFont()
+    {
+        return this._memberDescriptionForm.Font;
+    }
+
+    internal void SetDescriptionFont(Font A_0)
+    {
+        this._memberDescriptionForm.Font = A_0;
+    }
+
+    internal MemberListBox GetMemberList()
+    {
+        return this.memberListBox;
+    }
+
+    private void HideDescriptionForm()
+    {
+        if ((this._memberDescriptionForm != null) && this._memberDescriptionForm.Visible)
+        {
+            this._memberDescriptionForm.HidePopup();
+            this._memberDescriptionForm.SetTipText(null);
+        }
+    }
+
+    internal void RestartDelay()
+    {
+        this._recheckTimer.Enabled = false;
+        this.HideDescriptionForm();
+        this._recheckTimer.Enabled = true;
+    }
+
+    private void DoMemberListBoxDoubleClick(object A_0, EventArgs A_1)
+    {
+        if (this.memberListBox.SelectedIndex != -1)
+        {
+            this.sink.Complete();
+        }
+    }
+
+    private void DoMemberListBoxKeyDown(object A_0, KeyEventArgs A_1)
+    {
+        Keys keys1 = A_1.KeyCode;
+        if (keys1 == Keys.Return)
+        {
+            if (this.memberListBox.SelectedIndex != -1)
+            {
+                this.sink.Complete();
+            }
+        }
+        else if (keys1 == Keys.Escape)
+        {
+            this.sink.CloseMemberListForm();
+        }
+    }
+
+    private void DoMemberListBoxMouseUp(object A_0, MouseEventArgs A_1)
+    {
+        this.sink.RestoreFocus();
+    }
+
+    private void DoMemberListBoxScrolled(object A_0, EventArgs A_1)
+    {
+        this.RestartDelay();
+        this.sink.RestoreFocus();
+    }
+
+    private void DoMemberListBoxSelectedIndexChanged(object A_0, EventArgs A_1)
+    {
+        this.sink.RaiseSelectedItemChanged(EventArgs.Empty);
+        this.RestartDelay();
+    }
+
+    private void DoRecheckTimerTick(object A_0, EventArgs A_1)
+    {
+        this._recheckTimer.Enabled = false;
+        this.LocateDescriptionForm();
+    }
+
+    protected override void Dispose(bool A_0)
+    {
+        if (A_0)
+        {
+            if (this._recheckTimer != null)
+            {
+                this._recheckTimer.Enabled = false;
+                this._recheckTimer.Dispose();
+                this._recheckTimer = null;
+            }
+            if (this._memberDescriptionForm != null)
+            {
+                this._memberDescriptionForm.Dispose();
+                this._memberDescriptionForm = null;
+            }
+            if (this.memberListBox != null)
+            {
+                this.memberListBox.Dispose();
+                this.memberListBox = null;
+            }
+        }
+        base.Dispose(A_0);
+    }
+
+    protected override void OnGotFocus(EventArgs A_0)
+    {
+        base.OnGotFocus(A_0);
+        if (base.Controls.Count > 0)
+        {
+            base.SelectNextControl(base.Controls[0], true, true, true, true);
+        }
+    }
+
+    protected override void OnHidden(EventArgs A_0)
+    {
+        base.OnHidden(A_0);
+        this.HideDescriptionForm();
+        this.sink.RaiseClosed(this._handlerCancelEventArgs);
+    }
+
+    protected override void OnHiding(EventArgs A_0)
+    {
+        this.HideDescriptionForm();
+        base.OnHiding(A_0);
+        this._handlerCancelEventArgs = new CancelEventArgs(true);
+        if (base.DialogResult == DialogResult.OK)
+        {
+            this._handlerCancelEventArgs.Cancel = false;
+        }
+        this.sink.RaiseClosing(this._handlerCancelEventArgs);
+        if (!this._handlerCancelEventArgs.Cancel)
+        {
+            this.sink.InsertSelectedItem();
+        }
+        this.sink.RestoreFocus();
+    }
+
+    protected override void OnLayout(LayoutEventArgs A_0)
+    {
+        this.memberListBox.Bounds = new Rectangle((base.ClientRectangle.Left + 4), (base.ClientRectangle.Top + 4), (base.ClientRectangle.Width - 8), (base.ClientRectangle.Height - 8));
+        base.OnLayout(A_0);
+    }
+
+    protected override void OnPaintBackground(PaintEventArgs e)
+    {
+        e.Graphics.FillRectangle(SystemBrushes.Control, base.ClientRectangle);
+        ControlPaint.DrawBorder3D(e.Graphics, base.ClientRectangle, Border3DStyle.Raised);
+    }
+}

@@ -1,0 +1,28 @@
+using QuaneniaSoftware.Collections;
+
+namespace QuaneniaSoftware.SyntaxEditor.Commands {
+	/// <summary>Deletes all text between the cursor and the beginning of the next English word (or selection).</summary>
+	public class DeleteToNextWordCommand : EditCommand {
+
+		/// <summary>Executes the command.</summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> that contains contextual information for the command execution.</param>
+		public override void Execute(EditCommandContext context) {
+
+			// Call Focus(), to allow commands to work when the current view doesn't have focus.
+			context.Selection.View.Focus();
+
+			if(context.Document.ReadOnly) return;
+
+			Selection selection = context.Selection;
+			if (selection.Length > 0) {
+				context.Document.UndoableDelete(DocumentModificationType.Delete, selection.FirstOffset, selection.Length);
+			}
+			else {
+				TextStream textStream = context.Document.GetTextStream(selection.EndOffset);
+				textStream.GoToNextWordStart();
+				int end = textStream.Position;
+				context.Document.UndoableDelete(DocumentModificationType.Delete, selection.EndOffset, end - selection.EndOffset);
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+#region Imports
+
+using System;
+
+#endregion
+
+namespace QuaneniaSoftware.SyntaxEditor.Commands
+{
+	/// <summary>
+	/// Moves the caret to the end of the current word.  If the caret is within a word, it is moved to the end of the current word.
+	/// </summary>
+	/// <remarks>
+	/// <para>For programming languages, words are delimited by punctuation marks and white spaces.</para>
+	/// </remarks>
+	/// <example>
+	/// <list>
+	/// <item><description>Editor:</description></item>
+	/// <item><description>Name: move_to_next_word</description></item>
+	/// <item><description>Key assignment: Ctrl+Right (while focus is in SyntaxEditor)</description></item>
+	/// </list>
+	/// </example>
+	public class MoveToNextWordCommand : EditCommand
+	{
+		#region Execute
+		/// <summary>
+		/// Executes this command.
+		/// </summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> that indicates the context in which this command is being executed.</param>
+		public override void Execute(EditCommandContext context)
+		{
+			Selection selection = context.Selection;
+            int index = context.Document.Lines.IndexOf(selection.EndOffset);
+
+            TextStream stream = context.Document.GetTextStream(selection.EndOffset);
+            stream.GoToNextWordStart();
+            selection.CollapseTo(stream.Position);
+		}
+		#endregion
+	}
+}

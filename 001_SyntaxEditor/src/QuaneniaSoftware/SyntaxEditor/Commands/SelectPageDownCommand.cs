@@ -1,0 +1,37 @@
+namespace QuaneniaSoftware.SyntaxEditor.Commands
+{
+	/// <summary>
+	/// Moves the caret down one page of lines and extends the selection.
+	/// </summary>
+	/// <example>
+	/// <list>
+	/// <item><description>Editor:</description></item>
+	/// <item><description>Name: select_page_down</description></item>
+	/// <item><description>Key assignment: Shift+PageDown (while focus is in SyntaxEditor)</description></item>
+	/// </list>
+	/// </example>
+	public class SelectPageDownCommand : EditCommand
+	{
+		#region Execute
+		/// <summary>
+		/// Executes this command.
+		/// </summary>
+		/// <param name="context">An <see cref="EditCommandContext"/> that indicates the context in which this command is being executed.</param>
+		public override void Execute(EditCommandContext context)
+		{
+			Selection selection = context.Selection;
+
+			int displayLineIndex = selection.View.DisplayLines.IndexOf(selection.EndOffset) + selection.View.VisibleDisplayLineCount - 1;
+			if (displayLineIndex < selection.View.DisplayLines.Count)
+			{
+				selection.View.FirstVisibleDisplayLineIndex = selection.View.FirstVisibleDisplayLineIndex + selection.View.VisibleDisplayLineCount - 1;
+				context.SyntaxEditor.Update();
+			}
+			else
+				displayLineIndex = selection.View.DisplayLines.Count - 1;
+
+			selection.SetEndOffsetCore(selection.GetDisplayLineEndOffset(displayLineIndex));
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,1105 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using QuaneniaSoftware.Drawing;
+using QuaneniaSoftware.Products;
+using QuaneniaSoftware.WinUICore;
+using QuaneniaSoftware.WinUICore.Commands;
+
+namespace QuaneniaSoftware.SyntaxEditor
+{
+    /// <summary>
+    /// Represents the control that allows text editing within Win32 Forms.
+    /// </summary>
+    public partial class SyntaxEditor : UIControl, ICommandTarget
+    {
+        #region Event Declarations
+
+        /// <summary>
+        /// Occurs when a view split is moved.
+        /// </summary>
+        [Description("Occurs when a view split is moved.")]
+        [Category("Action")]
+        public event SyntaxEditorSplitEventHandler ViewSplitMoved
+        {
+            add { this.viewSplitRemovedHandler += value; }
+            remove { this.viewSplitRemovedHandler -= value; }
+        }
+
+        /// <summary>
+        /// Occurs when a view split is removed.
+        /// </summary>
+        [Description("Occurs when a view split is removed.")]
+        [Category("Action")]
+        public event SyntaxEditorSplitEventHandler ViewSplitRemoved
+        {
+            add { this.viewSplitChangedHandler += value; }
+            remove { this.viewSplitChangedHandler -= value; }
+        }
+
+        /// <summary>
+        /// Occurs when an <see cref="EditorView"/> is scrolled vertically.
+        /// </summary>
+        [Description("Occurs when an EditorView is scrolled vertically.")]
+        [Category("Action")]
+        public event EditorViewEventHandler ViewVerticalScroll
+        {
+            add { this.viewVerticalScrollHandler += value; }
+            remove { this.viewVerticalScrollHandler -= value; }
+        }
+
+        /// <summary>
+        /// Occurs when the <see cref="WordWrap"/> property is changed.
+        /// </summary>
+        [Description("Occurs when the WordWrap property is changed.")]
+        [Category("Action")]
+        public event EventHandler WordWrapChanged
+        {
+            add { this.focusChangedHandler += value; }
+            remove { this.focusChangedHandler -= value; }
+        }
+
+        #endregion
+
+        #region SyntaxEditor
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SyntaxEditor"/> class.
+        /// </summary>
+        public SyntaxEditor()
+        {
+            this.isUpdating = true;
+            this.isLayoutSuspended = true;
+            this.isMouseCaptured = true;
+            this.bracketHighlightingInclusive = false;
+            this.bracketHighlightingVisible = false;
+            this.characterWidth = 12;
+            this.columnGuides = new ColumnGuideCollection();
+            this.commandLinks = new CommandLinkCollection();
+            this.contentDividersVisible = true;
+            this.convertTabsToSpaces = false;
+            this.currentLineHighlightingVisible = false;
+            this.cutCopyDragWithRtf = true;
+            this.cutCopyToBlankLineWhenNoSelection = true;
+            this.isWhitespaceVisible = true;
+            this.ViewPane = false;
+            this.pendingTokens = new ArrayList();
+            this.isDocumentLoaded = false;
+            this.isScrolling = true;
+            this.scrollOffset = 18;
+            this.isHorizontalScrollVisible = true;
+            this.indentStyle = IndentType.Smart;
+            this.isAutoIndent = true;
+            this.lineAlignment = StringAlignment.Far;
+            this.visibleLineCount = 42;
+            this.isMatchCase = false;
+            this.lastVisibleColumn = 17;
+            this.scrollBarMode = ScrollBarType.ForcedBoth;
+            this.isSplitterActive = false;
+            this.selectionMarginWidth = 14;
+            this.isCaretVisible = false;
+            this.isCurrentLineHighlighted = false;
+            this.selectionStartOffset = 75;
+            this.columnAlignment = StringAlignment.Near;
+            this.isHyperlinksEnabled = false;
+            this.isSmoothScrolling = false;
+            this.lastSearchText = "";
+            this.isDoubleClickSelecting = false;
+            this.autoCloseOpenChar = (char)0x00B6;
+            this.isAutoCloseEnabled = false;
+            this.autoCloseCloseChar = (char)0x00B6;
+            this.isTokenHovered = false;
+            this.isSelectionEnabled = false;
+            this.wordWrap = WordWrapType.None;
+            this.wordWrapColumnIndex = -1;
+            this.isBorderVisible = false;
+            this.borderDashStyle = DashStyle.Solid;
+            this.indicatorDashStyle = DashStyle.Solid;
+            this.bookmarkDashStyle = DashStyle.Dot;
+            this.errorDashStyle = DashStyle.Custom;
+            this.matchDashStyle = DashStyle.Solid;
+            this.printDashStyle = DashStyle.Solid;
+            this.zoomFactor = 0f;
+            this.firstVisibleLine = 0;
+            this.maxLineWidth = SystemInformation.HorizontalScrollBarHeight * 3;
+            this.splitOrientation = Orientation.Horizontal;
+            this.splitType = SyntaxEditorSplitType.FourWay;
+            this.splitPosition = 5;
+            this.printScale = 0f;
+            this.printPageCount = 0;
+
+            base.SetStyle(ControlStyles.Selectable, true);
+            base.SetStyle(ControlStyles.Opaque, true);
+            this.editorHelper = new PaintCache(this);
+
+            this.ResetBorder();
+            this.ResetFont();
+            this.ResetBracketHighlightBackColor();
+            this.ResetBracketHighlightBorderColor();
+            this.ResetBracketHighlightForeColor();
+            this.ResetCommandLinks();
+            this.ResetContentDividerColor();
+            this.ResetCurrentLineHighlightBackColor();
+            this.ResetCurrentLineHighlightBorderColor();
+            this.ResetIndentationGuideColor();
+            this.ResetIndicatorMarginBackgroundFill();
+            this.ResetIndicatorMarginBorderColor();
+            this.ResetLineNumberMarginBackgroundFill();
+            this.ResetLineNumberMarginBorderColor();
+            this.ResetLineNumberMarginDisabledBackgroundFill();
+            this.ResetLineNumberMarginFont();
+            this.ResetLineNumberMarginForeColor();
+            this.ResetSelectedTextBackColor();
+            this.ResetSelectedTextForeColor();
+            this.ResetSelectionMarginBackgroundFill();
+            this.ResetSelectionMarginBorderColor();
+            this.ResetSelectionMarginDisabledBackgroundFill();
+            this.ResetTextAreaBackgroundFill();
+            this.ResetTextAreaDisabledBackgroundFill();
+            this.ResetUserMarginBackgroundFill();
+            this.ResetUserMarginBorderColor();
+            this.ResetUserMarginDisabledBackgroundFill();
+            this.ResetUserMarginFont();
+            this.ResetUserMarginForeColor();
+            this.ResetWhitespaceSpaceForeColor();
+            this.ResetWhitespaceTabForeColor();
+            this.ResetWordWrapGlyphColor();
+            this.ResetWordWrapMarginBackgroundFill();
+            this.ResetWordWrapMarginBorderColor();
+
+            this.hoverTimer = new System.Windows.Forms.Timer();
+            this.caret = new Caret(this);
+            this.SetDocument(new Document());
+            this.ResetViews();
+
+            autoReplaceEntries = new AutoReplaceEntryCollection();
+            intelliPromptControl = new IntelliPrompt(this);
+            macroRecorder = new MacroRecording(this);
+            printOptions = new PrintSettings(this);
+
+            QuaneniaLicenseProvider.EnsureLicenseProvider(this, typeof(SyntaxEditorLicenseProvider));
+            license = LicenseManager.Validate(typeof(SyntaxEditor), this) as QuaneniaLicense;
+        }
+
+        #endregion
+
+        #region Events
+
+        #region HandleDocumentIndicatorAdded
+
+        /// <summary>
+        /// Handles when an <see cref="Indicator"/> is added.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">The <see cref="IndicatorEventArgs"/> describing the event arguments.</param>
+        private void HandleDocumentIndicatorAdded(object sender, IndicatorEventArgs eventArgs) {
+            if (eventArgs.Indicator is CodeSnippetIndicator) return;
+            this.OnDocumentIndicatorAdded(eventArgs);
+        }
+        #endregion
+
+        #region HandleDocumentIndicatorRemoved
+
+        /// <summary>
+        /// Handles when an <see cref="Indicator"/> is removed.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">The <see cref="IndicatorEventArgs"/> describing the event arguments.</param>
+        private void HandleDocumentIndicatorRemoved(object sender, IndicatorEventArgs eventArgs)
+        {
+            if (eventArgs.Indicator is CodeSnippetIndicator) return;
+            this.OnDocumentIndicatorRemoved(eventArgs);
+        }
+        #endregion
+
+        #region HandleDocumentIndicatorResized
+
+        /// <summary>
+        /// Handles when an <see cref="Indicator"/> is resized.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">The <see cref="IndicatorEventArgs"/> describing the event arguments.</param>
+        private void HandleDocumentIndicatorResized(object sender, IndicatorEventArgs eventArgs)
+        {
+            if (eventArgs.Indicator is CodeSnippetIndicator) return;
+            this.OnDocumentIndicatorResized(eventArgs);
+        }
+        #endregion
+
+        #region HandleDocumentModifiedChanged
+
+        /// <summary>
+        /// Handles when <see cref="Document"/>'s <see cref="Document.Modified"/> property changes.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleDocumentModifiedChanged(object sender, EventArgs eventArgs)
+        {
+            this.OnDocumentModifiedChanged(eventArgs);
+        }
+        #endregion
+
+        #region HandleDocumentReplaced
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> has been replaced.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleDocumentReplaced(object sender, EventArgs eventArgs)
+        {
+            foreach (EditorView view in this.Views)
+                view.RefreshScrollBarType();
+
+            this.ApplyInvalidation(EditorChangeKind.Margin);
+
+            this.UpdateSingleLineHeight();
+        }
+        #endregion
+
+        #region HandleDocumentOutliningNodeExpandedChanged
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> has its <see cref="OutliningNode"/> <see cref="OutliningNode.Collapsed"/> or <see cref="OutliningNode.Expanded"/> state changed.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="OutliningNodeEventArgs"/> containing the event data.</param>
+        private void HandleDocumentOutliningNodeExpandedChanged(object sender, OutliningNodeEventArgs eventArgs)
+        {
+            foreach (EditorView view in this.Views)
+                view.OnOutliningChanged(eventArgs.OutliningNode.StartOffset, eventArgs.OutliningNode.EndOffset);
+
+            this.OnDocumentOutliningNodeExpandedChanged(eventArgs);
+        }
+        #endregion
+
+        #region RefreshHighlightingStyles
+
+        /// <summary>
+        /// Refreshes the highlighting styles used by the editor from the <see cref="Document"/>'s <see cref="SyntaxLanguage"/>.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="SyntaxLanguageEventArgs"/> containing the event data.</param>
+        private void RefreshHighlightingStyles(object sender, SyntaxLanguageEventArgs eventArgs) {
+            this.editorHelper.l();
+            this.editorHelper.k();
+
+            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
+                this.editorHelper.a(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            } else {
+                this.editorHelper.a(null);
+            }
+
+            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
+                this.editorHelper.c(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            } else {
+                this.editorHelper.c(null);
+            }
+
+            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
+                this.editorHelper.b(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            } else {
+                this.editorHelper.b(null);
+            }
+        }
+
+        #endregion
+
+        #region HandleDocumentSyntaxLanguageLoaded
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> has had its <see cref="SyntaxLanguage"/> loaded.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="SyntaxLanguageEventArgs"/> containing the event data.</param>
+        private void HandleDocumentSyntaxLanguageLoaded(object sender, SyntaxLanguageEventArgs eventArgs)
+        {
+            this.RefreshHighlightingStyles(sender, eventArgs);
+            this.OnDocumentSyntaxLanguageLoaded(eventArgs);
+        }
+
+        #endregion
+
+        #region HandleDocumentSyntaxLanguageLoading
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> is going to have its  <see cref="SyntaxLanguage"/> changed.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="SyntaxLanguageEventArgs"/> containing the event data.</param>
+        private void HandleDocumentSyntaxLanguageLoading(object sender, SyntaxLanguageEventArgs eventArgs)
+        {
+            this.OnDocumentSyntaxLanguageLoading(eventArgs);
+        }
+
+        #endregion
+
+        #region HandleDocumentTextChangedEvent
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> text has been modified.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
+        private void HandleDocumentTextChangedEvent(object sender, DocumentModificationEventArgs eventArgs)
+        {
+            this.OnDocumentTextChanged(eventArgs);
+
+            foreach (EditorView view in this.Views)
+                view.OnDocumentModified(eventArgs);
+        }
+        #endregion
+
+        #region HandleDocumentTextChanging
+
+        /// <summary>
+        /// Updates the display lines and views for a modification of the <see cref="Document"/> text.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
+        private void HandleDocumentTextChanging(object sender, DocumentModificationEventArgs eventArgs)
+        {
+            if (this.isMatchCase)
+            {
+                // Repaint everything when the number of digits in the line count changes
+                int lineCount = this.activeDocument.Lines.Count;
+                int digitCount = lineCount.ToString().Length;
+                lineCount = this.activeDocument.Lines.Count - eventArgs.Modification.LinesDelta;
+                if (digitCount != lineCount.ToString().Length)
+                {
+                    eventArgs.DirtyRange.Min = 0;
+                    eventArgs.DirtyRange.Max = int.MaxValue;
+                    this.ApplyInvalidation(EditorChangeKind.Text2);
+                }
+            }
+
+            if (this.displayLines != null)
+                this.displayLines.HandleDocumentModified(eventArgs);
+
+            if (this.printLines != null)
+                this.printLines.HandleDocumentModified(eventArgs);
+
+            foreach (EditorView view in this.Views)
+            {
+                view.UpdateScrollBars(true, true);
+                view.Selection.HandleDocumentModification(eventArgs);
+            }
+        }
+        #endregion
+
+        #region HandleDocumentTextChangingBubble
+
+        /// <summary>
+        /// Handles when the <see cref="Document"/> text is about to be modified.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
+        private void HandleDocumentTextChangingBubble(object sender, DocumentModificationEventArgs eventArgs)
+        {
+            // Notify the listeners in reverse order
+            for (int index = this.pendingTokens.Count - 1; index >= 0; index--)
+            {
+                if (index < this.pendingTokens.Count)
+                { // a listener may have removed itself
+                    ((IMemberListListener)this.pendingTokens[index]).a(eventArgs);
+                }
+            }
+
+            this.OnDocumentTextChanging(eventArgs);
+        }
+        #endregion
+
+        #region HandleUndoRedoStateChanged
+
+        /// <summary>
+        /// Handles when <see cref="Document"/>'s <see cref="UndoRedoStack"/> has its undo or redo state changed.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="UndoRedoStateChangedEventArgs"/> containing the event data.</param>
+        private void HandleUndoRedoStateChanged(object sender, UndoRedoStateChangedEventArgs eventArgs)
+        {
+            this.OnDocumentUndoRedoStateChanged(eventArgs);
+        }
+        #endregion
+
+        #region HandleSomethingChanged
+
+        /// <summary>
+        /// Handles when an edit notification is raised.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">The <see cref="EditNotification"/> instance containing the event data.</param>
+        private void HandleSomethingChanged(object sender, EditNotification eventArgs)
+        {
+            this.ApplyInvalidation(eventArgs.a());
+        }
+        #endregion
+
+        #region HandleBorderChanged
+
+        /// <summary>
+        /// Occurs when the control's border or colors are changed.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleBorderChanged(object sender, EventArgs eventArgs)
+        {
+            this.editorHelper.d();
+
+            if (sender is Border)
+                this.ApplyInvalidation(EditorChangeKind.Margin);
+            else
+                this.ApplyInvalidation(EditorChangeKind.Display);
+        }
+        #endregion
+
+        #region HandleHostFormDeactivate
+
+        /// <summary>
+        /// Handles when the form containing this control is deactivated.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleHostFormDeactivate(object sender, EventArgs eventArgs)
+        {
+            if (this.ownerForm != null)
+            { // the form was hooked
+                if (Form.ActiveForm == this.ownerForm)
+                    return;
+
+                for (int index = this.pendingTokens.Count - 1; index >= 0; index--)
+                { // check the listeners in reverse order
+                    if (index < this.pendingTokens.Count)
+                    { // a listener may have removed itself
+                        if (((IMemberListListener)this.pendingTokens[index]).b())
+                            ((IMemberListListener)this.pendingTokens[index]).a();
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region HandleCopyClick
+
+        /// <summary>
+        /// Handles when the copy menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleCopyClick(object sender, EventArgs eventArgs)
+        {
+            this.SelectedView.CopyToClipboard();
+        }
+        #endregion
+
+        #region HandleCutClick
+
+        /// <summary>
+        /// Handles when the cut menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleCutClick(object sender, EventArgs eventArgs)
+        {
+            this.SelectedView.CutToClipboard();
+        }
+        #endregion
+
+        #region HandleDeleteClick
+
+        /// <summary>
+        /// Handles when the delete menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleDeleteClick(object sender, EventArgs eventArgs)
+        {
+            this.SelectedView.Delete();
+        }
+        #endregion
+
+        #region HandlePasteClick
+
+        /// <summary>
+        /// Handles when the paste menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandlePasteClick(object sender, EventArgs eventArgs)
+        {
+            this.SelectedView.PasteFromClipboard();
+        }
+        #endregion
+
+        #region HandleRedoClick
+
+        /// <summary>
+        /// Handles when the redo menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleRedoClick(object sender, EventArgs eventArgs)
+        {
+            this.activeDocument.UndoRedo.Redo();
+        }
+        #endregion
+
+        #region HandleSelectAllClick
+
+        /// <summary>
+        /// Handles when the select all menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleSelectAllClick(object sender, EventArgs eventArgs)
+        {
+            this.SelectedView.Selection.SelectAll();
+        }
+        #endregion
+
+        #region HandleUndoClick
+
+        /// <summary>
+        /// Handles when the undo menu item is clicked.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
+        private void HandleUndoClick(object sender, EventArgs eventArgs)
+        {
+            this.activeDocument.UndoRedo.Undo();
+        }
+        #endregion
+
+        #region HandleAutoReplaceCharacter
+
+        /// <summary>
+        /// Handles when a key is typed and a lookup and replacement is made.
+        /// </summary>
+        /// <param name="typedCharacter">The character that caused the auto replace event.</param>
+        private void HandleAutoReplaceCharacter(char typedCharacter) {
+            if (this.isMouseCaptured && !this.activeDocument.ReadOnly) {
+                int caretOffset = this.SelectedView.Selection.FirstOffset;
+                Token token = this.activeDocument.Tokens[this.activeDocument.Tokens.IndexOf(caretOffset)];
+                SyntaxLanguage language = token.Language;
+                LexicalState lexicalState = token.LexicalState;
+                foreach (Trigger trigger in language.Triggers) {
+                    if (trigger is AutoReplaceTrigger) {
+                        AutoReplaceTrigger autoReplaceTrigger = (AutoReplaceTrigger)trigger;
+                        if (autoReplaceTrigger.Characters.Contains(typedCharacter) && autoReplaceTrigger.ValidLexicalStates.Contains(lexicalState)) {
+                            AutoReplaceEventArgs autoReplaceEventArgs = language.AutoReplace.CreateAutoReplaceArgs(this.activeDocument, caretOffset, typedCharacter);
+                            if (autoReplaceTrigger.AllowGlobalLookup && autoReplaceEventArgs == null)
+                                autoReplaceEventArgs = this.autoReplaceEntries.CreateAutoReplaceArgs(this.activeDocument, caretOffset, typedCharacter);
+                            if (autoReplaceEventArgs != null) {
+                                language.SemanticParser.a(this, autoReplaceTrigger);
+                                this.OnTrigger(new TriggerEventArgs(autoReplaceTrigger));
+
+                                Selection oldSelection = this.SelectedView.Selection;
+                                try {
+                                    oldSelection.SuspendEvents();
+                                    this.SelectedView.Selection.SetRange(autoReplaceEventArgs.Offset, autoReplaceEventArgs.Offset + autoReplaceEventArgs.Length);
+                                    this.SelectedView.InsertUndoable(DocumentModificationType.AutoReplace, autoReplaceEventArgs.AutoReplaceEntry.ReplaceText);
+                                } finally {
+                                    oldSelection.EndSuspendEvents();
+                                }
+                                this.OnAutoReplacePerformed(autoReplaceEventArgs);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region ShowContextMenu
+
+        /// <summary>
+        /// Opens the context menu.
+        /// </summary>
+        /// <param name="fromMouse">Indicates whether the menu was requested with the mouse.</param>
+        private void ShowContextMenu(bool fromMouse)
+        {
+            // Calculate caret position
+            Point mousePosition = this.PointToClient(Control.MousePosition);
+            Point popupPosition = mousePosition;
+
+            if (!fromMouse)
+            {
+                Rectangle caretBounds = this.SelectedView.GetCharacterBounds(this.SelectedView.Selection.EndOffset);
+                popupPosition = new Point(Math.Max(this.ClientRectangle.Left, Math.Min(this.ClientRectangle.Right - 1, caretBounds.Left)), Math.Max(this.ClientRectangle.Top, Math.Min(this.ClientRectangle.Bottom - 1, caretBounds.Bottom)));
+            }
+
+            this.OnContextMenuRequested(new ContextMenuRequestEventArgs(popupPosition, mousePosition, fromMouse));
+            if (!this.isWhitespaceVisible)
+                return;
+            if (this.ContextMenu != null)
+                return;
+
+            System.Windows.Forms.ContextMenu menu = this.GetDefaultContextMenu();
+            menu.Show(this, popupPosition);
+        }
+        #endregion
+
+        #region SetSelectedView
+
+        /// <summary>
+        /// Handles when an <see cref="EditorView"/> is selected.
+        /// </summary>
+        /// <param name="selectedView">The selected editor view.</param>
+        internal void SetSelectedView(EditorView selectedView)
+        {
+            if (selectedView == null)
+                return;
+            if (selectedView == this.activeView)
+                return;
+
+            this.SelectedView.l();
+            this.activeView = selectedView;
+            this.SelectedView.g();
+
+            this.RelaySelectedViewChanged(EventArgs.Empty);
+
+            this.Invalidate();
+        }
+        #endregion
+
+        #region CreateView
+
+        /// <summary>
+        /// Creates the <see cref="EditorView"/> for the specified pane.
+        /// </summary>
+        /// <param name="position">The position.</param>
+        private void CreateView(EditorDefaults position)
+        {
+            if (this.HasView(position))
+            { // specified view already exists
+                return;
+            }
+
+            EditorView view = new EditorView(this, position);
+
+            DisplayLineCollection viewDisplayLines;
+            switch (position)
+            {
+                case EditorDefaults.Third:
+                case EditorDefaults.Fourth:
+                    if (this.displayLines == null)
+                        this.displayLines = new DisplayLineCollection(this, false);
+                    viewDisplayLines = this.displayLines;
+                    break;
+
+                default:
+                    if (this.printLines == null)
+                        this.printLines = new DisplayLineCollection(this, false);
+                    viewDisplayLines = this.printLines;
+                    break;
+            }
+
+            view.SetDisplayLines(viewDisplayLines);
+            view.RefreshScrollBarType();
+            this.Views.b(view);
+
+            switch (position)
+            {
+                case EditorDefaults.First:
+                    this.primaryView = view;
+                    break;
+                case EditorDefaults.Fourth:
+                    this.bottomView = view;
+                    break;
+                case EditorDefaults.Second:
+                    this.secondaryView = view;
+                    break;
+                case EditorDefaults.Third:
+                    this.topView = view;
+                    break;
+            }
+
+            // Get the Selection from the selected view
+            if (this.activeView != null)
+                view.Selection.SetRange(this.activeView.Selection.StartOffset, this.activeView.Selection.EndOffset);
+        }
+        #endregion
+
+        #region RemoveView
+
+        /// <summary>
+        /// Removes the <see cref="EditorView"/> of the specified pane.
+        /// </summary>
+        /// <param name="position">The position.</param>
+        private void RemoveView(EditorDefaults position)
+        {
+            if (!this.HasView(position))
+                return;
+
+            EditorView view = this.GetView(position);
+            switch (position)
+            {
+                case EditorDefaults.Third:
+                    this.topView = null;
+                    break;
+
+                case EditorDefaults.Fourth:
+                    this.bottomView = null;
+                    break;
+
+                case EditorDefaults.Second:
+                    this.secondaryView = null;
+                    break;
+
+                case EditorDefaults.First:
+                    this.primaryView = null;
+                    break;
+            }
+            if (this.Views.IndexOf(view) == 0)
+                this.activeView = null;
+            else
+                this.SetSelectedView(this.Views[0]);
+
+            // Remove from collection first so all events are fired for it being removed
+            this.Views.a(view);
+
+            // Dispose of view
+            view.Dispose();
+            view = null;
+
+            if (this.displayLines != null && this.topView == null && this.bottomView == null)
+                this.displayLines = null;
+
+            if (this.printLines != null && this.primaryView == null && this.secondaryView == null)
+                this.printLines = null;
+        }
+        #endregion
+
+        #region SetSelectedViewReference
+
+        /// <summary>
+        /// Starts a drag and drop operation with the selected text of the specified view.
+        /// </summary>
+        /// <param name="view">The <see cref="EditorView"/> whose selection is dragged.</param>
+        internal void SetSelectedViewReference(EditorView view)
+        {
+            this.hoverView = view;
+            this.dragEndOffset = this.hoverView.Selection.FirstOffset;
+            this.dragStartOffset = this.hoverView.Selection.LastOffset - this.hoverView.Selection.FirstOffset;
+
+            IDataObject dataObject = new DataObject();
+            if (this.cutCopyDragWithRtf)
+                dataObject.SetData(DataFormats.Rtf, true, this.activeDocument.GetSubstringAsRtf(this.Font, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, LineEndStyle.CarriageReturnNewline));
+            dataObject.SetData(DataFormats.UnicodeText, true, this.hoverView.SelectedText);
+            dataObject.SetData(DataFormats.Text, true, this.hoverView.SelectedText);
+
+            CutCopyDragEventArgs dragEventArgs = new CutCopyDragEventArgs(CutCopyDragSource.Drag, dataObject);
+            this.OnCutCopyDrag(dragEventArgs);
+
+            RegionKey regionKey = new RegionKey(this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length);
+            this.activeDocument.DragDropGuid = regionKey.Key();
+            dragEventArgs.DataObject.SetData(typeof(RegionKey).FullName, false, regionKey);
+
+            this.ResumePainting();
+
+            DragDropEffects effect;
+            if (!this.activeDocument.ReadOnly)
+                effect = this.DoDragDrop(dragEventArgs.DataObject, DragDropEffects.Copy | DragDropEffects.Move);
+            else
+                effect = this.DoDragDrop(dragEventArgs.DataObject, DragDropEffects.Copy);
+
+            switch (effect)
+            {
+                case DragDropEffects.None:
+                    this.hoverView.ScrollToCaret();
+                    break;
+                case DragDropEffects.Move:
+                    this.activeDocument.UndoableDelete(DocumentModificationType.DragAndDrop, this.dragEndOffset, this.dragStartOffset);
+                    break;
+            }
+
+            this.hoverView = null;
+            this.dragEndOffset = 0;
+            this.dragStartOffset = 0;
+        }
+        #endregion
+
+        #region RegisterTextChangeHandler
+
+        /// <summary>
+        /// Registers a listener and hooks the deactivation of its host form when required.
+        /// </summary>
+        /// <param name="listener">The listener to register.</param>
+        internal void RegisterTextChangeHandler(IMemberListListener listener)
+        {
+            if (this.pendingTokens.Contains(listener))
+                return;
+
+            this.pendingTokens.Add(listener);
+            if (this.isFocusPending)
+                return;
+            if (!listener.b())
+                return;
+
+            this.ownerForm = this.FindForm();
+            while (this.ownerForm != null && !this.ownerForm.TopLevel && this.ownerForm.Parent != null)
+                this.ownerForm = this.ownerForm.Parent.FindForm();
+
+            if (this.ownerForm == null)
+                return;
+
+            if (this.ownerForm.IsMdiChild && this.ownerForm.MdiParent != null)
+                this.ownerForm = this.ownerForm.MdiParent;
+
+            this.ownerForm.Deactivate += new EventHandler(this.HandleHostFormDeactivate);
+            this.isFocusPending = true;
+        }
+        #endregion
+        #endregion
+
+        #region SplitterResizing
+
+        /// <summary>
+        /// Gets a value indicating whether the control is in the process of resizing a splitter.
+        /// </summary>
+        /// <value><c>true</c> if a splitter is being resized; otherwise, <c>false</c>.</value>
+        internal bool SplitterResizing {
+            get { return this.isSplit; }
+        }
+
+        #endregion
+
+        #region GetView
+
+        internal System.Windows.Forms.Timer EditorViewMouseTimer {
+            get { return this.hoverTimer; }
+        }
+
+        /// <summary>
+        /// Gets the editor view of the specified pane.
+        /// </summary>
+        /// <param name="position">The position where the view is located.</param>
+        /// <returns>An <see cref="EditorView"/> which is located in the specifed position.</returns>
+        private EditorView GetView(EditorDefaults position)
+        {
+            switch (position)
+            {
+                case EditorDefaults.Third:
+                    return this.topView;
+                case EditorDefaults.Second:
+                    return this.secondaryView;
+                case EditorDefaults.Fourth:
+                    return this.bottomView;
+                case EditorDefaults.First:
+                    return this.primaryView;
+                default:
+                    return null;
+            }
+        }
+        #endregion
+
+        #region HasViews
+
+        /// <summary>
+        /// Indicates whether at least one view is displaying content.
+        /// </summary>
+        private bool HasViews
+        {
+            get
+            {
+                return (this.primaryView != null || this.secondaryView != null || this.topView != null || this.bottomView != null);
+            }
+        }
+        #endregion
+
+        #region HorizontalSplitterBounds
+
+        /// <summary>
+        /// Gets the bounding rectangle of the horizontal splitter bar.
+        /// </summary>
+        /// <value>The bounding <see cref="Rectangle"/>.</value>
+        private Rectangle HorizontalSplitterBounds
+        {
+            get
+            {
+                if (this.HasHorizontalSplit)
+                    return new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.firstVisibleLine - this.splitPosition / 2, this.ClientRectangle.Width, this.splitPosition);
+                return Rectangle.Empty;
+            }
+        }
+        #endregion
+
+        #region BeginSplitterDrag
+
+        /// <summary>
+        /// Initializes the splitter drag.
+        /// </summary>
+        /// <param name="dragOrientation">The orientation.</param>
+        /// <param name="mousePositionWindowsX">The mouse position windows x.</param>
+        /// <param name="mousePositionWindowsY">The mouse position windows y.</param>
+        /// <returns><c>true</c> if a splitter is being resized; otherwise, <c>false</c>.</returns>
+        internal bool BeginSplitterDrag(Orientation dragOrientation, int mousePositionWindowsX, int mousePositionWindowsY)
+        {
+            this.splitOrientation = dragOrientation;
+            this.scrollPosition = this.PointToScreen(new Point(mousePositionWindowsX, mousePositionWindowsY));
+            this.caretColumn = 0;
+            Rectangle screenBounds = this.RectangleToScreen(this.ClientRectangle);
+
+            if (this.splitOrientation != Orientation.Horizontal)
+            { // we're resizing the vertical splitter
+                this.visibleRange = new Range(screenBounds.Left - this.scrollPosition.X + (int)Math.Ceiling((float)splitPosition / 2), screenBounds.Right - this.scrollPosition.X - this.maxLineWidth);
+            }
+            else
+            { // we're resizing the horizontal splitter
+                this.visibleRange = new Range(screenBounds.Top - this.scrollPosition.Y + (int)Math.Ceiling((float)splitPosition / 2), screenBounds.Bottom - this.scrollPosition.Y - this.maxLineWidth);
+            }
+
+            // If there is enough room to resize the splitter based on its current position, 
+            // then we're good and we allow the resize operation to begin
+            if (this.visibleRange.Min < this.visibleRange.Max)
+                this.isSplit = true;
+
+            return this.isSplit;
+        }
+        #endregion
+
+        #region ResizeSplitter
+
+        /// <summary>
+        /// Handles the splitter drag.
+        /// </summary>
+        /// <param name="dragPositionX">The position x.</param>
+        /// <param name="dragPositionY">The position y.</param>
+        internal void ResizeSplitter(int dragPositionX, int dragPositionY)
+        {
+            if (this.isSplit)
+            {
+                this.SuspendPainting();
+
+                try
+                {
+                    if (this.splitOrientation == Orientation.Horizontal)
+                    {
+                        this.caretColumn = Math.Max(this.visibleRange.Min, Math.Min(this.visibleRange.Max, dragPositionY - this.scrollPosition.Y));
+                        this.HorizontalSplitPosition = this.PointToClient(new Point(0, this.scrollPosition.Y)).Y + this.caretColumn;
+                    }
+                    else
+                    {
+                        this.caretColumn = Math.Max(this.visibleRange.Min, Math.Min(this.visibleRange.Max, dragPositionX - this.scrollPosition.X));
+                        this.VerticalSplitPosition = this.PointToClient(new Point(this.scrollPosition.X, 0)).X + this.caretColumn;
+                    }
+                }
+                finally
+                {
+                    this.ResumePainting();
+                }
+
+                this.Update();
+                if (this.horizontalScrollBar != null)
+                    this.horizontalScrollBar.Update();
+                if (this.splitterScrollBar != null)
+                    this.splitterScrollBar.Update();
+                if (this.rightScrollBar != null)
+                    this.rightScrollBar.Update();
+                if (this.bottomScrollBar != null)
+                    this.bottomScrollBar.Update();
+                if (this.verticalScrollBar != null)
+                    this.verticalScrollBar.Update();
+                if (this.leftScrollBar != null)
+                    this.leftScrollBar.Update();
+                if (this.topScrollBar != null)
+                    this.topScrollBar.Update();
+                if (this.marginScrollBar != null)
+                    this.marginScrollBar.Update();
+            }
+        }
+        #endregion
+
+        #region ResetSplitterPosition
+
+        /// <summary>
+        /// Finalizes the splitter drag.
+        /// </summary>
+        /// <param name="moveSplitter">if set to <c>true</c> [move splitter].</param>
+        internal void ResetSplitterPosition(bool moveSplitter) {
+            if(this.isSplit) {
+                this.isSplit = false;
+
+                if(this.splitOrientation != Orientation.Horizontal) {
+                    // check to see if the splitter would be closer than 1/6 of the left window
+                    if(this.VerticalSplitPosition < Math.Floor((double)(this.maxLineWidth / 6)))
+                        this.VerticalSplitPosition = 0;
+                } else {
+                    // check to see if the splitter would be closer than 1/6 of the top window
+                    if(this.HorizontalSplitPosition < Math.Floor((double)(this.maxLineWidth / 6)))
+                        this.HorizontalSplitPosition = 0;
+                }
+            }
+        }
+        #endregion
+
+        #region RefreshViews
+
+        /// <summary>
+        /// Stops panning in all views.
+        /// </summary>
+        internal void RefreshViews()
+        {
+            if (this.primaryView != null)
+                this.primaryView.StopPanning();
+            if (this.secondaryView != null)
+                this.secondaryView.StopPanning();
+            if (this.topView != null)
+                this.topView.StopPanning();
+            if (this.bottomView != null)
+                this.bottomView.StopPanning();
+        }
+        #endregion
+
+        #region VerticalSplitterBounds
+
+        /// <summary>
+        /// Gets the bounding rectangle of the vertical splitter bar.
+        /// </summary>
+        /// <value>The bounding <see cref="Rectangle"/>.</value>
+        private Rectangle VerticalSplitterBounds
+        {
+            get
+            {
+                if (this.HasVerticalSplit)
+                    return new Rectangle(this.ClientRectangle.Left + this.printPageCount - this.splitPosition / 2, this.ClientRectangle.Top, this.splitPosition, this.ClientRectangle.Height);
+                return Rectangle.Empty;
+            }
+        }
+        #endregion
+
+        #region HasView
+
+        /// <summary>
+        /// Indicates whether the specified view is displaying content.
+        /// </summary>
+        /// <param name="position">The position where the view is located.</param>
+        /// <returns><c>True</c> if the specified view contains content display; otherwise, <c>false</c>.</returns>
+        private bool HasView(EditorDefaults position)
+        {
+            return (this.GetView(position) != null);
+        }
+        #endregion
+
+        #region AcceptsReturn
+
+        /// <summary>
+        /// Indicates if ENTER keypresses are accepted as input.
+        /// </summary>
+        /// <value>
+        ///     <c>true</c> if [accepts return]; otherwise, <c>false</c>.
+        /// </value>
+        [Description("Indicates if ENTER keypresses are accepted as input.")]
+        [Category("Behavior")]
+        [DefaultValue(true)]
+        internal bool AcceptsReturn {
+            get { 
+                return this.activeDocument.Multiline; 
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace DralaLin.Licensing
+{
+	public class BSDesignLicense : DralaLinLicense
+	{
+		private Type type;
+    
+		public BSDesignLicense(Type type, BSLicense lic)
+		{
+			if(type == null) 
+				throw new NullReferenceException("The licensed type reference may not be null.");
+
+			this.type = type;
+			this.lic = lic;
+		}
+
+		public override string LicenseKey
+		{
+			get
+			{
+				return this.type.GUID.ToString();
+			}
+		}
+
+		public override void Dispose()
+		{
+		}    
+	}
+}

@@ -1,0 +1,7 @@
+namespace DralaLin.Text
+{
+	public interface ITextFilter
+	{
+		string Filter(string txt);
+	}
+}

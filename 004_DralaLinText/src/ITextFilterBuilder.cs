@@ -1,0 +1,7 @@
+namespace DralaLin.Text
+{
+	public interface ITextFilterBuilder
+	{
+		ITextFilter BuildFilter();
+	}
+}

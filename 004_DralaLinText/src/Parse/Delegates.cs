@@ -1,0 +1,4 @@
+namespace DralaLin.Text.Parse
+{
+	public delegate void ParserHandler(Parser bbx, ParserArgs fpa);
+}

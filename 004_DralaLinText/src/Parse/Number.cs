@@ -1,0 +1,49 @@
+using System.Xml.Serialization;
+using System.Collections;
+
+namespace DralaLin.Text.Parse{
+	[XmlType("Number")]
+	public class Number:Terminal{
+		
+		public Number(){
+			
+		}
+		
+		public Number(string name){
+			
+            this.Name=name;
+			
+		}
+		
+		
+		public override bool Match(Workspace w) 
+        {
+			Consumed=0;
+			Token t=w.Next() as Token;
+			if(t==null){
+				return false;}
+			
+			Consumed=1;
+			bool match=t.TokenType==TokenType.Number;
+			if(match){
+				w.Stack.Push(t);
+				}
+			
+			if(match){
+				Assemble(w);}
+			
+			Fire(w,match);
+			
+			return match;
+			
+		}
+
+		
+		public override string ToString(){
+			return "number";
+		}
+		
+		
+	}
+	
+}

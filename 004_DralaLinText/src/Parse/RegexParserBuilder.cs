@@ -1,0 +1,6 @@
+namespace DralaLin.Text.Parse{
+	public abstract class RegexParserBuilder{
+		public abstract RegexParser Build();
+	}
+	
+}

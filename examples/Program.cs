@@ -1,0 +1,19 @@
+using System;
+
+namespace Examples
+{
+  /// <summary>One short example per library part: Examples.exe &lt;part&gt;</summary>
+  public class Program
+  {
+    public static int Main(string[] args)
+    {
+      string part = args.Length > 0 ? args[0] : string.Empty;
+      switch(part)
+      {
+        case "002": Part002.Run(); return 0;
+      }
+      Console.WriteLine("usage: Examples.exe <part>   parts: 002");
+      return 1;
+    }
+  }
+}

@@ -1,3 +1,8 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DralaLin.Text.Forms;
 using DralaLin.Text.Parse;
@@ -7,6 +12,97 @@ namespace RegeXPath.Tests
 {
   public class TextFormsTests
   {
+    class Box : SyntaxTextBox
+    {
+      public void Press(Keys keys)
+      {
+        OnKeyDown(new KeyEventArgs(keys));
+        OnKeyUp(new KeyEventArgs(keys));
+      }
+    }
+
+    // Until the render thread's result has been swapped in: the box clears its thread field then.
+    static void Rendered(SyntaxTextBox box)
+    {
+      FieldInfo thread = typeof(SyntaxTextBox).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance);
+      for(int i = 0; i < 500 && thread.GetValue(box) != null; i++)
+      {
+        Application.DoEvents();
+        Thread.Sleep(10);
+      }
+    }
+
+    [Fact]
+    public void SyntaxRtfWritesKeywordCommentAndOperatorCodes()
+    {
+      Type type = typeof(SyntaxTextBox).Assembly.GetType("DralaLin.Text.Forms.SyntaxRtf");
+      object renderer = Activator.CreateInstance(type, true);
+      type.GetProperty("Text").SetValue(renderer, "int a = get; // x", null);
+      type.GetMethod("Render").Invoke(renderer, null);
+      string rtf = (string)type.GetProperty("Rtf").GetValue(renderer, null);
+      Assert.Contains("{\\colortbl ;\\red139\\green0\\blue0;\\red0\\green128\\blue128;\\red0\\green0\\blue255;\\red0\\green128\\blue0;}", rtf);
+      Assert.Contains("\\cf3int\\cf0  a \\cf1=\\cf0  \\cf2get\\cf0 ; \\cf4// x", rtf);
+    }
+
+    [Fact]
+    public void SyntaxTextBoxColoursUndoesRedoesIndentsAndPrints()
+    {
+      Form form = new Form();
+      Box box = new Box();
+      form.Controls.Add(box);
+      form.Show();
+      box.Text = "int a;";
+      Rendered(box);
+      Assert.StartsWith("int a;", box.Text);
+      Assert.Contains("\\red0\\green0\\blue255", box.Rtf);
+
+      string before = box.Text;
+      box.SelectionStart = 3;
+      box.SelectedText = "ernal";
+      Rendered(box);
+      string after = box.Text;
+      Assert.StartsWith("internal a;", after);
+      box.Press(Keys.Control | Keys.Z);
+      Rendered(box);
+      Assert.StartsWith(before.TrimEnd(), box.Text);
+      box.Press(Keys.Control | Keys.Y);
+      Rendered(box);
+      Assert.StartsWith(after.TrimEnd(), box.Text);
+
+      box.Text = "x\n\t\tif (a)\n";
+      Rendered(box);
+      box.SelectionStart = 11;
+      box.Press(Keys.Return);
+      Assert.StartsWith("x\n\t\tif (a)\n\t\t", box.Text);
+      Assert.Equal(13, box.SelectionStart);
+      Rendered(box);
+
+      using(Bitmap page = new Bitmap(850, 1100))
+      using(Graphics g = Graphics.FromImage(page))
+      {
+        PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
+        Assert.Equal(box.TextLength, box.Print(0, box.TextLength, e));
+      }
+      form.Close();
+    }
+
+    [Fact]
+    public void TextSearcherFindsRegexAndStringMatches()
+    {
+      TextFinds finds = new TextSearcher(SearchType.Regex, @"a\d", "a1 b A2 a3").Search();
+      Assert.Equal(2, finds.Count);
+      Assert.Equal(8, finds[1].Start);
+      TextSearcher searcher = new TextSearcher("ab", "Ab ab aB");
+      Assert.Equal(1, searcher.Search().Count);
+      searcher.IgnoreCase = true;
+      finds = searcher.Search();
+      Assert.Equal(3, finds.Count);
+      Assert.Equal("aB", finds[2].Text);
+      Assert.Equal(2, finds[2].Index);
+      Assert.Empty(new TextSearcher("", "text").Search());
+      Assert.Empty(new TextSearcher(SearchType.Regex, "a", "").Search());
+    }
+
     [Fact]
     public void TokensViewerListsEachTokenAndRaisesOnSelectWithTheChosenOne()
     {

@@ -87,10 +87,10 @@ namespace DralaLin.Text.Forms
 			// Colour 0 is the default, so the entries below become \cf1 operator, \cf2 special
 			// word, \cf3 keyword and \cf4 comment.
 			sb.Append("{\\colortbl ;");
-			sb.Append(string.Format("\t\\red{0}\\green{1}\\blue{2};", config.OperatorColor.R, config.OperatorColor.G, config.OperatorColor.B));
-			sb.Append(string.Format("\t\\red{0}\\green{1}\\blue{2};", config.SpecialWordColor.R, config.SpecialWordColor.G, config.SpecialWordColor.B));
-			sb.Append(string.Format("\t\\red{0}\\green{1}\\blue{2};", config.KeywordColor.R, config.KeywordColor.G, config.KeywordColor.B));
-			sb.Append(string.Format("\t\\red{0}\\green{1}\\blue{2};", config.CommentColor.R, config.CommentColor.G, config.CommentColor.B));
+			sb.Append(string.Format("\\red{0}\\green{1}\\blue{2};", config.OperatorColor.R, config.OperatorColor.G, config.OperatorColor.B));
+			sb.Append(string.Format("\\red{0}\\green{1}\\blue{2};", config.SpecialWordColor.R, config.SpecialWordColor.G, config.SpecialWordColor.B));
+			sb.Append(string.Format("\\red{0}\\green{1}\\blue{2};", config.KeywordColor.R, config.KeywordColor.G, config.KeywordColor.B));
+			sb.Append(string.Format("\\red{0}\\green{1}\\blue{2};", config.CommentColor.R, config.CommentColor.G, config.CommentColor.B));
 			sb.Append("}");
 			// Font size is written in half-points and truncated, so 9.75 pt gives \fs19.
 			sb.Append(@"\viewkind4\uc1\pard\lang1033\f0\fs" + (int)(font.Size * 2));

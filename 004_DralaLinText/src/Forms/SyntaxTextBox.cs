@@ -272,6 +272,11 @@ namespace DralaLin.Text.Forms
 
 		private void renderer_OnRenderComplete(object sender,EventArgs e)
 		{
+			// The renderer raises this on its own thread; the swap runs on the control's thread.
+			if (this.InvokeRequired) {
+				this.BeginInvoke(new EventHandler(renderer_OnRenderComplete),new object[] {sender,e});
+				return;
+			}
 			// Caret, selection and scroll are saved before Rtf is replaced, because the assignment
 			// resets them; paused keeps OnTextChanged from aborting the thread meanwhile.
 			lock (this) {

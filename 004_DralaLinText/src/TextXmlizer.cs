@@ -12,7 +12,7 @@ namespace DralaLin.Text
 
 		public TextXmlizer(string text)
 		{
-			this.text = text;
+			this.Text = text;
 			this.Parse();
 		}
 
@@ -50,7 +50,6 @@ namespace DralaLin.Text
 						tabCount++;
 					}
 
-					tokenIndex++;
 					hasContents = token.TokenType == TokenType.Symbol;
 				}
 
@@ -86,6 +85,7 @@ namespace DralaLin.Text
 					}
 
 					hasContents = token.TokenType == TokenType.Symbol;
+					tokenIndex++;
 				}
 
 				previousTabCount = tabCount;

@@ -22,7 +22,9 @@ namespace DralaLin.Text
 
 		public void RemoveWord(string word)
 		{
-			words.Remove(word);
+			words.Remove( word.Substring(0,1).ToUpper()+word.Substring(1,word.Length-1).ToLower() );
+			words.Remove( word.ToUpper() );
+			words.Remove( word.ToLower() );
 		}
 
 		protected override string FilterThis(string txt)
@@ -42,7 +44,7 @@ namespace DralaLin.Text
 			char[] ret=new char[word.Length];
 			ret[0]=word[0];
 			for(int x=1;x<chars+1;x++){
-				ret[x]=maskers[r.Next(6)];
+				ret[x]=maskers[r.Next(maskers.Length)];
 			}
 			ret[word.Length-1]=word[word.Length-1];
 			StringBuilder sb=new StringBuilder();

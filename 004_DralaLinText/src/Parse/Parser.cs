@@ -22,6 +22,7 @@ namespace DralaLin.Text.Parse
 	,	XmlInclude(typeof(Word))
 	,	XmlInclude(typeof(Literal))
 	,	XmlInclude(typeof(Empty))
+	,	XmlInclude(typeof(RegexTerminal))
 	]
 	public abstract class Parser 
 	{
@@ -161,6 +162,7 @@ namespace DralaLin.Text.Parse
 		[XmlElement(typeof(Word))]
 		[XmlElement(typeof(Number))]
 		[XmlElement(typeof(Literal))]
+		[XmlElement(typeof(RegexTerminal))]
 		public Parsers Parsers {
 			get {
 				return parsers;

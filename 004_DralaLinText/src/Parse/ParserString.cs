@@ -103,11 +103,7 @@ namespace DralaLin.Text.Parse{
 					sb.Append(DefineName(rp));
 				}
 				
-				if(r.Minimum==1){sb.Append(")+");}
-				else if(r.Minimum==0 && r.Maximum>0){sb.Append(")?");}
-				else if(r.Minimum!=0 && r.Maximum!=0){sb.Append("){"+r.Minimum+","+r.Maximum+"}");}
-				else if(r.Minimum!=0){sb.Append("){"+r.Minimum+",}");}
-				else {sb.Append(")*");}
+				sb.Append(")"+Repetition.PostFix(r));
 			}
 			
 			else{

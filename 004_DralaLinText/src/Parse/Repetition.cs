@@ -42,6 +42,7 @@ namespace DralaLin.Text.Parse{
 		[XmlElement(typeof(Number))]
 		[XmlElement(typeof(Symbol))]
 		[XmlElement(typeof(Word))]
+		[XmlElement(typeof(RegexTerminal))]
 		public Parser Parser{
 			get{return p;}
 			set{p=value;}
@@ -76,6 +77,7 @@ namespace DralaLin.Text.Parse{
 						match=true;
 					}
 					else{
+						w.Cancel(p.Consumed);
 						break;
 					}
 				}
@@ -91,6 +93,7 @@ namespace DralaLin.Text.Parse{
 					Consumed+=p.Consumed;
 					match=true;
 				}
+				w.Cancel(p.Consumed);
 				
 			}
 			else{
@@ -103,6 +106,7 @@ namespace DralaLin.Text.Parse{
 					Consumed+=p.Consumed;
 					match=true;
 				}
+				w.Cancel(p.Consumed);
 				
 				if(minimum>0 && rep<minimum){
 					match=false;

@@ -93,7 +93,7 @@ namespace RegeXPath.Tests
       Assert.Equal(2, finds.Count);
       Assert.Equal(8, finds[1].Start);
       TextSearcher searcher = new TextSearcher("ab", "Ab ab aB");
-      Assert.Equal(1, searcher.Search().Count);
+      Assert.Single(searcher.Search());
       searcher.IgnoreCase = true;
       finds = searcher.Search();
       Assert.Equal(3, finds.Count);

@@ -21,10 +21,10 @@ namespace RegeXPath.Tests
       ArrayList fired = new ArrayList();
       grammar.OnParserMatch += delegate(Parser p, ParserArgs a) { fired.Add("match " + p.Name); };
       grammar.OnParserFailed += delegate(Parser p, ParserArgs a) { fired.Add("failed " + p.Name); };
-      TokenWorkspace w = new TokenWorkspace("x = abc ; ;", false, true);
+      TokenWorkspace w = new TokenWorkspace("x = abc + ;", false, true);
       Assert.True(grammar.Match(w));
-      Assert.Equal(3, grammar.Consumed);
-      Assert.Equal("x=abc", ((TokenStack)w.Stack).PopAllTokens().ToString());
+      Assert.Equal(4, grammar.Consumed);
+      Assert.Equal("x=abc+", ((TokenStack)w.Stack).PopAllTokens().ToString());
       grammar.TopLevel = true;
       Assert.False(grammar.Match(new TokenWorkspace("y = 42 ;", false, true)));
       Assert.True(grammar.Match(new TokenWorkspace("y = 42", false, true)));

@@ -166,7 +166,7 @@ namespace DralaLin.Text.Forms
 				sb.Append(token.Text);
 				sb.Append(end);
 			}
-			sb.Append("\n}\r");
+			sb.Append("}\r");
 			string val = sb.ToString();
 			// Every newline, including those inside token text, becomes an RTF \par paragraph
 			// mark.

@@ -1,0 +1,171 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using DralaLin.Collections;
+using DralaLin.IO;
+using DralaLin.Net;
+using DralaLin.Utilities;
+using DralaLin.Xml;
+using Xunit;
+
+namespace RegeXPath.Tests
+{
+  public class DralaLinCollectionsTests
+  {
+    [Fact]
+    public void BookSplitsLinesIntoPagesWithCursors()
+    {
+      Book book = new Book(10);
+      for(int i = 1; i <= 25; i++)
+        book.AddLine("line" + i);
+      Assert.Equal(3, book.PageCount);
+      Assert.Null(book.CurrentPage());
+      Assert.Equal(1, book.NextPage().PageNumber);
+      Assert.Equal("line11", book.NextPage()[1]);
+      Assert.Equal(1, book.PreviousPage().PageNumber);
+      Assert.True(book.HasMorePages());
+      Assert.Equal(2, book.GetPageNumber(11));
+      Assert.Equal(3, book.GetPageNumber(book.Lines[24]));
+
+      Page last = book.LastPage();
+      Assert.Equal(5, last.Lines.Count);
+      Assert.Equal("line21", last.NextLine());
+      Assert.Equal("line22", last.NextLine());
+      Assert.Equal("line21", last.PreviousLine());
+      Assert.Equal("line25", last.LastLine());
+    }
+
+    [Fact]
+    public void BranchParsesAPathAndPrintsItBack()
+    {
+      Branch root = Branch.Parse(@"a\b\c");
+      Assert.Equal("a", root.Name);
+      Branch c = root.Branches[0].Branches[0];
+      Assert.Equal("c", c.Name);
+      Assert.Same(root, c.Parent.Parent);
+      Assert.Equal(@"a\b\c", c.ToString());
+    }
+  }
+
+  public class DralaLinTextAndNetTests
+  {
+    [Fact]
+    public void TextFileWriterCreatesTheFolderAndReplacesTheFile()
+    {
+      string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "sub");
+      TextFileWriter.WriteFile("f.txt", dir, "first and longer");
+      new TextFileWriter("f.txt", dir).WriteFile("second");
+      Assert.Equal("second", File.ReadAllText(Path.Combine(dir, "f.txt")));
+    }
+
+    [Fact]
+    public void QueryStringParsesAndWritesBack()
+    {
+      QueryString qs = QueryString.Parse("?a=1&b=2&c");
+      Assert.Equal(3, qs.Fields.Count);
+      Assert.Equal("2", qs["b"].Value);
+      Assert.Equal("c", qs[2].Name);
+      Assert.Null(qs["z"]);
+      Assert.Equal("?a=1&b=2&c=", (string)qs);
+      Assert.Throws<ArgumentException>(() => QueryString.Parse("a=1=2"));
+    }
+
+    [Fact]
+    public void UrlParsesAndRebuilds()
+    {
+      string text = "http://host:8080/a/b/page.aspx?x=1&y=2#top";
+      Url url = Url.Parse(text);
+      Assert.Equal("http", url.Protocol);
+      Assert.Equal("host", url.Domain);
+      Assert.Equal(8080, url.Port);
+      Assert.Equal("a/b", url.Directory);
+      Assert.Equal("page", url.File);
+      Assert.Equal("aspx", url.Extension);
+      Assert.Equal("2", url.QueryString["y"].Value);
+      Assert.Equal("top", url.Locator);
+      Assert.Equal(text, url.ToString());
+      Assert.Throws<ArgumentException>(() => Url.Parse("host/a"));
+    }
+  }
+
+  public class DralaLinUtilitiesTests
+  {
+    [Fact]
+    public void AverageCountsValuesAndTheirShare()
+    {
+      Average avg = new Average();
+      foreach(string s in new string[] { "a", "b", "a", "a" })
+        avg.Add(s);
+      Assert.Equal(4, avg.Total);
+      Assert.Equal(2, avg.Counters.Count);
+      Assert.Equal(3, avg.Counters[0].Count);
+      Assert.Equal(75, avg.Counters[0].Percentage);
+      Assert.Equal(25, avg.Counters[1].Percentage);
+    }
+
+    [Fact]
+    public void StringCounterTalliesEachText()
+    {
+      StringCounter counter = new StringCounter();
+      foreach(string s in new string[] { "x", "y", "x" })
+        counter.AddString(s);
+      Assert.Equal(2, counter.Count);
+      Assert.Equal(2, counter.GetCount("x"));
+      Assert.Equal(0, counter.GetCount("X"));
+      Assert.Equal(new string[] { "x", "y" }, counter.GetStrings());
+    }
+
+    [Fact]
+    public void StopWatchAndStampWatchMeasureSpans()
+    {
+      StopWatch sw = new StopWatch();
+      StampWatch stw = new StampWatch();
+      sw.Start();
+      stw.Start();
+      stw.Stamp("first");
+      Thread.Sleep(30);
+      stw.Stamp("second");
+      sw.Stop();
+      stw.Stop();
+      TimeSpan elapsed = sw.ElapsedTime;
+      Assert.True(elapsed.TotalMilliseconds >= 25);
+      Thread.Sleep(10);
+      Assert.Equal(elapsed, sw.ElapsedTime);
+      Assert.True(stw.ElapsedTime.TotalMilliseconds >= 25);
+      Assert.Equal(2, stw.Stamps.Count);
+      Assert.Equal("second", stw.Stamps[1].Stamp);
+      Assert.True(stw.Stamps[1].Elapsed.TotalMilliseconds >= 25);
+      Assert.True(stw.Stamps[0].Elapsed.TotalMilliseconds < 25);
+    }
+  }
+
+  public class DralaLinXmlTests
+  {
+    [Fact]
+    public void XmlSerializationUtilityRoundTripsAndRecordsUnknownNodes()
+    {
+      XmlSerializationUtility xsu = new XmlSerializationUtility(typeof(Point));
+      XmlDocument doc = xsu.Serialize(new Point(3, 4));
+      Assert.Equal("Point", doc.DocumentElement.Name);
+      Assert.Null(doc.DocumentElement.Attributes["xmlns:xsi"]);
+      Assert.Equal(new Point(3, 4), xsu.Deserialize(doc));
+      Assert.Empty(xsu.Errors);
+
+      Assert.Equal(new Point(1, 0), xsu.Deserialize("<Point><X>1</X><Z>2</Z></Point>"));
+      Assert.Contains(xsu.Errors.Cast<string>(), e => e.StartsWith("Unknown element: Z"));
+    }
+
+    [Fact]
+    public void ObjectSerializerWritesAndReadsAFrameworkType()
+    {
+      string file = Path.GetTempFileName();
+      Assert.True(ObjectSerializer.WriteFile(file, "hello"));
+      Assert.Equal("hello", ObjectSerializer.ReadFile(file));
+      Assert.Equal(42, new ObjectSerializer().Deserialize(new ObjectSerializer().Serialize(42)));
+    }
+  }
+}

@@ -37,6 +37,8 @@ namespace RegeXPath.Tests
       Assert.Equal("line22", last.NextLine());
       Assert.Equal("line21", last.PreviousLine());
       Assert.Equal("line25", last.LastLine());
+      last.LineNumber = 5;
+      Assert.False(last.HasMoreLines());
     }
 
     [Fact]
@@ -71,6 +73,8 @@ namespace RegeXPath.Tests
       Assert.Equal("c", qs[2].Name);
       Assert.Null(qs["z"]);
       Assert.Equal("?a=1&b=2&c=", (string)qs);
+      qs["a"] = new QueryStringField("a", "9");
+      Assert.Equal("?a=9&b=2&c=", qs.ToString());
       Assert.Throws<ArgumentException>(() => QueryString.Parse("a=1=2"));
     }
 
@@ -117,6 +121,41 @@ namespace RegeXPath.Tests
       Assert.Equal(2, counter.GetCount("x"));
       Assert.Equal(0, counter.GetCount("X"));
       Assert.Equal(new string[] { "x", "y" }, counter.GetStrings());
+    }
+
+    [Fact]
+    public void PoolLendsEachCloneOnceAndOverflowsAtMaximum()
+    {
+      Pool pool = new Pool(new ArrayList(), 2, 1, 5, 1, true);
+      pool.Maximum = 3;
+      ArrayList lent = new ArrayList();
+      for(int i = 0; i < 4; i++)
+      {
+        ICloneable o = pool.CheckOut();
+        Assert.False(o == null || lent.Contains(o));
+        lent.Add(o);
+      }
+      Assert.Equal(3, pool.Count);
+      Assert.Equal(0, pool.Available);
+    }
+
+    [Fact]
+    public void TimedPoolLendsEachCloneOnceAndDropsIdleOnes()
+    {
+      TimedPool pool = new TimedPool(new ArrayList(), 2, 100);
+      ArrayList lent = new ArrayList();
+      for(int i = 0; i < 4; i++)
+      {
+        ICloneable o = pool.CheckOut();
+        Assert.False(lent.Contains(o));
+        lent.Add(o);
+      }
+      Assert.True(pool.Count > 4);
+      foreach(ICloneable o in lent)
+        pool.CheckIn(o);
+      for(int i = 0; i < 40 && pool.Count > 1; i++)
+        Thread.Sleep(100);
+      Assert.Equal(1, pool.Count);
     }
 
     [Fact]

@@ -166,7 +166,7 @@ namespace DralaLin.Collections
 
 		public bool HasMoreLines()
 		{
-			return linenum < length;
+			return linenum < lines.Count;
 		}
 	}
 }

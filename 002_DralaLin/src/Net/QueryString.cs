@@ -53,7 +53,7 @@ namespace DralaLin.Net
 
 			set 
 			{ 
-				GetFromName(index);
+				fields[fields.IndexOf(GetFromName(index))] = value;
 			}
 		}		
 

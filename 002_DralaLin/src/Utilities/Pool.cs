@@ -100,10 +100,11 @@ namespace DralaLin.Utilities
 		public ICloneable CheckOut()
 		{
 			// With the default threshold of 2, three free entries give 3-1=2, which is not above
-			// 2, so the pool grows and returns its newest clone. With four free entries it hands
-			// out an existing one. At Maximum, Expand adds nothing and this returns null.
+			// 2, so the pool grows first; either way the first free entry is then marked taken.
+			// At Maximum, Expand adds nothing, and with no free entry left this returns null or,
+			// with overflow, a clone outside the list.
 			if(this.GetAvailable()-1 <= this.expansionThreshold)
-				return Expand(this.expansionIncrement);
+				Expand(this.expansionIncrement);
 			ICloneable cl;
 			//check out an object
 			lock(this.list)

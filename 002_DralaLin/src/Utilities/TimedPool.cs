@@ -91,10 +91,11 @@ namespace DralaLin.Utilities
 		
 		public ICloneable CheckOut()
 		{
-			// Grows when at most ExpansionThreshold+1 entries are free and returns the newest
-			// clone, or null at Maximum. There is no overflow clone here.
+			// Grows when at most ExpansionThreshold+1 entries are free, then marks the first free
+			// entry taken, or returns null when none is free at Maximum. There is no overflow
+			// clone here.
 			if(this.GetAvailable()-1 <= this.expansionThreshold)
-				return Expand(this.expansionIncrement);
+				Expand(this.expansionIncrement);
 			ICloneable cl;
 			//check out an object
 			lock(this.list)

@@ -184,6 +184,21 @@ namespace RegeXPath.Tests
 
   public class DralaLinXmlTests
   {
+    const string Xsd = "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='r'><xs:complexType><xs:sequence>"
+      + "<xs:element name='n' type='xs:int' maxOccurs='9'/></xs:sequence></xs:complexType></xs:element></xs:schema>";
+
+    [Fact]
+    public void XmlValidationUtilityAcceptsAValidDocumentAndRecordsErrors()
+    {
+      XmlValidationUtility valid = new XmlValidationUtility();
+      Assert.True(valid.Validate("<r><n>5</n></r>", Xsd));
+      Assert.Empty(valid.Errors);
+
+      XmlValidationUtility invalid = new XmlValidationUtility();
+      Assert.False(invalid.Validate("<r><n>five</n><n>six</n></r>", Xsd));
+      Assert.Equal(2, invalid.Errors.Count);
+    }
+
     [Fact]
     public void XmlSerializationUtilityRoundTripsAndRecordsUnknownNodes()
     {

@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Xml.Schema;
+using System.Xml.Resolvers;
 using System.Collections.Specialized;
 
 namespace DralaLin.Xml
@@ -37,9 +38,11 @@ namespace DralaLin.Xml
 			XmlTextReader xtr;
             XmlValidatingReader vr;
             xtr = new XmlTextReader(new StringReader(xml));
-            // With no resolver, external references in the XML are not fetched while reading.
-            xtr.XmlResolver = null;
+            // A resolver holding nothing: external references in the XML are not fetched while
+            // reading (Mono's validating reader would drop the schemas under a null resolver).
+            xtr.XmlResolver = new XmlPreloadedResolver(XmlKnownDtds.None);
             vr = new XmlValidatingReader(xtr);
+            vr.ValidationEventHandler += new ValidationEventHandler(MessageHandler);
             // Messages from reading the schema go to the same handler as messages about the
             // document.
             XmlSchema sch = XmlSchema.Read(new StringReader(xsd),new ValidationEventHandler(MessageHandler));

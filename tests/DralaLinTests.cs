@@ -3,11 +3,15 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Xml;
 using DralaLin.Collections;
 using DralaLin.IO;
 using DralaLin.Net;
+using DralaLin.Net.Utilities;
 using DralaLin.Utilities;
 using DralaLin.Xml;
 using Xunit;
@@ -93,6 +97,49 @@ namespace RegeXPath.Tests
       Assert.Equal("top", url.Locator);
       Assert.Equal(text, url.ToString());
       Assert.Throws<ArgumentException>(() => Url.Parse("host/a"));
+    }
+  }
+
+  public class DralaLinWebRequestsTests
+  {
+    [Fact]
+    public void GetAndPostReturnTheResponseBody()
+    {
+      foreach(string v in new string[] { "http_proxy", "HTTP_PROXY", "https_proxy", "HTTPS_PROXY", "all_proxy", "ALL_PROXY" })
+        Environment.SetEnvironmentVariable(v, null);
+      TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+      free.Start();
+      string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/echo/";
+      free.Stop();
+      HttpListener server = new HttpListener();
+      server.Prefixes.Add(url);
+      server.Start();
+      Thread echo = new Thread(() =>
+      {
+        try
+        {
+          for(int i = 0; i < 2; i++)
+          {
+            HttpListenerContext ctx = server.GetContext();
+            string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+            byte[] reply = Encoding.UTF8.GetBytes(ctx.Request.HttpMethod + " " + ctx.Request.ContentType + " " + body);
+            ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+            ctx.Response.Close();
+          }
+        }
+        catch(Exception) {}
+      });
+      echo.Start();
+      try
+      {
+        Assert.Equal("GET  ", WebRequests.Get(url + "page?a=1"));
+        Assert.Equal("POST application/x-www-form-urlencoded name=café", WebRequests.Post(url, "name=café"));
+      }
+      finally
+      {
+        echo.Join(5000);
+        server.Close();
+      }
     }
   }
 

@@ -42,9 +42,9 @@ namespace DralaLin.Net.Utilities
 				(HttpWebRequest) WebRequest.Create(uri);
 			
 			req.Method = "POST";
-			// The length is the character count of body, which a StreamWriter writes before the
+			// The length is the byte count of body in UTF-8, which a StreamWriter writes before the
 			// response is read.
-			req.ContentLength = body.Length;
+			req.ContentLength = Encoding.UTF8.GetByteCount(body);
 			req.ContentType = "application/x-www-form-urlencoded";
 			
 			sw = new StreamWriter(req.GetRequestStream());

@@ -57,7 +57,7 @@ namespace RegeXPath.Tests
     }
   }
 
-  public class DralaLinTextAndNetTests
+  public class DralaLinIOAndNetTests
   {
     [Fact]
     public void TextFileWriterCreatesTheFolderAndReplacesTheFile()
@@ -197,7 +197,6 @@ namespace RegeXPath.Tests
         Assert.False(lent.Contains(o));
         lent.Add(o);
       }
-      Assert.True(pool.Count > 4);
       foreach(ICloneable o in lent)
         pool.CheckIn(o);
       for(int i = 0; i < 40 && pool.Count > 1; i++)

@@ -11,8 +11,9 @@ namespace Examples
       switch(part)
       {
         case "002": Part002.Run(); return 0;
+        case "003": Part003.Run(); return 0;
       }
-      Console.WriteLine("usage: Examples.exe <part>   parts: 002");
+      Console.WriteLine("usage: Examples.exe <part>   parts: 002 003");
       return 1;
     }
   }

@@ -148,7 +148,7 @@ namespace DralaLin.Licensing
 				BSLicense license = 
 					BSLicenseEncryption.Decrypt(code);
 			
-				if (license == null)
+				if (license == null || !license.IsValid)
 					throw new Exception("The license provided is invalid.");  
                
 				license.Key = key;

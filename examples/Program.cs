@@ -11,9 +11,10 @@ namespace Examples
       switch(part)
       {
         case "002": Part002.Run(); return 0;
+        case "003": Part003.Run(); return 0;
         case "004": Part004.Run(); return 0;
       }
-      Console.WriteLine("usage: Examples.exe <part>   parts: 002 004");
+      Console.WriteLine("usage: Examples.exe <part>   parts: 002 003 004");
       return 1;
     }
   }

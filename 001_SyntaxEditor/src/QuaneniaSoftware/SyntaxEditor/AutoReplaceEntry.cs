@@ -46,7 +46,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>A <see cref="String"/> that represents the current auto replace entry.</returns>
 		public override string ToString() {
-			return Strings.Format(AssemblyInfo.ExtendedLanguageID, Strings.CreateProperty(this.GetType(), "FindText"), findText, replaceText);
+			return Strings.Format(QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.ExtendedLanguageID, Strings.CreateProperty(this.GetType(), "FindText"), findText, replaceText);
 		}
 
 	}

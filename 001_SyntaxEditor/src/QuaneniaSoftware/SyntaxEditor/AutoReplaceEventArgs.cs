@@ -55,7 +55,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <returns>A <see cref="String"/> that represents the current event.</returns>
 		public override string ToString() {
-			return Strings.Format(AssemblyInfo.ExtendedLanguageID, Strings.CreateClassInstance(this.GetType())
+			return Strings.Format(QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.ExtendedLanguageID, Strings.CreateClassInstance(this.GetType())
 				, this.autoReplaceEntry
 			);
 		}

@@ -36,6 +36,21 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		public static string DefaultName => "M\u067d\u075a\u06c4`\u05F5\u06cc\u0514z\u05F7\u0771Q\u06c3\u0512";
+
+		// Methods
+		protected internal override void DrawGlyph(Graphics g, Rectangle bounds)
+		{
+			int size = Math.Min(bounds.Width - 3, bounds.Height - 2);
+			Rectangle glyphBounds = new Rectangle(bounds.Left + (bounds.Width - size) / 2, bounds.Top + (bounds.Height - size) / 2, size - 1, size - 1);
+
+			SolidBrush brush = new SolidBrush(this.backColor);
+			g.FillRectangle(brush, glyphBounds);
+			brush.Dispose();
+
+			Pen pen = new Pen(this.foreColor);
+			g.DrawRectangle(pen, glyphBounds);
+			pen.Dispose();
+		}
 	}
 
 	public class BreakpointIndicator : SpanIndicator

@@ -190,7 +190,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			// Modify the displayed item number
 			if (this.info.Count > 1)
 			{
-				infoString = String.Format(AssemblyInfo.ExecutingAssembly.GetResourceString("IntelliPromptInfoTip.ActiveString"), this.selectedIndex + 1, this.info.Count, infoString);
+				infoString = String.Format(QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("IntelliPromptInfoTip.ActiveString"), this.selectedIndex + 1, this.info.Count, infoString);
 			}
 
 			// Limit the width to the screen

@@ -15,6 +15,7 @@ using QuaneniaSoftware.Products;
 using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.WinUICore;
 using QuaneniaSoftware.WinUICore.Commands;
+using AssemblyInfo = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo;
 
 #endregion
 

@@ -94,6 +94,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// </summary>
 	/// <param name="sender">The sender of the event.</param>
 	/// <param name="e">A <see cref="SelectionEventArgs"/> that contains the event data.</param>
-	internal delegate void SelectionEventHandler(object sender, SelectionEventArgs e);
+	public delegate void SelectionEventHandler(object sender, SelectionEventArgs e);
 
 }

@@ -434,7 +434,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="eventArgs">The <see cref="EditNotification"/> instance containing the event data.</param>
         private void HandleSomethingChanged(object sender, EditNotification eventArgs)
         {
-            this.ApplyInvalidation(eventArgs.a());
+            this.ApplyInvalidation(eventArgs.Kind);
         }
         #endregion
 

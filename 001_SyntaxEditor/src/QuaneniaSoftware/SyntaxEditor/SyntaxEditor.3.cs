@@ -628,7 +628,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					? ((SolidColorBackgroundFill) this.textAreaBackgroundFill).Color
 					: SystemColors.Window;
 			}
-			set => this.TextAreaBackgroundFill = (IBackgroundFill) new SolidColorBackgroundFill(value);
+			set => this.TextAreaBackgroundFill = new SolidColorBackgroundFill(value);
 		}
 
 		/// <summary>

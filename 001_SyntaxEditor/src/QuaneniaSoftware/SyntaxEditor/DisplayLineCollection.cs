@@ -341,7 +341,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if ((!nodeSkipped) && (!expandOutliningNodes) && (textStream.Position < documentLength) &&
 					(!previousNode.IsRoot) && (!previousNode.Expanded)) {
 					string collapsedText = previousNode.GetCollapsedText();
-					float collapsedTextWidth = cache.GetStringWidth(font, collapsedText, cache.GetCollapsedTextStyle());
+					float collapsedTextWidth = cache.GetStringWidth(font, collapsedText, cache.GetCollapsedTextHighlightingStyle());
 					textSegment.Level = textStream.Position - textSegment.StartLine;
 
 					if (displayLine.Length > 0) {

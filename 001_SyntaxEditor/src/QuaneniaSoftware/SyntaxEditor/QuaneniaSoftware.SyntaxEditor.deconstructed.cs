@@ -305,7 +305,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			return contextMenu;
 		}
 
-		public Font GetFont(HighlightingStyle highlightingStyle) => this.editorHelper.d(highlightingStyle);
+		public Font GetFont(HighlightingStyle highlightingStyle) => this.editorHelper.GetFont(highlightingStyle);
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool HasHorizontalSplit => this.zoomFactor != 0f;
@@ -437,7 +437,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.whitespaceColor != value)
 				{
 					this.whitespaceColor = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -485,7 +485,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.marginFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -512,7 +512,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorColor != value)
 				{
 					this.indicatorColor = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -534,7 +534,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorDashStyle != value)
 				{
 					this.indicatorDashStyle = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -636,7 +636,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.indicatorFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -675,7 +675,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.bookmarkFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

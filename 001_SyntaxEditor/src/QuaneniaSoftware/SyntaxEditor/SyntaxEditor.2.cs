@@ -284,25 +284,25 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">A <see cref="SyntaxLanguageEventArgs"/> containing the event data.</param>
         private void RefreshHighlightingStyles(object sender, SyntaxLanguageEventArgs eventArgs) {
-            this.editorHelper.l();
-            this.editorHelper.k();
+            this.editorHelper.ResetFontMetrics();
+            this.editorHelper.ResetFonts();
 
-            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
-                this.editorHelper.a(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            if(this.activeDocument.Language.HighlightingStyles.Contains("CollapsedText")) {
+                this.editorHelper.SetCollapsedTextHighlightingStyle(activeDocument.Language.HighlightingStyles["CollapsedText"]);
             } else {
-                this.editorHelper.a(null);
+                this.editorHelper.SetCollapsedTextHighlightingStyle(null);
             }
 
-            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
-                this.editorHelper.c(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            if(this.activeDocument.Language.HighlightingStyles.Contains("CodeSnippetField")) {
+                this.editorHelper.SetFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetField"]);
             } else {
-                this.editorHelper.c(null);
+                this.editorHelper.SetFieldHighlightingStyle(null);
             }
 
-            if(this.activeDocument.Language.HighlightingStyles.Contains("ANCHOR")) {
-                this.editorHelper.b(activeDocument.Language.HighlightingStyles["ANCHOR"]);
+            if(this.activeDocument.Language.HighlightingStyles.Contains("CodeSnippetDependentField")) {
+                this.editorHelper.SetDependentFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetDependentField"]);
             } else {
-                this.editorHelper.b(null);
+                this.editorHelper.SetDependentFieldHighlightingStyle(null);
             }
         }
 
@@ -404,7 +404,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             {
                 if (index < this.pendingTokens.Count)
                 { // a listener may have removed itself
-                    ((IMemberListListener)this.pendingTokens[index]).a(eventArgs);
+                    ((IMemberListListener)this.pendingTokens[index]).OnBeforeDocumentModified(eventArgs);
                 }
             }
 
@@ -447,7 +447,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
         private void HandleBorderChanged(object sender, EventArgs eventArgs)
         {
-            this.editorHelper.d();
+            this.editorHelper.ResetBackgroundFills();
 
             if (sender is Border)
                 this.ApplyInvalidation(EditorChangeKind.Margin);
@@ -474,8 +474,8 @@ namespace QuaneniaSoftware.SyntaxEditor
                 { // check the listeners in reverse order
                     if (index < this.pendingTokens.Count)
                     { // a listener may have removed itself
-                        if (((IMemberListListener)this.pendingTokens[index]).b())
-                            ((IMemberListListener)this.pendingTokens[index]).a();
+                        if (((IMemberListListener)this.pendingTokens[index]).HideOnParentFormDeactivate)
+                            ((IMemberListListener)this.pendingTokens[index]).OnParentFormDeactivate();
                     }
                 }
             }
@@ -836,7 +836,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             this.pendingTokens.Add(listener);
             if (this.isFocusPending)
                 return;
-            if (!listener.b())
+            if (!listener.HideOnParentFormDeactivate)
                 return;
 
             this.ownerForm = this.FindForm();

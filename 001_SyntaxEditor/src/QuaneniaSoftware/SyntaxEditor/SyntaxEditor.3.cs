@@ -491,8 +491,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (pointHitTestResult.Element is EditorView)
 				{
 					Cursor cursor = ((EditorView) pointHitTestResult.Element).GetCursor(point);
-					if (!(this.cursor != (Cursor) null) && this.Cursor != cursor)
-						this.Cursor = cursor;
+					if (!(this.cursor != (Cursor) null) && base.Cursor != cursor)
+						base.Cursor = cursor;
 				}
 			}
 		}

@@ -70,7 +70,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.backgroundColor != value) {
 					this.backgroundColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.bracketHighlightBorderColor != value) {
 					this.bracketHighlightBorderColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -134,7 +134,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.bracketHighlightForeColor != value) {
 					this.bracketHighlightForeColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -343,7 +343,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.contentDividerColor != value) {
 					this.contentDividerColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -376,7 +376,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.borderDashStyle != value) {
 					this.borderDashStyle = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -417,7 +417,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.currentLineHighlightBackColor != value) {
 					this.currentLineHighlightBackColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -449,7 +449,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.currentLineColor != value) {
 					this.currentLineColor = value;
-					this.editorHelper.InvalidateContent();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

@@ -30,7 +30,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             set {
                 if (bookmarkColor == value) return;
                 bookmarkColor = value;
-                editorHelper.ResetPens();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -53,7 +53,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             set {
                 if (bookmarkDashStyle == value) return;
                 bookmarkDashStyle = value;
-                editorHelper.ResetPens();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -92,7 +92,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             set {
                 if (this.collapsedColor == value) return;
                 this.collapsedColor = value;
-                editorHelper.ResetPens();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }

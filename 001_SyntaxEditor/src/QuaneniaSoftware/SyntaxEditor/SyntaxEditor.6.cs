@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                     matchHighlightFill = value;
                     matchHighlightFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
                     
-                    editorHelper.d();
+                    editorHelper.ResetBackgroundFills();
                     this.ApplyInvalidation(EditorChangeKind.Display);
                 }
             }
@@ -78,7 +78,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 this.printTextColor = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -100,7 +100,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 columnAlignment = value;
 
-                editorHelper.e();
+                editorHelper.ResetStringFormat();
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -378,7 +378,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 this.printBackColor = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -419,7 +419,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 this.printLineColor = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -527,7 +527,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 this.printMarginColor = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -574,7 +574,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                     printBackgroundFill = value;
                     printBackgroundFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
                     
-                    editorHelper.d();
+                    editorHelper.ResetBackgroundFills();
                     this.ApplyInvalidation(EditorChangeKind.Display);
                 }
             }
@@ -596,7 +596,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 this.printSelectionColor = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -618,7 +618,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 
                 printDashStyle = value;
                 
-                editorHelper.n();
+                editorHelper.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }

@@ -65,13 +65,14 @@ namespace QuaneniaSoftware.ComponentModel
 	}
 
 	/// <summary>
-	/// An ordered collection of logical tree nodes that sets the parent of each node it takes to its owner.
+	/// An ordered collection of logical tree nodes; when <see cref="AutoAssignParent"/> is set, it makes its owner the parent
+	/// of each node it takes.
 	/// </summary>
 	public class LogicalTreeNodeCollection : IList
 	{
 		private ArrayList innerList = new ArrayList();
 		private ILogicalTreeNode owner;
-		private bool autoAssignParent = true;
+		private bool autoAssignParent;
 
 		public LogicalTreeNodeCollection(ILogicalTreeNode owner)
 		{
@@ -91,7 +92,7 @@ namespace QuaneniaSoftware.ComponentModel
 		/// <summary>
 		/// Gets or sets whether a node added to the collection gets the owner as its parent.
 		/// </summary>
-		protected bool AutoAssignParent
+		public bool AutoAssignParent
 		{
 			get { return this.autoAssignParent; }
 			set { this.autoAssignParent = value; }

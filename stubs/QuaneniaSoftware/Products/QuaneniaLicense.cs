@@ -68,29 +68,19 @@ namespace QuaneniaSoftware.Products
 		/// <summary>
 		/// Gets the information about the product the provider licenses.
 		/// </summary>
-		protected AssemblyInfo AssemblyInfo
-		{
-			get { return this.a(); }
-		}
-
-		// The two abstract members carry the names under which their one implementation (RegistryLicenseProvider in 001) overrides them.
-
-		/// <summary>
-		/// Returns the information about the product the provider licenses.
-		/// </summary>
-		protected abstract AssemblyInfo a();
+		protected abstract AssemblyInfo AssemblyInfo { get; }
 
 		/// <summary>
 		/// Finds and checks the license of a type; returns it valid or not.
 		/// </summary>
-		protected abstract QuaneniaLicense a(LicenseContext context, Type type, object instance);
+		protected abstract QuaneniaLicense ValidateLicense(LicenseContext context, Type type, object instance);
 
 		/// <summary>
 		/// Gets the license of a type; an invalid license is refused: an exception when exceptions are allowed, else null.
 		/// </summary>
 		public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
 		{
-			QuaneniaLicense license = this.a(context, type, instance);
+			QuaneniaLicense license = this.ValidateLicense(context, type, instance);
 			if (license != null && license.IsValid)
 				return license;
 			if (license != null)

@@ -330,6 +330,7 @@ namespace QuaneniaSoftware.WinUICore
 	{
 		public UIElementCollection(IUIElement owner) : base((ILogicalTreeNode)owner)
 		{
+			this.AutoAssignParent = true;
 		}
 	}
 }

@@ -193,8 +193,7 @@ namespace QuaneniaSoftware.WinUICore
 				this.OnRender(args);
 				RenderChildren(((ILogicalTreeNode)this).Children, args);
 			}
-			foreach (Rectangle area in this.pendingInversions)
-				Invert(this.buffer, Rectangle.Intersect(area, clip));
+			Invert(this.buffer, this.pendingInversions, clip);
 			this.pendingInversions.Clear();
 			e.Graphics.DrawImage(this.buffer, clip, clip, GraphicsUnit.Pixel);
 			base.OnPaint(e);
@@ -228,21 +227,28 @@ namespace QuaneniaSoftware.WinUICore
 			return null;
 		}
 
-		private static void Invert(Bitmap bitmap, Rectangle area)
+		// Inverts the colors of the areas within the clip; the whole bitmap is locked (Mono's GDI+ writes a partial lock back at 0,0).
+		private static void Invert(Bitmap bitmap, ArrayList areas, Rectangle clip)
 		{
-			if (area.Width <= 0 || area.Height <= 0)
+			if (areas.Count == 0)
 				return;
-			BitmapData data = bitmap.LockBits(area, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+			BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
 			try
 			{
-				int[] row = new int[area.Width];
-				for (int y = 0; y < area.Height; y++)
+				foreach (Rectangle bounds in areas)
 				{
-					IntPtr line = new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride);
-					System.Runtime.InteropServices.Marshal.Copy(line, row, 0, row.Length);
-					for (int x = 0; x < row.Length; x++)
-						row[x] ^= 0x00FFFFFF;
-					System.Runtime.InteropServices.Marshal.Copy(row, 0, line, row.Length);
+					Rectangle area = Rectangle.Intersect(bounds, clip);
+					if (area.Width <= 0 || area.Height <= 0)
+						continue;
+					int[] row = new int[area.Width];
+					for (int y = area.Top; y < area.Bottom; y++)
+					{
+						IntPtr line = new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride + area.Left * 4);
+						System.Runtime.InteropServices.Marshal.Copy(line, row, 0, row.Length);
+						for (int x = 0; x < row.Length; x++)
+							row[x] ^= 0x00FFFFFF;
+						System.Runtime.InteropServices.Marshal.Copy(row, 0, line, row.Length);
+					}
 				}
 			}
 			finally

@@ -26,10 +26,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		Manual
 	}
 
-	public enum OutliningState {
-		None, Expanded, Collapsed, ExpandedChild, CollapsedChild, Continue, End, ChildEnd,
-		RootNodeStartCollapsed, RootNodeStartExpanded, RootNodeEnd, ChildNodeStartCollapsed, ChildNodeStartExpanded, ChildNodeEnd, NodeContinuation
-	}
+	public enum OutliningState { None, Expanded, Collapsed, ExpandedChild, CollapsedChild, Continue, End, ChildEnd }
 
 	public enum LineEndStyle { Newline, CarriageReturnNewline }
 

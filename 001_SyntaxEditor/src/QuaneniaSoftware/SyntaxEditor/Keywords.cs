@@ -19,9 +19,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal const string XML_HEADER_KEYWORD = "Keyword";
 		internal const string XML_HEADER_SNIPPETTYPES = "SnippetTypes";
 		internal const string XML_HEADER_SNIPPETTYPE = "SnippetType";
-		internal const string VALUE_SNIPPET_TYPE_EXPANSION = "Expansion";
-		internal const string VALUE_SNIPPET_TYPE_SURROUNDSWITH = "SurroundsWith";
-		internal const string VALUE_SNIPPET_TYPE_REFACTORING = "Refactoring";
+		internal const string VALUE_SNIPPET_TYPE_EXPANSION = "expansion";
+		internal const string VALUE_SNIPPET_TYPE_SURROUNDSWITH = "surroundswith";
+		internal const string VALUE_SNIPPET_TYPE_REFACTORING = "refactoring";
 		internal const string XML_SNIPPET = "Snippet";
 		internal const string XML_SNIPPET_CODE = "Code";
 		internal const string XML_SNIPPET_CODE_KIND = "Kind";

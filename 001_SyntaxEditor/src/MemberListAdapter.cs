@@ -27,7 +27,7 @@ internal class MemberListAdapter : IMemberListSink {
 	/// <summary>
 	/// Aborts the member list.
 	/// </summary>
-	public void Abort() {
+	public void CloseMemberListForm() {
 		this.memberList.Abort();
 	}
 
@@ -41,14 +41,14 @@ internal class MemberListAdapter : IMemberListSink {
 	/// <summary>
 	/// Gives focus to the owner editor.
 	/// </summary>
-	public void FocusEditor() {
+	public void RestoreFocus() {
 		this.memberList.IntelliPrompt.SyntaxEditor.Focus();
 	}
 
 	/// <summary>
 	/// Inserts the text of the selected item.
 	/// </summary>
-	public void Commit() {
+	public void InsertSelectedItem() {
 		this.memberList.InsertSelectedItemText();
 	}
 
@@ -57,31 +57,31 @@ internal class MemberListAdapter : IMemberListSink {
 	/// </summary>
 	/// <param name="e">A <see cref="CancelEventArgs"/> that contains the event data.</param>
 	public void RaiseClosing(CancelEventArgs e) {
-		this.memberList.IntelliPrompt.SyntaxEditor.OnMemberListClosing(e);
+		this.memberList.IntelliPrompt.SyntaxEditor.RelayIntelliPromptMemberListClosing(e);
 	}
 
 	/// <summary>
-	/// Notifies the owner editor that the member list is about to be shown.
+	/// Notifies the owner editor that the member list was closed.
 	/// </summary>
 	/// <param name="e">A <see cref="CancelEventArgs"/> that contains the event data.</param>
-	public void RaiseShowing(CancelEventArgs e) {
-		this.memberList.IntelliPrompt.SyntaxEditor.OnMemberListShowing(e);
+	public void RaiseClosed(CancelEventArgs e) {
+		this.memberList.IntelliPrompt.SyntaxEditor.RelayIntelliPromptMemberListClosed(e);
 	}
 
 	/// <summary>
-	/// Notifies the owner editor that the member list was shown.
+	/// Notifies the owner editor that the selected item changed.
 	/// </summary>
 	/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
-	public void RaiseShown(EventArgs e) {
-		this.memberList.IntelliPrompt.SyntaxEditor.OnMemberListShown(e);
+	public void RaiseSelectedItemChanged(EventArgs e) {
+		this.memberList.IntelliPrompt.SyntaxEditor.RelayIntelliPromptMemberListSelectedItemChanged(e);
 	}
 
 	/// <summary>
-	/// Notifies the owner editor that the member list was hidden.
+	/// Asks the owner editor for the description of the selected item.
 	/// </summary>
 	/// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>
-	public void RaiseHidden(EventArgs e) {
-		this.memberList.IntelliPrompt.SyntaxEditor.OnMemberListHidden(e);
+	public void RaiseDescriptionRequested(EventArgs e) {
+		this.memberList.IntelliPrompt.SyntaxEditor.RelayIntelliPromptMemberListItemDescriptionRequested(e);
 	}
 
 }

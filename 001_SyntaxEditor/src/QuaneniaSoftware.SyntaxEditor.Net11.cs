@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using QuaneniaSoftware.WinUICore;
 
-internal sealed class RegistryLicenseProvider : QuaneniaSoftware.Products.QuaneniaLicenseProvider {
+internal sealed class SyntaxEditorLicenseProvider : QuaneniaSoftware.Products.QuaneniaLicenseProvider {
     private static string trialKey;
     private static string keySeed;
     private static string extendedTrialKey;
-    public RegistryLicenseProvider() {}
-    protected  sealed override QuaneniaSoftware.Products.QuaneniaLicense a(System.ComponentModel.LicenseContext context, System.Type type, object instance) {
+    public SyntaxEditorLicenseProvider() {}
+    protected  sealed override QuaneniaSoftware.Products.QuaneniaLicense ValidateLicense(System.ComponentModel.LicenseContext context, System.Type type, object instance) {
         string licensee = null;
         string licenseKey = null;
         QuaneniaSoftware.Products.QuaneniaLicenseSourceLocation sourceLocation = default(QuaneniaSoftware.Products.QuaneniaLicenseSourceLocation);
@@ -116,10 +116,12 @@ internal sealed class RegistryLicenseProvider : QuaneniaSoftware.Products.Quanen
         }
         return license;
     }
-    [System.Runtime.CompilerServices.SpecialName] protected  sealed override QuaneniaSoftware.Products.AssemblyInfo a() {
-        return QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance;
+    protected  sealed override QuaneniaSoftware.Products.AssemblyInfo AssemblyInfo {
+        get {
+            return QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance;
+        }
     }
-    static RegistryLicenseProvider() {
+    static SyntaxEditorLicenseProvider() {
         trialKey = Module.DecryptString("", 12);
         keySeed = Module.DecryptString("", 12);
         extendedTrialKey = Module.DecryptString("", 12);
@@ -130,32 +132,20 @@ internal class SnippetListAdapter : IMemberListSink {
     internal SnippetListAdapter(SnippetList list) {
         this.list = list;
     }
-    public void Deactivate() {
-        list.f();
+    public void CloseMemberListForm() {
+        list.CancelPopup();
     }
-    void IMemberListSink.a() {
-        this.Deactivate();
+    public void Complete() {
+        list.CommitOrCancelPopup();
     }
-    public void Commit() {
-        list.e();
-    }
-    public void FocusList() {
+    public void RestoreFocus() {
         list.Focus();
     }
-    public void Dismiss() {}
-    public void HandleCancel(System.ComponentModel.CancelEventArgs e) {}
-    void IMemberListSink.a(System.ComponentModel.CancelEventArgs e) {
-        this.HandleCancel(e);
-    }
-    public void HandleClosing(System.ComponentModel.CancelEventArgs e) {}
-    public void NotifySelected(System.EventArgs e) {}
-    void IMemberListSink.a(System.EventArgs e) {
-        this.NotifySelected(e);
-    }
-    public void NotifyChanged(System.EventArgs e) {}
-    void IMemberListSink.b(System.EventArgs e) {
-        this.NotifyChanged(e);
-    }
+    public void InsertSelectedItem() {}
+    public void RaiseClosed(System.ComponentModel.CancelEventArgs e) {}
+    public void RaiseClosing(System.ComponentModel.CancelEventArgs e) {}
+    public void RaiseSelectedItemChanged(System.EventArgs e) {}
+    public void RaiseDescriptionRequested(System.EventArgs e) {}
 }
 internal class SnippetPopup : QuaneniaSoftware.WinUICore.PopupControl {
     private SnippetList list;
@@ -189,31 +179,31 @@ internal class SnippetPopup : QuaneniaSoftware.WinUICore.PopupControl {
             this.list.Focus();
         }
     }
-    protected  override void a(System.EventArgs e) {
+    protected  override void OnDisplayed(System.EventArgs e) {
         base.OnDisplayed(e);
-        this.list.a(500);
-        this.list.d();
+        this.list.SetBlinkInterval(500);
+        this.list.PopulateItems();
     }
     protected  override void OnGotFocus(System.EventArgs e) {
         base.OnGotFocus(e);
         this.list.Focus();
     }
-    protected  override void b(System.EventArgs e) {
-        this.list.a(0);
-        this.list.f();
+    protected  override void OnHiding(System.EventArgs e) {
+        this.list.SetBlinkInterval(0);
+        this.list.CancelPopup();
         base.OnHiding(e);
     }
     protected  override void OnKeyDown(System.Windows.Forms.KeyEventArgs e) {
         base.OnKeyDown(e);
         if (!e.Handled) {
-            this.list.a(e.KeyCode);
+            this.list.HandleKeyDown(e.KeyCode);
             e.Handled = true;
         }
     }
     protected  override void OnKeyPress(System.Windows.Forms.KeyPressEventArgs e) {
         base.OnKeyPress(e);
         if (!e.Handled) {
-            this.list.a(e.KeyChar);
+            this.list.HandleKeyPress(e.KeyChar);
             e.Handled = true;
         }
     }

@@ -35,13 +35,13 @@ internal class TransposeLineCommand : EditCommand
 		});
 		try
 		{
-			context.Selection.BeginUpdate();
+			context.Selection.SuspendEvents();
 			context.Document.UndoableInsert(DocumentModificationType.AutoComplete, startOffset, endOffset - startOffset, array[1] + "\n" + array[0]);
 			context.Selection.StartOffset = context.Document.Lines[num + 1].StartOffset + num3;
 		}
 		finally
 		{
-			context.Selection.EndUpdate();
+			context.Selection.EndSuspendEvents();
 		}
 	}
 }

@@ -391,7 +391,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			set 
 			{
-				this.syntaxEditor.SelectedView.Selection.SetOffsets(value);
+				this.syntaxEditor.SelectedView.Selection.CollapseTo(value);
 			}
 		}
 

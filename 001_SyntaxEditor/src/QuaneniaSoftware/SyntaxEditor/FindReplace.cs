@@ -187,11 +187,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.Active = false;
 		}
 
-		bool IMemberListListener.OnMouseDoubleClick(MouseEventArgs e) => false;
+		bool IMemberListListener.OnMouseWheel(MouseEventArgs e) => false;
 
 		bool IMemberListListener.OnMouseDown(MouseEventArgs e) => false;
 
-		void IMemberListListener.OnMouseEnter(EventArgs e)
+		void IMemberListListener.OnSelectedViewChanged(EventArgs e)
 		{
 			if (this.active)
 				this.Active = false;
@@ -203,26 +203,26 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.Active = false;
 		}
 
-		void IMemberListListener.OnSourceDocumentModified(DocumentModificationEventArgs e)
+		void IMemberListListener.OnBeforeDocumentModified(DocumentModificationEventArgs e)
 		{
 			if (this.active)
 				this.Active = false;
 		}
 
-		bool IMemberListListener.OnTokenMouseDoubleClick(TokenMouseEventArgs e) => false;
+		bool IMemberListListener.OnTokenMouseHover(TokenMouseEventArgs e) => false;
 
-		void IMemberListListener.SetupAllKeyLookup()
+		void IMemberListListener.OnParentFormDeactivate()
 		{ // No actions available
 
 		}
 
-		bool IMemberListListener.WantsAllKeys => false;
+		bool IMemberListListener.HideOnParentFormDeactivate => false;
 
 		internal void AppendChar(char value)
 		{
 			if (this.noMatch)
 			{
-				this.findReplace.EditorView.SyntaxEditor.OnIncrementalSearchModified(new IncrementalSearchEventArgs(IncrementalSearchEventType.CharacterIgnored, null));
+				this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.CharacterIgnored, null));
 			}
 			else
 				this.findText = this.findText + value;
@@ -248,11 +248,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.noMatch = (resultSet.Count == 0);
 
 				// Send result
-				this.findReplace.EditorView.SyntaxEditor.OnIncrementalSearchModified(new IncrementalSearchEventArgs(IncrementalSearchEventType.Search, resultSet));
+				this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.Search, resultSet));
 			}
 			else
 			{
-				this.findReplace.EditorView.SyntaxEditor.OnIncrementalSearchModified(new IncrementalSearchEventArgs(IncrementalSearchEventType.Search, new FindReplaceResultSet(true)));
+				this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.Search, new FindReplaceResultSet(true)));
 				return;
 			}
 		}
@@ -277,18 +277,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 		private void StartIncrementalSearch()
 		{
 			this.findText = string.Empty;
-			this.findReplace.EditorView.SyntaxEditor.OnIncrementalSearchModified(new IncrementalSearchEventArgs(IncrementalSearchEventType.Activated, null));
-			this.findReplace.EditorView.SyntaxEditor.InvalidateEditor();
-			this.findReplace.EditorView.SyntaxEditor.AddViewSelection(this);
+			this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.Activated, null));
+			this.findReplace.EditorView.SyntaxEditor.Invalidate();
+			this.findReplace.EditorView.SyntaxEditor.RegisterTextChangeHandler(this);
 		}
 
 		private void StopIncrementalSearch()
 		{
-			this.findReplace.EditorView.SyntaxEditor.RemoveViewSelection(this);
+			this.findReplace.EditorView.SyntaxEditor.DetachListener(this);
 			this.findText = string.Empty;
 			this.noMatch = false;
-			this.findReplace.EditorView.SyntaxEditor.OnIncrementalSearchModified(new IncrementalSearchEventArgs(IncrementalSearchEventType.Deactivated, null));
-			this.findReplace.EditorView.SyntaxEditor.InvalidateEditor();
+			this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.Deactivated, null));
+			this.findReplace.EditorView.SyntaxEditor.Invalidate();
 		}
 
 		internal void LoadLastFindText()
@@ -346,7 +346,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 				// Set internal value
 				this.searchUp = value;
-				this.findReplace.EditorView.SyntaxEditor.InvalidateEditor();
+				this.findReplace.EditorView.SyntaxEditor.Invalidate();
 			}
 		}
 	}

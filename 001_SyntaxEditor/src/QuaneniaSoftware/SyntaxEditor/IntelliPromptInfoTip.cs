@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		#region IMemberListListener Implementation
 
-		void IMemberListListener.OnKeyDown(KeyTypingEventArgs e)
+		void IMemberListListener.OnKeyTyping(KeyTypingEventArgs e)
 		{
 			if ((this.Visible) && 
 				((e.KeyData == Keys.Escape) || 
@@ -52,23 +52,23 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 		}
 		
-		void IMemberListListener.OnEditorFocusLost(EventArgs e)
+		void IMemberListListener.OnLostFocus(EventArgs e)
 		{
 		}
 
-		bool IMemberListListener.OnEditorMouseHover(MouseEventArgs e)
+		bool IMemberListListener.OnMouseDown(MouseEventArgs e)
 		{
 			if (this.Visible)
 				this.Hide();
 			return false;
 		}
 
-		bool IMemberListListener.OnEditorMouseMove(MouseEventArgs e)
+		bool IMemberListListener.OnMouseWheel(MouseEventArgs e)
 		{
 			return false;
 		}
 
-		void IMemberListListener.OnFormDeactivate(EventArgs e)
+		void IMemberListListener.OnParentFormDeactivate()
 		{
 			if (this.Visible)
 				this.Hide();
@@ -87,13 +87,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			return false;
 		}
 		
-		void IMemberListListener.OnUpdate()
+		void IMemberListListener.OnSelectedViewChanged(EventArgs e)
 		{
 			if (this.Visible)
 				this.Hide();
 		}
 		
-		bool IMemberListListener.HideOnParentFormDeactivate() { return this.hideOnParentFormDeactivate; }
+		bool IMemberListListener.HideOnParentFormDeactivate { get { return this.hideOnParentFormDeactivate; } }
 		
 		#endregion
 		
@@ -148,7 +148,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </summary>
 		public void Hide()
 		{
-			this.intelliPrompt.SyntaxEditor.ClearCurrentIntelliPromptPanel(this);
+			this.intelliPrompt.SyntaxEditor.DetachListener(this);
 			if (this.infoTip == null)
 				return;
 			if (!this.infoTip.Visible)
@@ -293,7 +293,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.intelliPrompt.SyntaxEditor.Focus();
 			
 				// Register for special event handling
-				this.intelliPrompt.SyntaxEditor.SetCurrentIntelliPromptPanel(this);
+				this.intelliPrompt.SyntaxEditor.RegisterTextChangeHandler(this);
 			}
 		}
 		

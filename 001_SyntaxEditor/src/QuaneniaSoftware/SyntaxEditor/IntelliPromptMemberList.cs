@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.allowedCharactersPreText = CharClass.Word;
 
 			// Create internal form
-			this.form = new MemberListPopup(iPrompt, new MemberListHost(this));
+			this.form = new MemberListPopup(iPrompt, new MemberListAdapter(this));
 			this.form.Hiding += new EventHandler(form_Hiding);
 		}
 
@@ -202,10 +202,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		#region Editor Callbacks
 
 		/// <summary>
-		/// Called when the editor gets the focus.
+		/// Called when the selected view of the editor changes.
 		/// </summary>
 		/// <param name="e">An <see cref="EventArgs"/> that contains event data.</param>
-		void IMemberListListener.OnGotFocus(EventArgs e) {
+		void IMemberListListener.OnSelectedViewChanged(EventArgs e) {
+		}
+
+		/// <summary>
+		/// Called when the selection of the editor changes.
+		/// </summary>
+		/// <param name="e">A <see cref="SelectionEventArgs"/> that contains event data.</param>
+		void IMemberListListener.OnSelectionChanged(SelectionEventArgs e) {
 		}
 
 		/// <summary>
@@ -238,10 +245,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Called when the document is modified.
+		/// Called before the document is modified.
 		/// </summary>
 		/// <param name="e">A <see cref="DocumentModificationEventArgs"/> that contains event data.</param>
-		void IMemberListListener.OnDocumentModified(DocumentModificationEventArgs e) {
+		void IMemberListListener.OnBeforeDocumentModified(DocumentModificationEventArgs e) {
 			// Abort if the modification is outside of the typed word
 			if ((e.Modification.StartOffset < this.priorToColumn) ||
 				(e.Modification.StartOffset + e.Modification.DeletedText.Length > this.priorToColumn + this.typedWordLength)) {
@@ -254,11 +261,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		/// <summary>
-		/// Called when a mouse button is pressed over a token.
+		/// Called when the mouse hovers over a token.
 		/// </summary>
 		/// <param name="e">A <see cref="TokenMouseEventArgs"/> that contains event data.</param>
 		/// <returns>Whether the event was handled.</returns>
-		bool IMemberListListener.OnTokenMouseDown(TokenMouseEventArgs e) {
+		bool IMemberListListener.OnTokenMouseHover(TokenMouseEventArgs e) {
 			return false;
 		}
 
@@ -291,7 +298,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
                                 
 				// Remove as a key handler
-				this.intelliPrompt.SyntaxEditor.RemoveKeyHandler(this);
+				this.intelliPrompt.SyntaxEditor.DetachListener(this);
 			}
 			#endregion
 
@@ -1059,7 +1066,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (this.mouseHook == null) this.mouseHook = new MouseHook(this);
 
 			// Add as a key handler
-			this.intelliPrompt.SyntaxEditor.AddKeyHandler(this);
+			this.intelliPrompt.SyntaxEditor.RegisterTextChangeHandler(this);
 		}
 		/// <summary>
 		/// Gets or sets whether the items are sorted.

@@ -7,11 +7,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	/// <summary>
 	/// Represents a quick information display within the editor.
 	/// </summary>
-	public class IntelliPromptQuickInfo : QuaneniaSoftware.ComponentModel.DisposableObject, IQuickInfoHandler {
+	public class IntelliPromptQuickInfo : QuaneniaSoftware.ComponentModel.DisposableObject, IMemberListListener {
 		internal const int MaxScanLength = 300;
 
 		private IntelliPrompt intelliPrompt;
-		private QuickInfoPopup popup;
+		private InfoTipPopup popup;
 		
 		private bool hideOnParentFormDeactivate = false;
 		private int lastDisplayLineIndex = -2;
@@ -31,50 +31,54 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal IntelliPromptQuickInfo(IntelliPrompt intelliPrompt) {
 			this.intelliPrompt = intelliPrompt;
 
-			popup = new QuickInfoPopup(intelliPrompt);
+			popup = new InfoTipPopup(intelliPrompt);
 		}
 		#endregion
 
 		#region Event Handlers and Notification Methods
 		
-		#region IQuickInfoHandler Implementation
+		#region IMemberListListener Implementation
 
-		void IQuickInfoHandler.ProcessKeyTypingEvent(KeyTypingEventArgs e) {
+		void IMemberListListener.OnKeyTyping(KeyTypingEventArgs e) {
 			if (Visible) {
 				if (((int)e.KeyData & 0x0000FFFF) == (int)Keys.Escape)
 					Hide();
 			}
 		}
 
-		void IQuickInfoHandler.ProcessFocusReceivedEvent(EventArgs e) {
+		void IMemberListListener.OnSelectedViewChanged(EventArgs e) {
 			if (Visible) Hide();
 		}
 
-		bool IQuickInfoHandler.ProcessMouseDownEvent(MouseEventArgs e) {
+		bool IMemberListListener.OnMouseDown(MouseEventArgs e) {
 			return false;
 		}
 
-		bool IQuickInfoHandler.ProcessMouseUpEvent(MouseEventArgs e) {
+		bool IMemberListListener.OnMouseWheel(MouseEventArgs e) {
 			return false;
 		}
 
-		void IQuickInfoHandler.ProcessMouseScrollActivateFilter(EventArgs e) {
+		void IMemberListListener.OnLostFocus(EventArgs e) {
 			if (Visible) Hide();
 		}
-		void IQuickInfoHandler.ProcessSelectionChangedEvent(SelectionEventArgs e) {
+		void IMemberListListener.OnSelectionChanged(SelectionEventArgs e) {
 			if (Visible) Hide();
 		}
 
-		void IQuickInfoHandler.ProcessDocumentModifiedEvent(DocumentModificationEventArgs e) {}
+		void IMemberListListener.OnBeforeDocumentModified(DocumentModificationEventArgs e) {}
 
-		bool IQuickInfoHandler.ProcessTokenMouseClickEvent(TokenMouseEventArgs e) {
+		bool IMemberListListener.OnTokenMouseHover(TokenMouseEventArgs e) {
 			return false;
 		}
 
-		void IQuickInfoHandler.ProcessFocusLostEvent() {}
+		void IMemberListListener.OnParentFormDeactivate() {
+			if (Visible) Hide();
+		}
 
-		bool IQuickInfoHandler.WantsMouseScrollActivationEvents() {
-			return hideOnParentFormDeactivate;
+		bool IMemberListListener.HideOnParentFormDeactivate {
+			get {
+				return hideOnParentFormDeactivate;
+			}
 		}
 
 		#endregion
@@ -182,7 +186,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			lastToken = null;
 			lastDisplayLineIndex = -2;
 
-			intelliPrompt.SyntaxEditor.DisconnectFromEditorEventHandlers(this);
+			intelliPrompt.SyntaxEditor.DetachListener(this);
 
 			if (popup == null) return;
 			if (!popup.Visible) return;
@@ -215,7 +219,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (focusState)
 				intelliPrompt.SyntaxEditor.Focus();
 
-			intelliPrompt.SyntaxEditor.ConnectToEditorEventHandlers(this);
+			intelliPrompt.SyntaxEditor.RegisterTextChangeHandler(this);
 		}
 		#endregion
 

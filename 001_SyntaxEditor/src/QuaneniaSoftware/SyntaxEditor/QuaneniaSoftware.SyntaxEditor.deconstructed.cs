@@ -227,7 +227,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				foreach (EditorView view in this.Views)
 				{
 					view.UpdateScrollBars(true, true);
-					view.Selection.a(new DocumentModificationEventArgs(value, new DocumentModification(this.activeDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
+					view.Selection.HandleDocumentModification(new DocumentModificationEventArgs(value, new DocumentModification(this.activeDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
 				}
 				this.ApplyInvalidation(EditorChangeKind.Display);
 				this.UpdateSingleLineHeight();

@@ -52,7 +52,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Update the find/replace range
 			if (isFindReplaceSelection)
-				findReplaceSelectionOffsetRange.AdjustForModification(e.Modification, true);
+				findReplaceSelectionOffsetRange.ApplyModification(e.Modification, true);
 
 			try {
 				// Start suspending events
@@ -256,12 +256,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		/// <param name="displayLineIndex">The index of the display line that is being evaluated.</param>
 		internal int GetDisplayLineEndOffset(int displayLineIndex) {
-			LineLayout lineInfo = view.DisplayLines.GetDisplayLine(displayLineIndex);
-			if (lineInfo.SegmentCount() <= 1) return lineInfo.StartOffset();
+			LineLayout lineInfo = view.DisplayLines.CreateLayout(displayLineIndex);
+			if (lineInfo.SegmentCount <= 1) return lineInfo.StartOffset;
 
 			// Get hit test results for the text
 			int index = lineInfo.FindNearestIndex(preferredPixelX);
-			return lineInfo.GetSegment(index).EndOffset();
+			return lineInfo[index].EndOffset;
 		}
 		/// <summary>
 		/// Sets the offset range of the find/replace selection.
@@ -276,7 +276,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal bool FindReplaceSelectionOffsetRangeIsSet {
 			get {
-				return (!findReplaceSelectionOffsetRange.IsEmpty());
+				return (!findReplaceSelectionOffsetRange.IsEmpty);
 			}
 		}
 		/// <summary>
@@ -294,14 +294,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (displayLine.EndOffset < FirstOffset) return Range.Empty;
 
 				// Cache the line info's matching text
-				LineLayout lineInfo = view.DisplayLines.GetDisplayLine(displayLineIndex);
+				LineLayout lineInfo = view.DisplayLines.CreateLayout(displayLineIndex);
 
 				// Calculate pixel positions for the text
-				if (lineInfo.SegmentCount() > 1) {
+				if (lineInfo.SegmentCount > 1) {
 					// Get hit test results for the text
 					int startIndex = lineInfo.FindNearestIndex(lineStartPixelY);
 					int endIndex = lineInfo.FindNearestIndex(lineEndPixelY);
-					return new Range(lineInfo.GetSegment(startIndex).EndOffset(), lineInfo.GetSegment(endIndex).EndOffset());
+					return new Range(lineInfo[startIndex].EndOffset, lineInfo[endIndex].EndOffset);
 				}
 				return Range.Empty;
 			}
@@ -338,8 +338,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				(realPosition.Line != lastPosition.Line) && 
 				(lastPosition.Line < view.SyntaxEditor.Document.Lines.Count) &&
 				((!view.SyntaxEditor.Document.AutoCaseCorrectOnlyOnModification) || 
-				((view.SyntaxEditor.Document.LastModificationTextRange.GetStartOffset() >= view.SyntaxEditor.Document.Lines[lastPosition.Line].StartOffset) && 
-				(view.SyntaxEditor.Document.LastModificationTextRange.GetStartOffset() + view.SyntaxEditor.Document.LastModificationTextRange.GetLength() <= view.SyntaxEditor.Document.Lines[lastPosition.Line].EndOffset)))
+				((view.SyntaxEditor.Document.LastModificationTextRange.Start >= view.SyntaxEditor.Document.Lines[lastPosition.Line].StartOffset) && 
+				(view.SyntaxEditor.Document.LastModificationTextRange.Start + view.SyntaxEditor.Document.LastModificationTextRange.Length <= view.SyntaxEditor.Document.Lines[lastPosition.Line].EndOffset)))
 			) {
 				// Correct the case of the line that was left
 				Range textRange = view.SyntaxEditor.Document.CaseCorrectText(lastPosition.Line, lastPosition.Line);
@@ -495,20 +495,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Cache the line info's matching text
 			int realStartingLineInfoIndex = view.DisplayLines.IndexOf(FirstOffset);
-			LineLayout realStartingLineInfo = view.DisplayLines.GetDisplayLine(realStartingLineInfoIndex);
-			TextSegment start = realStartingLineInfo.GetSegment(realStartingLineInfo.FindIndexByEnd((float)FirstOffset));
+			LineLayout realStartingLineInfo = view.DisplayLines.CreateLayout(realStartingLineInfoIndex);
+			TextSegment start = realStartingLineInfo[realStartingLineInfo.FindIndexByEnd((float)FirstOffset)];
 
 			int realEndingLineInfoIndex = view.DisplayLines.IndexOf(LastOffset);
-			LineLayout realEndingLineInfo = view.DisplayLines.GetDisplayLine(realEndingLineInfoIndex);
-			TextSegment end = realEndingLineInfo.GetSegment(realEndingLineInfo.FindIndexByEnd((float)LastOffset));
+			LineLayout realEndingLineInfo = view.DisplayLines.CreateLayout(realEndingLineInfoIndex);
+			TextSegment end = realEndingLineInfo[realEndingLineInfo.FindIndexByEnd((float)LastOffset)];
 
-			if (start.Position() < end.Position()) {
-				lineStartPixelY = start.Position();
-				lineEndPixelY = end.Position() + end.Width() - 1;
+			if (start.Position < end.Position) {
+				lineStartPixelY = start.Position;
+				lineEndPixelY = end.Position + end.Width - 1;
 			}
 			else {
-				lineEndPixelY = start.Position();
-				lineStartPixelY = end.Position() + end.Width() - 1;
+				lineEndPixelY = start.Position;
+				lineStartPixelY = end.Position + end.Width - 1;
 			}
 		}
 		/// <summary>
@@ -516,10 +516,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// </summary>
 		internal void UpdatePreferredX() {
 			int displayIndex = view.DisplayLines.IndexOf(endOffset);
-			LineLayout lineInfo = view.DisplayLines.GetDisplayLine(displayIndex);
-			if (lineInfo.SegmentCount() == 0) preferredPixelX = 0;
+			LineLayout lineInfo = view.DisplayLines.CreateLayout(displayIndex);
+			if (lineInfo.SegmentCount == 0) preferredPixelX = 0;
 			int index = lineInfo.FindIndexByEnd((float)endOffset);
-			preferredPixelX = lineInfo.GetSegment(index).Position();
+			preferredPixelX = lineInfo[index].Position;
 		}
 		#region Public Methods
 		/// <summary>
@@ -560,7 +560,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Position EndPosition {
 			get {
 				int line = view.SyntaxEditor.Document.Lines.IndexOf(endOffset);
-				return new Position(line, view.SyntaxEditor.Document.Lines[line].GetCharacterOffset(endOffset));
+				return new Position(line, view.SyntaxEditor.Document.Lines[line].ToRelativeOffset(endOffset));
 			}
 		}
 		/// <summary>
@@ -578,7 +578,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			get {
 				int firstOffset = FirstOffset;
 				int line = view.SyntaxEditor.Document.Lines.IndexOf(firstOffset);
-				return new Position(line, view.SyntaxEditor.Document.Lines[line].GetCharacterOffset(firstOffset));
+				return new Position(line, view.SyntaxEditor.Document.Lines[line].ToRelativeOffset(firstOffset));
 			}
 		}
 		/// <summary>
@@ -596,7 +596,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			get {
 				int lastOffset = LastOffset;
 				int line = view.SyntaxEditor.Document.Lines.IndexOf(lastOffset);
-				return new Position(line, view.SyntaxEditor.Document.Lines[line].GetCharacterOffset(lastOffset));
+				return new Position(line, view.SyntaxEditor.Document.Lines[line].ToRelativeOffset(lastOffset));
 			}
 		}
 		/// <summary>
@@ -826,7 +826,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public Position StartPosition {
 			get {
 				int line = view.SyntaxEditor.Document.Lines.IndexOf(startOffset);
-				return new Position(line, view.SyntaxEditor.Document.Lines[line].GetCharacterOffset(startOffset));
+				return new Position(line, view.SyntaxEditor.Document.Lines[line].ToRelativeOffset(startOffset));
 			}
 		}
 		/// <summary>

@@ -593,7 +593,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                             if (autoReplaceTrigger.AllowGlobalLookup && autoReplaceEventArgs == null)
                                 autoReplaceEventArgs = this.autoReplaceEntries.CreateAutoReplaceArgs(this.activeDocument, caretOffset, typedCharacter);
                             if (autoReplaceEventArgs != null) {
-                                language.SemanticParser.a(this, autoReplaceTrigger);
+                                language.SemanticParser.TriggerActivatedInternal(this, autoReplaceTrigger);
                                 this.OnTrigger(new TriggerEventArgs(autoReplaceTrigger));
 
                                 Selection oldSelection = this.SelectedView.Selection;

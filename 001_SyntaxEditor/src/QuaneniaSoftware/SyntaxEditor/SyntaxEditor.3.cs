@@ -68,15 +68,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 					return;
 				case EditorChangeKind.CaretReset:
 					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
-						editorView.Selection.Reset();
+						editorView.Selection.CollapseTo(0);
 					return;
 				case EditorChangeKind.CaretRefresh:
 					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
-						editorView.Selection.Refresh();
+						editorView.Selection.UpdatePreferredX();
 					return;
 				case EditorChangeKind.CaretVisible:
 					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
-						editorView.Selection.MakeVisible(true);
+						editorView.ScrollToCaret();
 					return;
 			}
 			if ((whatChanged & EditorChangeKind.Text2) == EditorChangeKind.Text2)
@@ -85,9 +85,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 			{
 				UpdateWordWrapWidths();
 				if (printLines != null)
-					printLines.Reset();
+					printLines.Rebuild();
 				if (displayLines != null)
-					displayLines.Reset();
+					displayLines.Rebuild();
 			}
 			if ((whatChanged & EditorChangeKind.Display) == EditorChangeKind.Display)
 				Invalidate();
@@ -295,7 +295,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					KeyPressTrigger keyPressTrigger = trigger as KeyPressTrigger;
 					if (keyPressTrigger != null && keyPressTrigger.Character == characterAlias && ((LogicalTreeNodeCollection) keyPressTrigger.ValidLexicalStates).Contains((ILogicalTreeNode) lexicalState))
 					{
-						language.SemanticParser.ProcessTrigger(this, keyPressTrigger);
+						language.SemanticParser.TriggerActivatedInternal(this, keyPressTrigger);
 						OnTrigger(new TriggerEventArgs(keyPressTrigger));
 					}
 				}

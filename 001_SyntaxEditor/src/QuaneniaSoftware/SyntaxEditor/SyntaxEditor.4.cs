@@ -51,8 +51,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (this.bracketHighlightingVisible != value) {
 					this.bracketHighlightingVisible = value;
 					foreach (EditorView view in this.Views) {
-						if (this.bracketHighlightingVisible) view.BracketHighlighting.Highlight();
-						else view.BracketHighlighting.Dehighlight();
+						if (this.bracketHighlightingVisible) view.BracketHighlighting.UpdateHighlighting();
+						else view.BracketHighlighting.ClearHighlighting();
 					}
 				}
 			}

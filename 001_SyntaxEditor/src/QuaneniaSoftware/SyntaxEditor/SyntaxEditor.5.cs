@@ -374,8 +374,8 @@ namespace QuaneniaSoftware.SyntaxEditor
                 }
             }
 
-            if (this.Focused) caret.Show();
-            else caret.SetVisible(false);
+            if (this.Focused) caret.ResetBlink();
+            else caret.SetVisibleState(false);
 
             if (lastView != null) lastView.IsDropSite = false;
 
@@ -408,7 +408,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             isPrinting &= (eventArgs.Text != null);
             printPageIndex = 0;
             lastView = null;
-            caret.SetVisible(true);
+            caret.SetVisibleState(true);
         }
         #endregion
 
@@ -421,8 +421,8 @@ namespace QuaneniaSoftware.SyntaxEditor
             if (lastView != null) {
                 lastView.UpdateCaretPosition(lastView.Selection.EndOffset);
             }
-            if (this.Focused) caret.Show();
-            else caret.SetVisible(false);
+            if (this.Focused) caret.ResetBlink();
+            else caret.SetVisibleState(false);
 
             if (lastView != null) lastView.IsDropSite = false;
 
@@ -451,7 +451,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                     lastView.IsDropSite = true;
                     lastView.Focus();
 
-                    if (!caret.Visible) caret.SetVisible(true);
+                    if (!caret.Visible) caret.SetVisibleState(true);
                     printPageIndex = lastView.OffsetFromLocation(pt, LocationToOffsetAlgorithm.BestFit);
                     lastView.UpdateCaretPosition(printPageIndex);
                     // Check for a control key
@@ -463,7 +463,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                 if (view != null) view.UpdateCaretPosition(view.Selection.EndOffset);
             }
 
-            if (caret.Visible) caret.SetVisible(false);
+            if (caret.Visible) caret.SetVisibleState(false);
             printPageIndex = 0;
             e.Effect = System.Windows.Forms.DragDropEffects.None;
         }
@@ -508,10 +508,10 @@ namespace QuaneniaSoftware.SyntaxEditor
         protected override void OnGotFocus(System.EventArgs e) {
             base.OnGotFocus(e);
 
-            SelectedView.OnGotFocus();
+            SelectedView.OnViewGotFocus();
             Invalidate();
 
-            if (caret != null) caret.Show();
+            if (caret != null) caret.ResetBlink();
         }
 
         #endregion
@@ -619,8 +619,8 @@ namespace QuaneniaSoftware.SyntaxEditor
         protected override void OnLostFocus(System.EventArgs e) {
             base.OnLostFocus(e);
 
-            if (SelectedView != null) SelectedView.OnLostFocus();
-            if (caret != null) caret.SetVisible(false);
+            if (SelectedView != null) SelectedView.OnViewLostFocus();
+            if (caret != null) caret.SetVisibleState(false);
 
             int i = pendingTokens.Count - 1;
             while (i >= 0) {

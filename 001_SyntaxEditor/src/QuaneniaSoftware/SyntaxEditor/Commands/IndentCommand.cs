@@ -44,7 +44,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 						InternalExecute(context, selection, selectionStartOffset, selectionEndOffset, firstOffset, lastOffset);
 					else
 					{
-						string indentString = selection.View.GetIndentString(firstOffset);
+						string indentString = selection.View.GetTabReplacement(firstOffset);
 						context.View.InsertText(indentString);
 					}
 				}
@@ -68,7 +68,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 		{
 			try
 			{
-				string prefix = selection.View.GetIndentString(-1);
+				string prefix = selection.View.GetTabReplacement(-1);
 				selection.SuspendEvents();
 
 				// Determine selection characteristics
@@ -136,7 +136,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 
 				// Update the document in one undo/redo operation
 				selection.SetRange(firstLineStartOffset, endOffset);
-				context.View.DocumentModify(DocumentModificationType.Indent, builder.ToString());
+				context.View.InsertUndoable(DocumentModificationType.Indent, builder.ToString());
 
 				// Update the selection
 				if (selectionStartOffset > selectionEndOffset)

@@ -24,7 +24,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (selection.Length == 0)
 			{
 				if (selection.EndOffset > 0)
-					selection.CollapseTo(selection.EndOffset - selection.View.GetCharacterWidthInt32(selection.EndOffset - 1));
+					selection.CollapseTo(selection.EndOffset - selection.View.GetDisplayColumnEnd(selection.EndOffset - 1));
 			}
 			else
 				selection.CollapseLeft();

@@ -24,7 +24,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			if (selection.Length == 0)
 			{
 				if (selection.EndOffset < context.Document.Length)
-					selection.CollapseTo(selection.EndOffset + selection.View.GetCharacterWidthInt32(selection.EndOffset));
+					selection.CollapseTo(selection.EndOffset + selection.View.GetDisplayColumnEnd(selection.EndOffset));
 			}
 			else
 				selection.CollapseRight();

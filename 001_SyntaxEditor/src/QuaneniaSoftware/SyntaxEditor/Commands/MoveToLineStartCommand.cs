@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			int displayLineIndex = selection.View.DisplayLines.IndexOf(selection.EndOffset);
 
 			int startOffset;
-			startOffset = selection.View.DisplayLines.IndexOfPhysicalStartOffset(displayLineIndex);
+			startOffset = selection.View.DisplayLines.GetFirstNonWhitespaceOffset(displayLineIndex);
 
 			if (selection.EndOffset != startOffset)
 				selection.CollapseTo(startOffset);

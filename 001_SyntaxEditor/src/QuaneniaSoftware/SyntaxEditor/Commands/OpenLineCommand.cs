@@ -44,7 +44,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 					{
                         selection.SuspendEvents();
 						selection.CollapseTo(0);
-                        context.View.DocumentModify(Commands.CommandHelpers.GetLineBreakString());
+                        context.View.InsertUndoable(DocumentModificationType.Enter, Commands.CommandHelpers.GetLineBreakString());
 						selection.CollapseTo(0);
 					}
 					finally
@@ -55,7 +55,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				else
 				{
 					selection.CollapseTo(context.Document.Lines[lineIndex].StartOffset - 1);
-					context.View.DocumentModify(Commands.CommandHelpers.GetLineBreakString());
+					context.View.InsertUndoable(DocumentModificationType.Enter, Commands.CommandHelpers.GetLineBreakString());
 				}
 			}
 		}

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			Selection selection = context.Selection;
 
 			if (selection.EndOffset > 0)
-				selection.SetEndOffset(selection.EndOffset - selection.View.GetCharacterWidthInt32(selection.EndOffset - 1));
+				selection.SetEndOffset(selection.EndOffset - selection.View.GetDisplayColumnEnd(selection.EndOffset - 1));
 		}
 		#endregion
 	}

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 			Selection selection = context.Selection;
 
 			if (selection.EndOffset < context.Document.Length)
-				selection.SetEndOffset(selection.EndOffset + selection.View.GetCharacterWidthInt32(selection.EndOffset));
+				selection.SetEndOffset(selection.EndOffset + selection.View.GetDisplayColumnEnd(selection.EndOffset));
 		}
 		#endregion
 	}

@@ -11,7 +11,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		public override void Execute(EditCommandContext context) {
 			Selection selection = context.Selection;
 			int index = selection.View.DisplayLines.IndexOf(selection.EndOffset);
-			int startOffset = selection.View.DisplayLines.GetStartOfLine(index);
+			int startOffset = selection.View.DisplayLines.GetFirstNonWhitespaceOffset(index);
 			if (selection.EndOffset != startOffset)
 				selection.SetEndOffset(startOffset);
 			else selection.SetEndOffset(selection.View.DisplayLines[index].StartOffset);

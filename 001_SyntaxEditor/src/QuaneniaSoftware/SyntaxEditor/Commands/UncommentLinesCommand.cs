@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				if (text.Length == builder.Length)
 					return;
 				else if (lastLineNumber < context.Document.Lines.Count - 1)
-					builder.Append(context.SyntaxLanguage.LineBreakString);
+					builder.Append(CommandHelpers.GetLineBreakString());
 
 				try 
 				{
@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 						context.Document.Lines[firstLineNumber].StartOffset,
 						context.Document.Lines[lastLineNumber].EndOffset + (lastLineNumber < context.Document.Lines.Count - 1 ? 1 : 0)
 					);
-					context.View.DocumentModify(DocumentModificationType.UncommentLines, builder.ToString());
+					context.View.InsertUndoable(DocumentModificationType.UncommentLines, builder.ToString());
 					selection.SetRange(context.Document.Lines[firstLineNumber].StartOffset, selection.LastOffset);
 				}
 				finally

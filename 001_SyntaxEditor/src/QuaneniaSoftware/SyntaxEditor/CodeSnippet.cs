@@ -346,7 +346,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private static CodeSnippet[] LoadCodeSnippets(XmlDocument xmlDoc, string path) {
 			// Setup name space manager for referencing the schema URI
 			XmlNamespaceManager xmlNS = new XmlNamespaceManager(xmlDoc.NameTable);
-			xmlNS.AddNamespace(XmlKeywords.XML_ROOT, XmlKeywords.XML_ROOT);
+			xmlNS.AddNamespace(XmlKeywords.XML_ROOT, xmlDoc.DocumentElement.NamespaceURI);
 
 			XmlNode[] xnodes;
 
@@ -354,7 +354,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (xmlDoc.DocumentElement.Name == XmlKeywords.XML_ROOT_CODESNIPPET)
 				xnodes =  new XmlNode[1] {xmlDoc.DocumentElement};
 			else {
-				XmlNodeList xnll = xmlDoc.DocumentElement.SelectNodes(XmlKeywords.XML_ROOT_CODESNIPPET, xmlNS);
+				XmlNodeList xnll = xmlDoc.DocumentElement.SelectNodes(XPath(XmlKeywords.XML_ROOT_CODESNIPPET), xmlNS);
 				xnodes = new XmlNode[xnll.Count];
 				int j = 0;
 				foreach (XmlNode xnode in xnll)
@@ -374,29 +374,29 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Parse Header
 				XmlNodeList xnl;
 				
-				if (xnode.SelectSingleNode(XmlKeywords.XML_HEADER_TITLE, xmlNS) != null)
-					codeSnippet.Title = xnode.SelectSingleNode(XmlKeywords.XML_HEADER_TITLE, xmlNS).InnerText;
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_TITLE), xmlNS) != null)
+					codeSnippet.Title = xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_TITLE), xmlNS).InnerText;
 
-				if (xnode.SelectSingleNode(XmlKeywords.XML_HEADER_AUTHOR, xmlNS) != null)
-					codeSnippet.Author = xnode.SelectSingleNode(XmlKeywords.XML_HEADER_AUTHOR, xmlNS).InnerText;
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_AUTHOR), xmlNS) != null)
+					codeSnippet.Author = xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_AUTHOR), xmlNS).InnerText;
 
-				if (xnode.SelectSingleNode(XmlKeywords.XML_HEADER_DESCRIPTION, xmlNS) != null)
-					codeSnippet.Description = xnode.SelectSingleNode(XmlKeywords.XML_HEADER_DESCRIPTION, xmlNS).InnerXml;
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_DESCRIPTION), xmlNS) != null)
+					codeSnippet.Description = xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_DESCRIPTION), xmlNS).InnerXml;
 
-				if (xnode.SelectSingleNode(XmlKeywords.XML_HEADER_HELPURL, xmlNS) != null)
-					codeSnippet.HelpUrl = xnode.SelectSingleNode(XmlKeywords.XML_HEADER_HELPURL, xmlNS).InnerText;
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_HELPURL), xmlNS) != null)
+					codeSnippet.HelpUrl = xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_HELPURL), xmlNS).InnerText;
 
-				if (xnode.SelectSingleNode(XmlKeywords.XML_HEADER_SHORTCUT, xmlNS) != null)
-					codeSnippet.Shortcut = xnode.SelectSingleNode(XmlKeywords.XML_HEADER_SHORTCUT, xmlNS).InnerText;
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_SHORTCUT), xmlNS) != null)
+					codeSnippet.Shortcut = xnode.SelectSingleNode(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_SHORTCUT), xmlNS).InnerText;
 			
 				// Parse keywords
-				xnl = xnode.SelectNodes(XmlKeywords.XML_HEADER_KEYWORDS, xmlNS);
+				xnl = xnode.SelectNodes(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_KEYWORDS, XmlKeywords.XML_HEADER_KEYWORD), xmlNS);
 				foreach (XmlNode xn in xnl)
 					codeSnippet.Keywords.Add(xn.InnerText.Trim());
 
 				// Parse snippet types
 				CodeSnippetTypes snippetTypes = 0;
-				XmlNodeList xnlTypes = xnode.SelectNodes(XmlKeywords.XML_HEADER_SNIPPETTYPE, xmlNS);
+				XmlNodeList xnlTypes = xnode.SelectNodes(XPath(XmlKeywords.XML_HEADER, XmlKeywords.XML_HEADER_SNIPPETTYPES, XmlKeywords.XML_HEADER_SNIPPETTYPE), xmlNS);
 				foreach (XmlNode xn in xnlTypes) {
 					switch (xn.InnerText.Trim().ToLower()) {
 						case XmlKeywords.VALUE_SNIPPET_TYPE_EXPANSION:
@@ -414,7 +414,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					codeSnippet.SnippetTypes	= snippetTypes;
 				
 				// Parse Declarations
-				XmlNodeList xnodeList = xnode.SelectNodes(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT, xmlNS);
+				XmlNodeList xnodeList = xnode.SelectNodes(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_DECLARATIONS) + "/*", xmlNS);
 				foreach (XmlNode xn in xnodeList) {
 					if (xn.Name != XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT && xn.Name != XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_OBJ)
 						continue;
@@ -423,14 +423,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					string toolTip = null;
 					string defaultValue = null;
 					
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID_TOOLTIP, xmlNS) != null)
-						toolTip = xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID_TOOLTIP, xmlNS).InnerText;
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID_TOOLTIP), xmlNS) != null)
+						toolTip = xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID_TOOLTIP), xmlNS).InnerText;
 
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID, xmlNS) != null)
-						id = xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID, xmlNS).InnerText;
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID), xmlNS) != null)
+						id = xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_ID), xmlNS).InnerText;
 					
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_DEFAULT, xmlNS) != null)
-						defaultValue = xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_DEFAULT, xmlNS).InnerText;
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_DEFAULT), xmlNS) != null)
+						defaultValue = xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT_DEFAULT), xmlNS).InnerText;
 					
 					CodeSnippetDeclaration codeSnippetDeclaration;
 					if (xn.Name == XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT)
@@ -441,23 +441,23 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					if (xn.Attributes[XmlKeywords.XML_SNIPPET_OBJECT_EDITABLE] != null)
 						codeSnippetDeclaration.Editable = System.Convert.ToBoolean(xn.Attributes[XmlKeywords.XML_SNIPPET_OBJECT_EDITABLE].InnerText);
 
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_FUNCTION, xmlNS) != null)
-						codeSnippetDeclaration.Function = xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_FUNCTION, xmlNS).InnerText;
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_FUNCTION), xmlNS) != null)
+						codeSnippetDeclaration.Function = xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_FUNCTION), xmlNS).InnerText;
 
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_OBJECT_TYPE, xmlNS) != null)
-						codeSnippetDeclaration.Type = xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_DECLARATIONS_OBJECT_TYPE, xmlNS).InnerText;
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_OBJECT_TYPE), xmlNS) != null)
+						codeSnippetDeclaration.Type = xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_DECLARATIONS_OBJECT_TYPE), xmlNS).InnerText;
 
 					codeSnippet.Declarations.Add(codeSnippetDeclaration);
 				}
 				
 				// Parse Code
-				if (xnode.SelectSingleNode(XmlKeywords.XML_SNIPPET_CODE, xmlNS) != null) {
-					XmlNode xn = xnode.SelectSingleNode(XmlKeywords.XML_SNIPPET_CODE, xmlNS);
+				if (xnode.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_CODE), xmlNS) != null) {
+					XmlNode xn = xnode.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_CODE), xmlNS);
 					if (xn.Attributes[XmlKeywords.XML_SNIPPET_CODE_KIND] != null)
 						codeSnippet.CodeKind = xn.Attributes[XmlKeywords.XML_SNIPPET_CODE_KIND].InnerText;
 					if (xn.Attributes[XmlKeywords.XML_SNIPPET_CODE_LANGUAGE] != null)
 						codeSnippet.CodeLanguage = xn.Attributes[XmlKeywords.XML_SNIPPET_CODE_LANGUAGE].InnerText;
-					codeSnippet.CodeText = xnode.SelectSingleNode(XmlKeywords.XML_SNIPPET_CODE, xmlNS).InnerText;
+					codeSnippet.CodeText = xnode.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_CODE), xmlNS).InnerText;
 					if (codeSnippet.CodeText != null
 						&& snippetTypes == 0
 						&& codeSnippet.CodeText.IndexOf(XmlKeywords.MARKER_SELECTION) != -1)
@@ -465,27 +465,36 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 						
 				// Parse References
-				xnodeList = xnode.SelectNodes(XmlKeywords.XML_SNIPPET_REFERENCES_XLIT, xmlNS);
+				xnodeList = xnode.SelectNodes(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_REFERENCES, XmlKeywords.XML_SNIPPET_REFERENCES_XLIT), xmlNS);
 				foreach (XmlNode xn in xnodeList) {
-					if (xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_REFERENCES_XLIT_ASSEMBLY, xmlNS) == null)
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_REFERENCES_XLIT_ASSEMBLY), xmlNS) == null)
 						continue;
-					CodeSnippetReference codeSnippetReference = new CodeSnippetReference(xn.SelectSingleNode(XmlKeywords.XML_SNIPPET_REFERENCES_XLIT_ASSEMBLY, xmlNS).InnerText);
-					if (xn.SelectSingleNode(XmlKeywords.XML_URL, xmlNS) != null)
-						codeSnippetReference.Url = xn.SelectSingleNode(XmlKeywords.XML_URL, xmlNS).InnerText;
+					CodeSnippetReference codeSnippetReference = new CodeSnippetReference(xn.SelectSingleNode(XPath(XmlKeywords.XML_SNIPPET_REFERENCES_XLIT_ASSEMBLY), xmlNS).InnerText);
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_URL), xmlNS) != null)
+						codeSnippetReference.Url = xn.SelectSingleNode(XPath(XmlKeywords.XML_URL), xmlNS).InnerText;
 					codeSnippet.References.Add(codeSnippetReference);
 				}
 				
 				// Parse Imports
-				xnodeList = xnode.SelectNodes(XmlKeywords.XML_SNIPPET_IMPORTS_XLIT, xmlNS);
+				xnodeList = xnode.SelectNodes(XPath(XmlKeywords.XML_SNIPPET, XmlKeywords.XML_SNIPPET_IMPORTS, XmlKeywords.XML_SNIPPET_IMPORTS_XLIT), xmlNS);
 				foreach (XmlNode xn in xnodeList) {
-					if (xn.SelectSingleNode(XmlKeywords.XML_NAMESPACE, xmlNS) != null)
-						codeSnippet.Imports.Add(new CodeSnippetImport(xn.SelectSingleNode(XmlKeywords.XML_NAMESPACE, xmlNS).InnerText));
+					if (xn.SelectSingleNode(XPath(XmlKeywords.XML_NAMESPACE), xmlNS) != null)
+						codeSnippet.Imports.Add(new CodeSnippetImport(xn.SelectSingleNode(XPath(XmlKeywords.XML_NAMESPACE), xmlNS).InnerText));
 				}
 			}
 
 			return codeSnippets;
 		}
 		
+		/// <summary>
+		/// Returns the XPath of the elements with the specified names, one below the other, in the snippet namespace.
+		/// </summary>
+		/// <param name="names">The element names.</param>
+		/// <returns>The XPath of the elements.</returns>
+		private static string XPath(params string[] names) {
+			return XmlKeywords.XML_ROOT + ":" + string.Join("/" + XmlKeywords.XML_ROOT + ":", names);
+		}
+
 		/// <summary>
 		/// Writes the <see cref="CodeSnippet"/> to an <see cref="XmlWriter"/>.
 		/// </summary>

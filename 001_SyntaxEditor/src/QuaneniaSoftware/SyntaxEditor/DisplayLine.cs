@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return this.segments.GetAt(this.segments.Count - 1).IsCollapsed;
+				return this.segments[this.segments.Count - 1].IsCollapsed;
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				return this.segments.GetAt(0).StartLine;
+				return this.segments[0].StartLine;
 			}
 		}
 	}

@@ -115,7 +115,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (e.Modification.LinesDelta == 0) {
 					while (displayLineIndex < base.InnerList.Count) {
 						// Move the segments
-						this[displayLineIndex].Segments.ShiftOffsets(0, e.Modification.LengthDelta);
+						this[displayLineIndex].Segments.ShiftLinesFrom(0, e.Modification.LengthDelta);
 						displayLineIndex++;
 					}
 
@@ -123,7 +123,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					// Lines were added/removed, so the DocumentLineIndex member of all following display lines must be adjusted too...
 					while (displayLineIndex < base.InnerList.Count) {
 						// Move the segments
-						this[displayLineIndex].Segments.ShiftOffsets(0, e.Modification.LengthDelta);
+						this[displayLineIndex].Segments.ShiftLinesFrom(0, e.Modification.LengthDelta);
 						// Adjust the DocumentLineIndex member
 						this[displayLineIndex].DocumentLineIndex += e.Modification.LinesDelta;
 						displayLineIndex++;
@@ -228,7 +228,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			bool rootLevel, nodeEnd, expandedStart, collapsedStart;
 			bool nodeSkipped = false;
 
-			editor.Document.Outlining.GetNodeAtOffset(this[displayLineIndex1].StartOffset, out node, out nodeList);
+			editor.Document.Outlining.GetNodePath(this[displayLineIndex1].StartOffset, out node, out nodeList);
 			flags = (node.IsRoot ? OutliningNodeFlags.RootLevel : OutliningNodeFlags.None);
 			if (!node.IsRoot) {
 				if (node.StartOffset == this[displayLineIndex1].StartOffset) {
@@ -263,11 +263,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				for (int offset = startOffset; offset <= endOffset; offset++) {
 					if ((node != null) && (!node.Expanded)) {
 						offset = node.EndOffset + 1;
-						editor.Document.Outlining.GetNodeAtOffset(offset, out node, out nodeList);
+						editor.Document.Outlining.GetNodePath(offset, out node, out nodeList);
 						nodeSkipped = true;
 					}
 					else
-						editor.Document.Outlining.UpdateNodeAtOffset(offset, ref node, ref nodeList, ref flags);
+						editor.Document.Outlining.ComputeIndicators(offset, ref node, ref nodeList, ref flags);
 				}
 
 				// Determine the state of the line
@@ -277,16 +277,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				collapsedStart = ((flags & OutliningNodeFlags.CollapsedNodeStart) == OutliningNodeFlags.CollapsedNodeStart);
 				if (nodeEnd || expandedStart || collapsedStart) {
 					if (rootLevel) {
-						if (collapsedStart) this[displayLineIndex].OutliningState = OutliningState.RootNodeStartCollapsed;
-						else this[displayLineIndex].OutliningState = (expandedStart ? OutliningState.RootNodeStartExpanded : OutliningState.RootNodeEnd);
+						if (collapsedStart) this[displayLineIndex].OutliningState = OutliningState.Collapsed;
+						else this[displayLineIndex].OutliningState = (expandedStart ? OutliningState.Expanded : OutliningState.End);
 					}
 					else {
-						if (collapsedStart) this[displayLineIndex].OutliningState = OutliningState.ChildNodeStartCollapsed;
-						else this[displayLineIndex].OutliningState = (expandedStart ? OutliningState.ChildNodeStartExpanded : OutliningState.ChildNodeEnd);
+						if (collapsedStart) this[displayLineIndex].OutliningState = OutliningState.CollapsedChild;
+						else this[displayLineIndex].OutliningState = (expandedStart ? OutliningState.ExpandedChild : OutliningState.ChildEnd);
 					}
 				}
 				else
-					this[displayLineIndex].OutliningState = (rootLevel ? OutliningState.None : OutliningState.NodeContinuation);
+					this[displayLineIndex].OutliningState = (rootLevel ? OutliningState.None : OutliningState.Continue);
 
 				flags = (node.IsRoot ? OutliningNodeFlags.RootLevel : OutliningNodeFlags.None);
 			}
@@ -324,23 +324,23 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Create the first display line
 			DisplayLine displayLine = new DisplayLine(lineIndex1, editor.Document.Lines[lineIndex1].StartOffset);
-			FoldRegion textSegment = displayLine.Segments.CreateSegment(0);
+			FoldRegion textSegment = displayLine.Segments[0];
 			base.InnerList.Insert(displayLineIndex1++, displayLine);
 
 			OutliningNode previousNode;
 			ArrayList nodeList;
-			editor.Document.Outlining.GetNodeAtOffset(textStream.Position, out previousNode, out nodeList);
+			editor.Document.Outlining.GetNodePath(textStream.Position, out previousNode, out nodeList);
 			bool nodeSkipped = false;
 
 			// Loop through the contents of textStream
 			while (!textStream.IsPastEnd) {
 				Token currentToken = textStream.CurrentToken;
-				editor.Document.Outlining.UpdateNodeAtOffset(textStream.Position, ref previousNode, ref nodeList, ref outliningFlags);
+				editor.Document.Outlining.ComputeIndicators(textStream.Position, ref previousNode, ref nodeList, ref outliningFlags);
 
 				// Process a collapsed outlining node
 				if ((!nodeSkipped) && (!expandOutliningNodes) && (textStream.Position < documentLength) &&
 					(!previousNode.IsRoot) && (!previousNode.Expanded)) {
-					string collapsedText = previousNode.GetCollapsedText();
+					string collapsedText = previousNode.CollapsedText;
 					float collapsedTextWidth = cache.GetStringWidth(font, collapsedText, cache.GetCollapsedTextHighlightingStyle());
 					textSegment.Level = textStream.Position - textSegment.StartLine;
 
@@ -351,7 +351,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 							// Create a new display line
 							displayLine = new DisplayLine(lineIndex1, textStream.Position);
-							textSegment = displayLine.Segments.CreateSegment(0);
+							textSegment = displayLine.Segments[0];
 							charWidthList.Clear();
 							base.InnerList.Insert(displayLineIndex1++, displayLine);
 							totalWidth = 0;
@@ -382,7 +382,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						textStream.Read();
 						nodeSkipped = false;
 					}
-					editor.Document.Outlining.GetNodeAtOffset(textStream.Position, out previousNode, out nodeList);
+					editor.Document.Outlining.GetNodePath(textStream.Position, out previousNode, out nodeList);
 
 					totalWidth += collapsedTextWidth;
 					charCount += collapsedText.Length;
@@ -473,7 +473,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 					// Create a new display line
 					displayLine = new DisplayLine(lineIndex1, textStream.Position);
-					textSegment = displayLine.Segments.CreateSegment(0);
+					textSegment = displayLine.Segments[0];
 					charWidthList.Clear();
 					base.InnerList.Insert(displayLineIndex1++, displayLine);
 					totalWidth = 0;

@@ -314,6 +314,59 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 		}
 		
+		/// <summary>
+		/// Applies a modification to the text, lines and tokens of the document, relexes the text it affects and notifies the listeners.
+		/// </summary>
+		/// <param name="modification">The <see cref="DocumentModification"/> to apply.</param>
+		/// <returns><b>true</b> if the document was modified; otherwise, <b>false</b>.</returns>
+		internal bool ApplyModification(DocumentModification modification)
+		{
+			// Check for an empty modification
+			if ((modification.DeletedText.Length == 0) && (modification.InsertedText.Length == 0) && (!modification.HasFlag(DocumentModificationFlags.TextReplacement)))
+				return false;
+
+			DocumentModificationEventArgs e = new DocumentModificationEventArgs(this, modification);
+			this.OnDocumentTextModifying(e);
+
+			// Modify the text
+			int startOffset = modification.StartOffset;
+			string insertedText = modification.InsertedText;
+			_text.Remove(startOffset, modification.DeletedText.Length);
+			_text.Insert(startOffset, insertedText);
+			_lastModificationTextRange = new ModificationRange(startOffset, insertedText.Length);
+
+			// Modify the lines
+			int lineIndex = modification.StartLineIndex;
+			for (int i = 0; i < modification.LinesDeleted; i++)
+				_lines.RemoveLineAt(lineIndex + 1);
+			int lastLineIndex = lineIndex;
+			for (int i = insertedText.IndexOf('\n'); i != -1; i = insertedText.IndexOf('\n', i + 1))
+				_lines.InsertLine(++lastLineIndex, startOffset + i + 1);
+			_lines.ShiftFrom(lastLineIndex + 1, modification.LinesDelta, modification.LengthDelta);
+			if ((_lineModificationMarkingEnabled) && (!modification.HasFlag(DocumentModificationFlags.ProgrammaticTextReplacement)))
+			{
+				for (int i = lineIndex; i <= lastLineIndex; i++)
+					_lines[i].SetModificationMarkColor(_lineModificationMarkingColor);
+			}
+
+			// Modify the tokens and relex from the look-behind lines on
+			_tokens.ApplyModification(modification);
+			int position = _tokens[_tokens.IndexOf(_lines[Math.Max(0, lineIndex - _lexicalParserLineLookBehind)].StartOffset)].StartOffset;
+			int limit = _lines[Math.Min(_lines.Count - 1, lastLineIndex + _lexicalParserLineLookAhead)].EndOffset;
+			QuaneniaSoftware.Drawing.Range parseRange = _lexicalParser.Parse(_language, _text, ref position, _text.Length, _tokens, null, limit);
+			modification.SetLexicalParseOffsetRange(parseRange);
+
+			// Repaint the relexed text too
+			if (!parseRange.IsEmpty)
+			{
+				e.DirtyRange.Min = Math.Min(e.DirtyRange.Min, parseRange.Min);
+				e.DirtyRange.Max = Math.Max(e.DirtyRange.Max, parseRange.Max);
+			}
+
+			this.OnDocumentTextModified(e);
+			return true;
+		}
+
 		private bool ApplyModification(DocumentModificationType type, int startOffset, int length, string text, bool retainSelection)
 {
 			// Build the change data
@@ -870,12 +923,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 			_undoRedo.UpdateModifiedState(e);
 			
 			// Update the outlining parse range
-			e.Modification.SetOutliningParseOffsetRange(_language.SemanticParser.ParseOutlining(this, e.Modification));
+			e.Modification.SetOutliningParseOffsetRange(_language.SemanticParser.GetAutomaticOutliningRange(this, e.Modification));
 			
 			this.OnTextChangedForUserInterface(e);
 
 			// Notify the parser
-			_language.SemanticParser.OnTextChanged(this, e.Modification);
+			_language.SemanticParser.PostParseInternal(this, e.Modification);
 
 			// Notify the parent
 			this.OnTextChanged(e);
@@ -892,7 +945,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.OnTextChanging(e);
 
 			// Notify the parser
-			_language.SemanticParser.OnTextChanging(this, e.Modification);
+			_language.SemanticParser.PreParseWithOutlining(this, e.Modification);
 			
 			// Notify the undo stack
 			_undoRedo.HandleProgrammaticReplacement(e);
@@ -1009,7 +1062,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 {
 						int groupLength = Math.Abs(result[i + 1] - result[i]);
 						FindReplaceGroup newGroup = new FindReplaceGroup((i / 2).ToString(), result[i], groupLength, this.GetSubstring(result[i], groupLength));
-						groups.Add(newGroup);
+						groups.AddGroup(newGroup);
 					}
 					
 					i += 2;
@@ -1079,7 +1132,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 {
 						int groupLength = Math.Abs(result[i + 1] - result[i]);
 						FindReplaceGroup newGroup = new FindReplaceGroup((i / 2).ToString(), result[i], groupLength, this.GetSubstring(result[i], groupLength));
-						groups.Add(newGroup);
+						groups.AddGroup(newGroup);
 					}
 					
 					i += 2;
@@ -1738,7 +1791,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							}
 
 							assembledNames[assembledName] = javaScriptCode.ToString();
-							writer.WriteString("." + javaScriptName + " { " + currStyle.ToStyleString(currLanguage.BackColor) + " }" + lineEnd);
+							writer.WriteString("." + javaScriptCode + " { " + currStyle.ToStyleString(currLanguage.BackColor) + " }" + lineEnd);
 						}
 					}
 						
@@ -2403,7 +2456,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			// Setup a modification object
 			DocumentModification modification = new DocumentModification(this, DocumentModificationType.Typing, 0, this.Text, this.Text, DocumentModificationFlags.ProgrammaticTextParse);
-			_language.SemanticParser.OnTextChanging(this, modification);
+			_language.SemanticParser.PreParseWithOutlining(this, modification);
 			
 			// Clear out current tokens
 			_tokens.ResetTokens();
@@ -2413,13 +2466,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			modification.SetLexicalParseOffsetRange(_lexicalParser.Parse(_language, _text, ref lastPosition, _text.Length, _tokens, null, int.MaxValue));
 			
 			// Parse the Outlining tree
-			_language.SemanticParser.ParseOutlining(this, modification);
+			_language.SemanticParser.GetAutomaticOutliningRange(this, modification);
 			
 			// Notify changes
 			this.OnUserInterfaceCommand(new EditNotification(EditorChangeKind.Margin));
 			
 			// Notify changes
-			_language.SemanticParser.OnTextChanged(this, modification);
+			_language.SemanticParser.PostParseInternal(this, modification);
 			
 			this.OnUserInterfaceCommand(new EditNotification(EditorChangeKind.Parse));
 		}

@@ -46,6 +46,9 @@ public class HighlightingStyleCollection : KeyedLogicalTreeNodeCollection {
       this[i].Name = style.Name;
       this[i].Tag = style.Tag;
       this[i].Underline = style.Underline;
+      this[i].Cursor = style.Cursor;
+      if (style.CursorName != null) this[i].CursorName = style.CursorName;
+      this[i].CursorModifierKeys = style.CursorModifierKeys;
 
       return i;
     }

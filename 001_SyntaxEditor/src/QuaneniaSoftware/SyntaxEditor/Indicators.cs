@@ -149,11 +149,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 			this.line = line;
 
 			// Bind lines and indicators so that indicators are autoscrolled with the document
-			line.Indicators.Bind(this);
+			line.Indicators.InsertSorted(this);
 
 			IndicatorEventArgs e = new IndicatorEventArgs(this);
 			this.OnAdded(e);
-			line.Document.AddIndicatorModified(e);
+			line.Document.RaiseIndicatorAdded(e);
 		}
 
 		internal bool IsBound => !(this.line == null);
@@ -168,13 +168,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 			{ throw new ApplicationException("\u00FE" + this.Name + " \u00fe"); }
 
 			// Unbind from current line
-			this.line.Indicators.Unbind(this);
+			this.line.Indicators.RemoveAndRefreshFlags(this);
 
 			// Link to the new line
 			this.line = line;
 
 			// Bind lines and indicators so that indicators are autoscrolled with the document
-			this.line.Indicators.Bind(this);
+			this.line.Indicators.InsertSorted(this);
 		}
 
 		internal void Unbind()
@@ -183,10 +183,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			IndicatorEventArgs e = new IndicatorEventArgs(this);
 			OnRemoved(e);
-			this.line.Document.RemoveIndicatorModified(e);
+			this.line.Document.RaiseIndicatorRemoved(e);
 
 			// Unbind lines and indicators so that indicators are autoscrolled with the document
-			this.line.Indicators.Unbind(this);
+			this.line.Indicators.RemoveAndRefreshFlags(this);
 
 			// Remove line link
 			this.line = null;
@@ -203,7 +203,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		// Properties
-		public int LineIndex => this.line.Document.Lines.IndexOf(this.line);
+		public int LineIndex => this.line.Document.Lines.IndexOfLine(this.line);
 
 		// Methods
 		public override string ToString() => "\u00FEn M66\u00fe" + string.Format(" at line index \u00FE", this.Name, this.LineIndex) + " \u00be";

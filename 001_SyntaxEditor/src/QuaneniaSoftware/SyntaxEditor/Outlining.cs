@@ -102,13 +102,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 
 		// Walks the outlining tree to the specified offset and gets the indicators for that offset
-		internal void ComputeIndicators(int offset, ref OutliningNode node, ref ArrayList tree, ref OutliningIndicator stateFlags) {
+		internal void ComputeIndicators(int offset, ref OutliningNode node, ref ArrayList tree, ref OutliningNodeFlags stateFlags) {
 			// Mark the end of the current node
 			if ((offset == node.EndOffset) && ((!node.IsOpen) || (node.ParentNode != null))) {
 				if ((node.ParseData == null) || (node.ParseData.IndicatorVisible))
-					stateFlags |= OutliningIndicator.NodeEnd;
+					stateFlags |= OutliningNodeFlags.NodeEnd;
 				if ((!node.IsRoot) && (node.ParentNode.IsRoot))
-					stateFlags |= OutliningIndicator.TopLevel;
+					stateFlags |= OutliningNodeFlags.RootLevel;
 			}
 
 			int childIndex = (int)tree[0] + 1;
@@ -120,18 +120,18 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					tree.RemoveAt(0);
 					node = node.ParentNode;
 					if (node.IsRoot)
-						stateFlags |= OutliningIndicator.TopLevel;
+						stateFlags |= OutliningNodeFlags.RootLevel;
 					else
-						stateFlags &= ~OutliningIndicator.TopLevel;
+						stateFlags &= ~OutliningNodeFlags.RootLevel;
 					if (node.Contains(offset)) break;
 				}
 
 				// Mark the end of the parent node
 				if ((offset == node.EndOffset) && ((!node.IsOpen) || (node.ParentNode != null))) {
 					if ((node.ParseData == null) || (node.ParseData.IndicatorVisible))
-						stateFlags |= OutliningIndicator.NodeEnd;
+						stateFlags |= OutliningNodeFlags.NodeEnd;
 					if ((!node.IsRoot) && (node.ParentNode.IsRoot))
-						stateFlags |= OutliningIndicator.TopLevel;
+						stateFlags |= OutliningNodeFlags.RootLevel;
 				}
 
 				childIndex = (int)tree[0] + 1;
@@ -145,16 +145,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			tree.Insert(0, -1);
 			node = node[childIndex];
 			if (node.ParentNode.IsRoot)
-				stateFlags |= OutliningIndicator.TopLevel;
+				stateFlags |= OutliningNodeFlags.RootLevel;
 			else
-				stateFlags &= ~OutliningIndicator.TopLevel;
+				stateFlags &= ~OutliningNodeFlags.RootLevel;
 
 			if ((node.ParseData != null) && (!node.ParseData.IndicatorVisible)) return;
 
 			if (node.Expanded)
-				stateFlags |= OutliningIndicator.ExpandedNode;
+				stateFlags |= OutliningNodeFlags.ExpandedNodeStart;
 			else
-				stateFlags |= OutliningIndicator.CollapsedNode;
+				stateFlags |= OutliningNodeFlags.CollapsedNodeStart;
 		}
 
 		/// <summary>
@@ -200,8 +200,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		public void Clear() {
 			OutliningNode.ClearChildrenOf(rootNode);
 
-			document.ExecuteUserInterfaceCommand(new OutliningChangeArgs(OutliningChange.Selection2));
-			document.ExecuteUserInterfaceCommand(new OutliningChangeArgs(OutliningChange.Text2 | OutliningChange.Display));
+			document.ExecuteUserInterfaceCommand(new EditNotification(EditorChangeKind.Selection2));
+			document.ExecuteUserInterfaceCommand(new EditNotification(EditorChangeKind.Text2 | EditorChangeKind.Display));
 		}
 		#endregion
 		#region Close
@@ -233,7 +233,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Any outlining nodes containing portions of the specified region are expanded to ensure visibility.
 		/// </remarks>
 		public void EnsureVisible(int startOffset, int endOffset) {
-			document.ExecuteUserInterfaceCommand(new OutliningChangeArgs(OutliningChange.BeginUpdate));
+			document.ExecuteUserInterfaceCommand(new EditNotification(EditorChangeKind.PaintSuspended));
 			OutliningNode node = rootNode.FindNodeRecursive(startOffset);
 			while (node != null) {
 				if (!node.Expanded)
@@ -247,7 +247,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					node.Expanded = true;
 				node = node.ParentNode;
 			}
-			document.ExecuteUserInterfaceCommand(new OutliningChangeArgs(OutliningChange.EndUpdate));
+			document.ExecuteUserInterfaceCommand(new EditNotification(EditorChangeKind.PaintResumed));
 		}
 		#endregion
 
@@ -322,5 +322,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		}
 		#endregion
 		#endregion
+	}
+
+	/// <summary>
+	/// Specifies what an offset holds in the outlining tree.
+	/// </summary>
+	[Flags]
+	internal enum OutliningNodeFlags {
+		None = 0,
+		RootLevel = 0x1,
+		NodeEnd = 0x2,
+		ExpandedNodeStart = 0x4,
+		CollapsedNodeStart = 0x8
 	}
 }

@@ -545,7 +545,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				if (this.IsRoot) return;
 				
 				// Notify the parser before the node is collapsed
-                if ((!value) && (document.Language != null) && (document.Language.SemanticParser != null)) document.Language.SemanticParser.ExpandRootNode(this);
+                if ((!value) && (document.Language != null) && (document.Language.SemanticParser != null)) document.Language.SemanticParser.UpdateOutliningNodeText(this);
 
                 if (this.expanded == value)
 					return;

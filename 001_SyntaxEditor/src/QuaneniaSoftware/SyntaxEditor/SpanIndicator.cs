@@ -41,7 +41,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			int rangeLength = (length > 0 ? 1 : 0);
 			int endLine = document.Lines.IndexOf(offset + length - rangeLength);
 			for(int i = startLine; i <= endLine; i++)
-				document.Lines[i].Indicators.NotifyAdded(this);
+				document.Lines[i].Indicators.InsertSorted(this);
 				
 			IndicatorEventArgs args = new IndicatorEventArgs(this);
 			this.OnAdded(args);
@@ -99,7 +99,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			int rangeLength = (length > 0 ? 1 : 0);
 			int endLine = document.Lines.IndexOf(offset + length - rangeLength);
 			for(int i = startLine; i <= endLine; i++)
-				document.Lines[i].Indicators.NotifyAdded(this);
+				document.Lines[i].Indicators.InsertSorted(this);
 
 			if(doRaiseEvent) {
 				IndicatorEventArgs args = new IndicatorEventArgs(this);
@@ -120,7 +120,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			int rangeLength = (length > 0 ? 1 : 0);
 			int endLine = document.Lines.IndexOf(offset + length - rangeLength);
 			for(int i = startLine; i <= endLine; i++)
-				document.Lines[i].Indicators.NotifyRemoved(this);
+				document.Lines[i].Indicators.RemoveAndRefreshFlags(this);
 		}
 		
 		/// <summary>
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			int rangeLength = (length > 0 ? 1 : 0);
 			int endLine = document.Lines.IndexOf(offset + length - rangeLength);
 			for(int i = startLine; i <= endLine; i++)
-				document.Lines[i].Indicators.NotifyRemoved(this);
+				document.Lines[i].Indicators.RemoveAndRefreshFlags(this);
 		
 			document = null;
 			offset = -1;

@@ -56,7 +56,9 @@ namespace QuaneniaSoftware.ComponentModel
 
 		protected virtual IList CreateChildren()
 		{
-			return new LogicalTreeNodeCollection(this);
+			LogicalTreeNodeCollection children = new LogicalTreeNodeCollection(this);
+			children.AutoAssignParent = true;
+			return children;
 		}
 
 		protected virtual void OnParentChanged()

@@ -59,7 +59,7 @@ internal class SplitterBar : UIElement
 
 	protected override void OnMouseDown(MouseEventArgs e)
 	{
-		this.Editor.SyntaxEditor.a(this.orientation, e.X, e.Y);
+		this.Editor.SyntaxEditor.BeginSplitterDrag(this.orientation, e.X, e.Y);
 		base.OnMouseDown(e);
 	}
 
@@ -68,14 +68,14 @@ internal class SplitterBar : UIElement
 		if (this.Editor.SyntaxEditor.SplitterResizing)
 		{
 			Point point = this.Editor.SyntaxEditor.PointToScreen(new Point(e.X, e.Y));
-			this.Editor.SyntaxEditor.b(point.X, point.Y);
+			this.Editor.SyntaxEditor.ResizeSplitter(point.X, point.Y);
 		}
 		base.OnMouseMove(e);
 	}
 
 	protected override void OnMouseUp(MouseEventArgs e)
 	{
-		this.Editor.SyntaxEditor.b(false);
+		this.Editor.SyntaxEditor.ResetSplitterPosition(false);
 		base.OnMouseUp(e);
 	}
 

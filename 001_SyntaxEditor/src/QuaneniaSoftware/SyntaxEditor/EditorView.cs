@@ -374,13 +374,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						LineLayout layout = displayLines.CreateLayout(displayLineIndex);
 
 						// Find the indentation column of a previous line if needed
-						if ((indentationColumn == -1) && (layout.LastSegmentIndex() >= layout.SegmentCount() - 1)) {
+						if ((indentationColumn == -1) && (layout.LastSegmentIndex >= layout.SegmentCount - 1)) {
 							indentationColumn = 0;
 							for (int previousIndex = displayLineIndex - 1; previousIndex >= 0; previousIndex--) {
 								if (displayLines[previousIndex].Length > 1) {
 									LineLayout previousLayout = displayLines.CreateLayout(previousIndex);
-									if (previousLayout.LastSegmentIndex() < previousLayout.SegmentCount() - 1) {
-										indentationColumn = previousLayout.TabStopCount();
+									if (previousLayout.LastSegmentIndex < previousLayout.SegmentCount - 1) {
+										indentationColumn = previousLayout.TabStopCount;
 										break;
 									}
 								}
@@ -391,8 +391,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						RenderDisplayLine(graphics, displayLineClipRectangle, documentLine, displayLineIndex, displayLine, layout, lineBounds, indentationColumn);
 						graphics.SetClip(clipRectangle);
 
-						if ((layout.SegmentCount() > 1) && (layout.LastSegmentIndex() < layout.SegmentCount() - 1))
-							indentationColumn = layout.TabStopCount();
+						if ((layout.SegmentCount > 1) && (layout.LastSegmentIndex < layout.SegmentCount - 1))
+							indentationColumn = layout.TabStopCount;
 					}
 
 					// Update the Y value for the next loop
@@ -404,7 +404,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Invert the caret
 			if ((editorHasFocus || isDropSite) && (editor.SelectedView == this)) {
-				Rectangle caretBounds = Rectangle.Intersect(editor.Caret.GetInversionBounds(), textAreaBounds);
+				Rectangle caretBounds = Rectangle.Intersect(editor.Caret.GetDisplayBounds(), textAreaBounds);
 				if ((caretBounds.Width > 0) && (caretBounds.Height > 0))
 					base.AddPendingGraphicsInversion(caretBounds);
 			}
@@ -625,12 +625,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			float	renderWidth = 0;
 			int		characterPosition = 0;
-			int		segmentCount = layout.SegmentCount();
-			int		guideColumn = (layout.LastSegmentIndex() >= segmentCount - 1) ? indentationColumn : layout.TabStopCount();
+			int		segmentCount = layout.SegmentCount;
+			int		guideColumn = (layout.LastSegmentIndex >= segmentCount - 1) ? indentationColumn : layout.TabStopCount;
 			int		characterStartX = TextStartX;
 
 			// Current line highlighting
-			if (hasFocus && editor.CurrentLineHighlightingVisible && (selection.EndOffset >= layout.StartOffset()) && (selection.EndOffset <= layout.EndOffset())) {
+			if (hasFocus && editor.CurrentLineHighlightingVisible && (selection.EndOffset >= layout.StartOffset) && (selection.EndOffset <= layout.EndOffset)) {
 				hasCurrentLineHighlightingApplied = true;
 				graphics.FillRectangle(editor.RenderingCache.GetCurrentLineBrush(), bounds);
 				if (editor.CurrentLineHighlightBorderColor != Color.Empty) {
@@ -645,15 +645,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Go through until we get to the clipping point
 			for (; characterPosition < segmentCount; characterPosition++) {
-				segment = layout.GetSegment(characterPosition);
+				segment = layout[characterPosition];
 
 				// Obtain the current position
-				renderX = characterStartX + segment.Position();
-				if ((renderX + segment.Width()) >= clipRectangle.Left)
+				renderX = characterStartX + segment.Position;
+				if ((renderX + segment.Width) >= clipRectangle.Left)
 					break;
 
 				// Check for a tab
-				switch (editor.Document[segment.EndOffset()]) {
+				switch (editor.Document[segment.EndOffset]) {
 
 					case '\t':
 						tabIndex += editor.Document.SpacesInTab - (tabIndex % editor.Document.SpacesInTab);
@@ -670,13 +670,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if ((isPrintView) && (printRange.Min >= displayLine.StartOffset) && (printRange.Min <= displayLine.EndOffset)) {
 				characterPosition = layout.FindIndexByEnd(printRange.Min);
 				if (characterPosition < segmentCount)
-					characterStartX = TextStartX - (int)layout.GetSegment(characterPosition).Position();
+					characterStartX = TextStartX - (int)layout[characterPosition].Position;
 			}
 
 			// Get pertinent data
 			TokenCollection	tokens = editor.Document.Tokens;
 
-			int			tokenIndex		= tokens.IndexOf(layout.GetSegment(Math.Min(characterPosition, layout.SegmentCount() - 1)).EndOffset());
+			int			tokenIndex		= tokens.IndexOf(layout[Math.Min(characterPosition, layout.SegmentCount - 1)].EndOffset);
 			Token		currentToken	= tokens[tokenIndex];
 			SyntaxLanguage language		= currentToken.Language;
 
@@ -685,34 +685,34 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				startPosition = characterPosition;
 				styleEndOffset = -1;
-				currentCharacter = editor.Document[layout.GetSegment(characterPosition).EndOffset()];
+				currentCharacter = editor.Document[layout[characterPosition].EndOffset];
 
-				tokenIndex = tokens.FindTokenIndex(tokenIndex, layout.GetSegment(characterPosition).EndOffset());
+				tokenIndex = tokens.FindTokenIndex(tokenIndex, layout[characterPosition].EndOffset);
 				currentToken = tokens[tokenIndex];
 				language = currentToken.Language;
 
 				if (currentToken.IsEndOfDocument) break;
 
-				renderX = characterStartX + layout.GetSegment(characterPosition).Position();
+				renderX = characterStartX + layout[characterPosition].Position;
 
 				// Determine whether this character is part of a selection
-				renderSelected = selectedColumnRange.Contains(layout.GetSegment(characterPosition).EndOffset()) ? canRenderSelected : false;
+				renderSelected = selectedColumnRange.Contains(layout[characterPosition].EndOffset) ? canRenderSelected : false;
 
 				// Check for a collapsed outlining element
-				if (layout.GetSegment(characterPosition).IsWide()) {
-					OutliningNode outliningNode = displayLine.Segments.GetItem(displayLine.Segments.FindIndexByLine(layout.GetSegment(characterPosition).EndOffset())).GetOutliningNode();
-					characterString = outliningNode.GetCollapsedText();
-					renderWidth = layout.GetSegment(characterPosition).Width();
+				if (layout[characterPosition].IsWide) {
+					OutliningNode outliningNode = displayLine.Segments[displayLine.Segments.FindIndexByLine(layout[characterPosition].EndOffset)].Node;
+					characterString = outliningNode.CollapsedText;
+					renderWidth = layout[characterPosition].Width;
 					tokenHighlightingStyle = editor.RenderingCache.GetCollapsedTextHighlightingStyle();
 					previousHighlightingStyle = null;
 				}
 				else {
 					characterString = currentCharacter.ToString();
-					renderWidth = layout.GetSegment(characterPosition).Width();
+					renderWidth = layout[characterPosition].Width;
 
 					// Skip characters past the print range
 					if (isPrintView) {
-						if (layout.GetSegment(characterPosition).EndOffset() >= printRange.Max)
+						if (layout[characterPosition].EndOffset >= printRange.Max)
 							continue;
 					}
 
@@ -728,7 +728,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								continue;
 
 							Range indicatorRange = ((SpanIndicator)indicator).GetRange();
-							if (!indicatorRange.Contains(layout.GetSegment(characterPosition).EndOffset()))
+							if (!indicatorRange.Contains(layout[characterPosition].EndOffset))
 								continue;
 
 							styleEndOffset = indicatorRange.Max;
@@ -745,7 +745,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						if (indicator is CodeSnippetIndicator) {
 							CodeSnippetIndicator codeSnippetIndicator = (CodeSnippetIndicator)indicator;
 							Range codeSnippetIndicatorRange = codeSnippetIndicator.GetRange();
-							if (codeSnippetIndicatorRange.Contains(layout.GetSegment(characterPosition).EndOffset())) {
+							if (codeSnippetIndicatorRange.Contains(layout[characterPosition].EndOffset)) {
 
 								styleEndOffset = codeSnippetIndicatorRange.Max;
 
@@ -764,16 +764,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						// See how many more of the same style we can render at a time
 						for (int nextPosition = characterPosition + 1; nextPosition < segmentCount; nextPosition++) {
 
-							if (layout.GetSegment(nextPosition).IsWide())
+							if (layout[nextPosition].IsWide)
 								break;
 
 							if (isPrintView) {
-								if (layout.GetSegment(characterPosition).EndOffset() >= printRange.Max)
+								if (layout[characterPosition].EndOffset >= printRange.Max)
 									break;
 							}
 
-							char nextCharacter = editor.Document[layout.GetSegment(nextPosition).EndOffset()];
-							int nextTokenIndex = tokens.FindTokenIndex(tokenIndex, layout.GetSegment(nextPosition).EndOffset());
+							char nextCharacter = editor.Document[layout[nextPosition].EndOffset];
+							int nextTokenIndex = tokens.FindTokenIndex(tokenIndex, layout[nextPosition].EndOffset);
 							Token nextToken = tokens[nextTokenIndex];
 
 							bool isWhitespace = ((nextCharacter == '\t') || (nextCharacter == ' '));
@@ -781,12 +781,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								break;
 
 							if (canRenderSelected) {
-								if (renderSelected != selectedColumnRange.Contains(layout.GetSegment(nextPosition).EndOffset()))
+								if (renderSelected != selectedColumnRange.Contains(layout[nextPosition].EndOffset))
 									break;
 							}
 
 							if (styleEndOffset != -1) {
-								if (layout.GetSegment(nextPosition).EndOffset() >= styleEndOffset)
+								if (layout[nextPosition].EndOffset >= styleEndOffset)
 									break;
 							}
 							else {
@@ -798,7 +798,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 									if ((indicator.HasStyleAssignment) || (indicator is CodeSnippetIndicator)) {
 										if (indicator is SpanIndicator) {
-											if (((SpanIndicator)indicator).GetRange().Contains(layout.GetSegment(nextPosition).EndOffset())) {
+											if (((SpanIndicator)indicator).GetRange().Contains(layout[nextPosition].EndOffset)) {
 												indicatorFound = true;
 												break;
 											}
@@ -811,7 +811,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 							characterString += nextCharacter;
 							characterPosition++;
-							renderWidth += layout.GetSegment(characterPosition).Width();
+							renderWidth += layout[characterPosition].Width;
 
 							if (renderX + renderWidth >= clipRectangle.Right)
 								break;
@@ -831,13 +831,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					else graphics.FillRectangle(editor.RenderingCache.GetInactiveSelectionBrush(), renderX, bounds.Y, renderWidth, bounds.Height);
 				}
 				else if (tokenHighlightingStyle.BackColor != Color.Empty)
-					graphics.FillRectangle(painter.BackBrush(), renderX, bounds.Y, renderWidth, bounds.Height);
+					graphics.FillRectangle(painter.BackBrush, renderX, bounds.Y, renderWidth, bounds.Height);
 				else if ((!hasCurrentLineHighlightingApplied) && (language.BackColor != Color.Empty))
 					graphics.FillRectangle(editor.RenderingCache.GetBrush(language.BackColor), renderX, bounds.Y, renderWidth, bounds.Height);
 
 				// Draw bracket, if need be
 				textBrush = null;
-				if ((!renderSelected) && (bracketHighlighting.IsHighlightedBracket(currentToken)) && (!layout.GetSegment(characterPosition).IsWide()) && (editorHasFocus || editor.IntelliPrompt.MemberList.Visible)) {
+				if ((!renderSelected) && (bracketHighlighting.IsHighlightedBracket(currentToken)) && (!layout[characterPosition].IsWide) && (editorHasFocus || editor.IntelliPrompt.MemberList.Visible)) {
 
 					// Fill a background
 					if (editor.BracketHighlightBackColor != Color.Empty)
@@ -850,9 +850,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						graphics.DrawLine(bPen, renderX, bounds.Y, renderX + renderWidth - 1, bounds.Y);
 						graphics.DrawLine(bPen, renderX, bounds.Bottom - 1, renderX + renderWidth - 1, bounds.Bottom - 1);
 
-						if (currentToken.StartOffset == layout.GetSegment(startPosition).EndOffset())
+						if (currentToken.StartOffset == layout[startPosition].EndOffset)
 							graphics.DrawLine(bPen, renderX, bounds.Y, renderX, bounds.Bottom - 1);
-						if (currentToken.EndOffset == layout.GetSegment(characterPosition).EndOffset())
+						if (currentToken.EndOffset == layout[characterPosition].EndOffset)
 							graphics.DrawLine(bPen, renderX + renderWidth - 1, bounds.Y, renderX + renderWidth - 1, bounds.Bottom - 1);
 					}
 
@@ -866,7 +866,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 
 				// For collapsed elements, draw a border because the string rendering won't be of much use
-				if (layout.GetSegment(characterPosition).IsWide()) {
+				if (layout[characterPosition].IsWide) {
 					Pen bPen = renderSelected ? editor.RenderingCache.GetSelectedTextPen() : new Pen(tokenHighlightingStyle.ForeColor);
 					graphics.DrawLine(bPen, renderX + 1, bounds.Y, renderX + renderWidth - 2, bounds.Y);
 					graphics.DrawLine(bPen, renderX, bounds.Y + 1, renderX, bounds.Bottom - 2);
@@ -902,11 +902,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					default:
 						// Fix brush if null
 						if (textBrush == null)
-							textBrush = ((tokenHighlightingStyle.ForeColor == Color.Empty) && (previousPainter != null)) ? previousPainter.ForeBrush() : painter.ForeBrush();
+							textBrush = ((tokenHighlightingStyle.ForeColor == Color.Empty) && (previousPainter != null)) ? previousPainter.ForeBrush : painter.ForeBrush;
 
 						// Render the text
 						if (renderCharacterByCharacter) {
-							if (layout.GetSegment(startPosition).Length() > 1)
+							if (layout[startPosition].Length > 1)
 								graphics.DrawString(characterString, font, textBrush, new RectangleF(renderX, bounds.Y, 2.147484E+09F, bounds.Height), stringFormat);
 							else
 								RenderCharacterByCharacter(graphics, new RectangleF(renderX, bounds.Y, 2.147484E+09F, bounds.Height), characterString, font, textBrush, layout, startPosition);
@@ -930,7 +930,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				graphics.FillRectangle(editor.RenderingCache.GetBrush(language.BackColor), new RectangleF(renderX, bounds.Y, clipRectangle.Right - renderX, bounds.Height));
 
 			// Indentation guides
-			if ((layout.LastSegmentIndex() >= segmentCount - 1) && (editor.IndentationGuidesVisible)) {
+			if ((layout.LastSegmentIndex >= segmentCount - 1) && (editor.IndentationGuidesVisible)) {
 
 				// See if the line has less characters than the stop tab
 				if (segmentCount <= 1) {
@@ -941,7 +941,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					// Determine X position of the next tab for the previous ending
 					tabIndex = 0;
 					for (characterPosition = 0; characterPosition < segmentCount; characterPosition++) {
-						switch (editor.Document[layout.GetSegment(characterPosition).EndOffset()]) {
+						switch (editor.Document[layout[characterPosition].EndOffset]) {
 
 							case '\t':
 								tabIndex += editor.Document.SpacesInTab - (tabIndex % editor.Document.SpacesInTab);
@@ -954,7 +954,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						}
 					}
 
-					renderX = characterStartX + layout.GetSegment(segmentCount - 1).Position();
+					renderX = characterStartX + layout[segmentCount - 1].Position;
 
 					// Fill the tabIndex to the next tab stop
 					guideColumn -= (tabIndex - 1) / editor.Document.SpacesInTab;
@@ -980,15 +980,15 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					newEol = new RectangleF(bounds.Left, bounds.Y, editor.CharacterWidth, bounds.Height);
 				}
 				else {
-					newEol = new RectangleF(characterStartX + layout.GetSegment(segmentCount - 1).Position(), bounds.Y, editor.CharacterWidth, bounds.Height);
+					newEol = new RectangleF(characterStartX + layout[segmentCount - 1].Position, bounds.Y, editor.CharacterWidth, bounds.Height);
 					if (!displayLine.HasHardLineBreak)
-						newEol.Offset(layout.GetSegment(segmentCount - 1).Width(), 0);
+						newEol.Offset(layout[segmentCount - 1].Width, 0);
 				}
 
 				bool wordWrapGlyphVisible = isPrintView ? editor.PrintSettings.WordWrapGlyphVisible : editor.WordWrapGlyphVisible;
 				bool lineEndsVisible = isPrintView ? editor.PrintSettings.WhitespaceLineEndsVisible : editor.WhitespaceLineEndsVisible;
 
-				if ((selectedColumnRange.Min <= layout.EndOffset()) && (selectedColumnRange.Max > layout.EndOffset()) && ((!editor.HideSelection) || hasFocus)) {
+				if ((selectedColumnRange.Min <= layout.EndOffset) && (selectedColumnRange.Max > layout.EndOffset) && ((!editor.HideSelection) || hasFocus)) {
 					if (wordWrapGlyphVisible) {
 						if (!displayLine.HasHardLineBreak)
 							RenderWordWrapGlyph(graphics, new Rectangle(GetVisibleTextBounds().Right - (isPrintView ? 0 : (int)newEol.Width), bounds.Top, (int)newEol.Width, bounds.Height));
@@ -1049,10 +1049,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 						// Loop through everything
 						for (characterPosition = 0; characterPosition < segmentCount; characterPosition++) {
-							segment = layout.GetSegment(characterPosition);
-							if (indicatorRange.Contains(segment.EndOffset())) {
-								indicatorStart = Math.Min(indicatorStart, segment.Position());
-								indicatorEnd = Math.Max(indicatorEnd, segment.Position() + segment.Width());
+							segment = layout[characterPosition];
+							if (indicatorRange.Contains(segment.EndOffset)) {
+								indicatorStart = Math.Min(indicatorStart, segment.Position);
+								indicatorEnd = Math.Max(indicatorEnd, segment.Position + segment.Width);
 							}
 						}
 
@@ -1382,11 +1382,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Adjust the caret
 			if (editor.SelectedView == this) {
 				if (editor.Caret != null)
-					editor.Caret.Hide(false);
+					editor.Caret.SetVisibleState(false);
 				((Control)editor).Update();
 				ScrollToCaret();
 				if (editor.Caret != null)
-					editor.Caret.Show();
+					editor.Caret.ResetBlink();
 			}
 
 			// Check for event being suspended
@@ -1517,7 +1517,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			while (position < length) {
 				g.DrawString(text[position].ToString(), font, brush, x, y, editor.RenderingCache.GetTextStringFormat());
-				x += layout.GetSegment(segmentIndex + position).Width();
+				x += layout[segmentIndex + position].Width;
 				position++;
 			}
 		}
@@ -1554,7 +1554,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int displayLineIndex = displayLines.IndexOf(offset);
 			LineLayout layout = displayLines.CreateLayout(displayLineIndex);
 
-			return layout.GetSegment(layout.FindIndexByEnd(offset)).Length();
+			return layout[layout.FindIndexByEnd(offset)].Length;
 		}
 
 		/// <summary>
@@ -1791,7 +1791,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="rerecording">Whether the command is being re-recorded.</param>
 		internal bool ExecuteEditCommand(EditCommand command, bool rerecording) {
 
-			return editor.MacroRecording.Execute(command, new EditCommandContext(selection, rerecording));
+			return editor.MacroRecording.RecordOrExecute(command, new EditCommandContext(selection, rerecording));
 		}
 
 		/// <summary>
@@ -1878,7 +1878,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				horizontalScrollBar.Value = locationX;
 
 			if (editor.Caret != null)
-				editor.Caret.Hide(false);
+				editor.Caret.SetVisibleState(false);
 
 			base.AddPendingScrollOperation(GetVisibleTextBounds(), oldX - firstVisibleX, (oldDisplayLineIndex - firstVisibleDisplayLineIndex) * editor.LineHeight);
 			base.Invalidate(Rectangle.Union(GetIndicatorMarginBounds(), GetSelectionMarginBounds()));
@@ -1886,7 +1886,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Line up the caret
 			UpdateCaret();
 			if (editor.Caret != null)
-				editor.Caret.Show();
+				editor.Caret.ResetBlink();
 
 			isScrolling = false;
 		}
@@ -1921,14 +1921,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				horizontalScrollBar.Value = locationX;
 
 			if (editor.Caret != null)
-				editor.Caret.Hide(false);
+				editor.Caret.SetVisibleState(false);
 
 			base.AddPendingScrollOperation(GetVisibleTextBounds(), System.Windows.Forms.Orientation.Horizontal, oldX - firstVisibleX);
 
 			// Line up the caret
 			UpdateCaret();
 			if (editor.Caret != null)
-				editor.Caret.Show();
+				editor.Caret.ResetBlink();
 
 			isScrolling = false;
 		}
@@ -1964,14 +1964,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			UpdateScrollBars(true, false);
 
 			if (editor.Caret != null)
-				editor.Caret.Hide(false);
+				editor.Caret.SetVisibleState(false);
 
 			base.AddPendingScrollOperation(Rectangle.Union(GetIndicatorMarginBounds(), GetVisibleTextBounds()), System.Windows.Forms.Orientation.Vertical, (oldDisplayLineIndex - firstVisibleDisplayLineIndex) * editor.LineHeight);
 
 			// Line up the caret
 			UpdateCaret();
 			if (editor.Caret != null)
-				editor.Caret.Show();
+				editor.Caret.ResetBlink();
 
 			if (isPanning) {
 
@@ -2145,7 +2145,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					int lastIndex = Math.Min(firstVisibleDisplayLineIndex + visibleDisplayLineCount + (horizontalScrollBarVisible ? 1 : 0), displayLines.Count - 1);
 					for (int i = firstVisibleDisplayLineIndex; i <= lastIndex; i++) {
 						LineLayout layout = displayLines.CreateLayout(i);
-						maximumLineLength = Math.Max(maximumLineLength, layout.Width());
+						maximumLineLength = Math.Max(maximumLineLength, layout.Width);
 					}
 
 					horizontalScrollBar.Maximum = Math.Max(horizontalScrollBar.Value, (int)maximumLineLength - textAreaBounds.Width + 10 * editor.CharacterWidth);
@@ -2541,7 +2541,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// Determine the horizontal position
 			if ((editor.WordWrap == WordWrapType.None) || (wordWrapColumn > 0) || (!editor.Document.Multiline)) {
-				float segmentX = layout.GetSegment(segmentIndex).Position();
+				float segmentX = layout[segmentIndex].Position;
 				if ((segmentX < firstVisibleX) || (TextStartX + segmentX + 2 * editor.CharacterWidth > textAreaBounds.Right))
 					newX = Math.Max(0, (int)segmentX - (int)(visibleColumnCount * 0.75f * editor.CharacterWidth));
 			}
@@ -2625,7 +2625,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int displayLineIndex = displayLines.IndexOf(offset);
 			LineLayout layout = displayLines.CreateLayout(displayLineIndex);
 			int segmentIndex = layout.FindIndexByEnd(offset);
-			return new Rectangle(x + (int)layout.GetSegment(segmentIndex).Position(), textAreaBounds.Top + firstVisibleDisplayLineStartOffset + (displayLineIndex - firstVisibleDisplayLineIndex) * editor.LineHeight, (int)layout.GetSegment(segmentIndex).Width(), editor.LineHeight);
+			return new Rectangle(x + (int)layout[segmentIndex].Position, textAreaBounds.Top + firstVisibleDisplayLineStartOffset + (displayLineIndex - firstVisibleDisplayLineIndex) * editor.LineHeight, (int)layout[segmentIndex].Width, editor.LineHeight);
 		}
 
 		/// <summary>
@@ -2929,7 +2929,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 				case LocationToOffsetAlgorithm.Absolute:
 					if (location.X - TextStartX < 0) return -1;
-					if (location.X - TextStartX > layout.Width()) return -1;
+					if (location.X - TextStartX > layout.Width) return -1;
 					segmentIndex = layout.FindIndexAtX(location.X - TextStartX);
 					if (segmentIndex == -1) return -1;
 					break;
@@ -2940,7 +2940,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			}
 
-			return layout.GetSegment(segmentIndex).EndOffset();
+			return layout[segmentIndex].EndOffset;
 		}
 
 		/// <summary>
@@ -3209,7 +3209,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int offset = selection.EndOffset;
 			Token token = editor.Document.Tokens.GetTokenAtOffset(offset);
 			SyntaxLanguage language = token.Language;
-			AutoReplaceEventArgs args = language.AutoReplace.FindMatch(editor.Document, offset, editor.Document[offset]);
+			AutoReplaceEventArgs args = language.AutoReplace.CreateAutoReplaceArgs(editor.Document, offset, editor.Document[offset]);
 
 			if (args != null) {
 				try {

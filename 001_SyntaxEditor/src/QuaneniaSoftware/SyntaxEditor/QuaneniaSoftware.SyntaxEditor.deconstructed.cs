@@ -414,15 +414,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 								this.GetView(EditorDefaults.Fourth).FirstVisibleDisplayLineIndex = this.activeView.FirstVisibleDisplayLineIndex;
 							}
 						}
-						this.OnViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 					else if (splitMoved)
 					{
-						this.OnViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 					else if (splitRemoved)
 					{
-						this.OnViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 				}
 			}

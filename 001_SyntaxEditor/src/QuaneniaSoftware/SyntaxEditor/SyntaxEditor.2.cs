@@ -655,9 +655,9 @@ namespace QuaneniaSoftware.SyntaxEditor
             if (selectedView == this.activeView)
                 return;
 
-            this.SelectedView.l();
+            this.SelectedView.OnViewLostFocus();
             this.activeView = selectedView;
-            this.SelectedView.g();
+            this.SelectedView.OnViewGotFocus();
 
             this.RelaySelectedViewChanged(EventArgs.Empty);
 
@@ -699,7 +699,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
             view.SetDisplayLines(viewDisplayLines);
             view.RefreshScrollBarType();
-            this.Views.b(view);
+            this.Views.AddView(view);
 
             switch (position)
             {
@@ -759,7 +759,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                 this.SetSelectedView(this.Views[0]);
 
             // Remove from collection first so all events are fired for it being removed
-            this.Views.a(view);
+            this.Views.RemoveView(view);
 
             // Dispose of view
             view.Dispose();
@@ -795,7 +795,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             this.OnCutCopyDrag(dragEventArgs);
 
             RegionKey regionKey = new RegionKey(this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length);
-            this.activeDocument.DragDropGuid = regionKey.Key();
+            this.activeDocument.DragDropGuid = regionKey.Key;
             dragEventArgs.DataObject.SetData(typeof(RegionKey).FullName, false, regionKey);
 
             this.ResumePainting();

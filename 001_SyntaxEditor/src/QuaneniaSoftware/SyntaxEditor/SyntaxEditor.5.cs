@@ -336,7 +336,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                     RegionKey dataObject = null;
                     if (e.Data.GetDataPresent(typeof(RegionKey).FullName)) {
                         dataObject = (RegionKey)e.Data.GetData(typeof(RegionKey).FullName);
-                        if (dataObject.Key() == activeDocument.DragDropGuid) {
+                        if (dataObject.Key == activeDocument.DragDropGuid) {
                             internalDrop = true;
                         }
                     }
@@ -344,7 +344,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                     if ((e.Effect == System.Windows.Forms.DragDropEffects.Move) && (internalDrop || (hoverView != null))) {
                         // Internal move
                         if (hoverView == null) {
-                            activeDocument.UndoableMove(DocumentModificationType.DragAndDrop, dataObject.StartLine(), dataObject.EndLine(), printPageIndex);
+                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, dataObject.StartLine, dataObject.EndLine, printPageIndex);
                         }
                         else {
                             activeDocument.UndoableMove(DocumentModificationType.DragAndDrop, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, printPageIndex);

@@ -281,13 +281,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
                         }
                     }
                     
-                    this.OnViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
+                    this.RelayViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
                 }
                 else if (isMoved) {
-                    this.OnViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
+                    this.RelayViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
                 }
                 else if (isRemoved) {
-                    this.OnViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
+                    this.RelayViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Vertical));
                 }
             }
         }

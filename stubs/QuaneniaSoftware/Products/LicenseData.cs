@@ -1,5 +1,6 @@
 // Stand-in for the maker's license key format LicenseData (global namespace), not in the tree; written from its one caller in 001
-// (RegistryLicenseProvider). The format is not known here, so this stand-in refuses every key: no key is made or accepted.
+// (the license provider in QuaneniaSoftware.SyntaxEditor.Net11.cs). The format is not known here, so this stand-in refuses
+// every key: no key is made or accepted.
 using System;
 using QuaneniaSoftware.Products;
 

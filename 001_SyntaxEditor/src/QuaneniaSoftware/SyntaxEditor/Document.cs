@@ -1561,7 +1561,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			switch (lineEndStyle)
 {
 				case LineEndStyle.CarriageReturnNewline:
-					return _text.ToString(offset, length).Replace("\r", Environment.NewLine); 
+					return _text.ToString(offset, length).Replace("\n", "\r\n"); 
 				default:
 					return _text.ToString(offset, length);
 			}
@@ -1711,7 +1711,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			switch (lineEndStyle)
 {
 				case LineEndStyle.CarriageReturnNewline:
-					return _text.ToString().Replace("\r", Environment.NewLine); 
+					return _text.ToString().Replace("\n", "\r\n"); 
 				default:
 					return _text.ToString();
 			}

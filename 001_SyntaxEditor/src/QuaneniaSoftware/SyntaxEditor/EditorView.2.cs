@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using QuaneniaSoftware.Drawing;
-using QuaneniaSoftware.WinUICore;
 
 namespace QuaneniaSoftware.SyntaxEditor {
 
@@ -38,8 +37,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				int scrollBarHeight = SystemInformation.HorizontalScrollBarHeight;
 				int right = bounds.Right - (verticalScrollBarVisible ? scrollBarWidth : 0);
 				int bottom = bounds.Bottom - (horizontalScrollBarVisible ? scrollBarHeight : 0);
-				int verticalTop = bounds.Top + (((IUIElement)horizontalSplitButton).Visibility == Visibility.Visible ? SPLITBUTTONSIZE : 0);
-				int horizontalLeft = bounds.Left + (((IUIElement)verticalSplitButton).Visibility == Visibility.Visible ? SPLITBUTTONSIZE : 0);
+				int verticalTop = bounds.Top + (HasHorizontalSplitDragButton ? SPLITBUTTONSIZE : 0);
+				int horizontalLeft = bounds.Left + (HasVerticalSplitDragButton ? SPLITBUTTONSIZE : 0);
 
 				horizontalSplitButton.Arrange(new Rectangle(right, bounds.Top, scrollBarWidth, SPLITBUTTONSIZE));
 				verticalSplitButton.Arrange(new Rectangle(bounds.Left, bottom, SPLITBUTTONSIZE, scrollBarHeight));

@@ -1,6 +1,7 @@
 namespace QuaneniaSoftware.SyntaxEditor {
 	using System;
 	using System.Collections;
+	using System.Drawing;
 	using System.Text;
 	using System.Windows.Forms;
 
@@ -19,6 +20,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private ArrayList fields = new ArrayList();		// the CodeSnippetIndicators of the active snippet, in the order of its code
 		private CodeSnippetIndicator activeField;
 		private int endOffset;							// where the caret goes when the snippet ends with Enter
+		private SnippetPopup popup;
 
 		#region Constructors
 
@@ -240,6 +242,24 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.activeField.IsActive = false;
 			this.activeField = null;
 			return true;
+		}
+
+		/// <summary>
+		/// Shows the insert snippet pop-up below the caret: the snippets of a folder and its sub-folders to choose from;
+		/// the chosen snippet is activated.
+		/// </summary>
+		/// <param name="title">The title of the pop-up.</param>
+		/// <param name="folder">The <see cref="CodeSnippetFolder"/> to choose from.</param>
+		/// <param name="types">The types of the snippets to list.</param>
+		public void ShowInsertSnippetPopup(string title, CodeSnippetFolder folder, CodeSnippetTypes types) {
+			SyntaxEditor editor = this.intelliPrompt.SyntaxEditor;
+			if (this.popup != null)
+				this.popup.Dispose();
+			this.popup = new SnippetPopup(this.intelliPrompt, title, folder, types);
+
+			Rectangle bounds = editor.SelectedView.GetCharacterBounds(editor.SelectedView.Selection.EndOffset);
+			this.popup.Location = editor.PointToScreen(new Point(bounds.Left, bounds.Bottom));
+			this.popup.ShowPopup(editor, true);
 		}
 
 		/// <summary>

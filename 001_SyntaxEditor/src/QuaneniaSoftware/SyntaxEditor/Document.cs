@@ -351,9 +351,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 			// Modify the tokens and relex from the look-behind lines on
 			_tokens.ApplyModification(modification);
-			int position = _tokens[_tokens.IndexOf(_lines[Math.Max(0, lineIndex - _lexicalParserLineLookBehind)].StartOffset)].StartOffset;
+			int tokenIndex = _tokens.IndexOf(_lines[Math.Max(0, lineIndex - _lexicalParserLineLookBehind)].StartOffset);
+			int position = _tokens[tokenIndex].StartOffset;
 			int limit = _lines[Math.Min(_lines.Count - 1, lastLineIndex + _lexicalParserLineLookAhead)].EndOffset;
-			QuaneniaSoftware.Drawing.Range parseRange = _lexicalParser.Parse(_language, _text, ref position, _text.Length, _tokens, null, limit);
+			QuaneniaSoftware.Drawing.Range parseRange = _lexicalParser.Parse(_language, _text, ref position, _text.Length, _tokens, (tokenIndex > 0) ? _tokens[tokenIndex - 1] : null, limit);
 			modification.SetLexicalParseOffsetRange(parseRange);
 
 			// Repaint the relexed text too

@@ -347,7 +347,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                             activeDocument.MoveText(DocumentModificationType.DragAndDrop, dataObject.StartLine, dataObject.EndLine, printPageIndex);
                         }
                         else {
-                            activeDocument.UndoableMove(DocumentModificationType.DragAndDrop, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, printPageIndex);
+                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, printPageIndex);
                         }
                         e.Effect = System.Windows.Forms.DragDropEffects.Copy;
                     }

@@ -340,7 +340,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Process a collapsed outlining node
 				if ((!nodeSkipped) && (!expandOutliningNodes) && (textStream.Position < documentLength) &&
 					(!previousNode.IsRoot) && (!previousNode.Expanded)) {
-					string collapsedText = previousNode.CollapsedText;
+					string collapsedText = previousNode.GetCollapsedText();
 					float collapsedTextWidth = cache.GetStringWidth(font, collapsedText, cache.GetCollapsedTextHighlightingStyle());
 					textSegment.Level = textStream.Position - textSegment.StartLine;
 

@@ -701,7 +701,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Check for a collapsed outlining element
 				if (layout[characterPosition].IsWide) {
 					OutliningNode outliningNode = displayLine.Segments[displayLine.Segments.FindIndexByLine(layout[characterPosition].EndOffset)].Node;
-					characterString = outliningNode.CollapsedText;
+					characterString = outliningNode.GetCollapsedText();
 					renderWidth = layout[characterPosition].Width;
 					tokenHighlightingStyle = editor.RenderingCache.GetCollapsedTextHighlightingStyle();
 					previousHighlightingStyle = null;

@@ -1290,6 +1290,7 @@ internal class CommandTypeResolver
 		string value = reader.GetAttribute("transitionType");
 		if (value != null) 
 			scope.XmlLoadInfo.TransitionKind = value;
+		scope.XmlLoadInfo.LexicalStateKey = Resources.GetString("FixedValue_Root");
 
 		// Check for a transition to a child language
 		string childLanguageFile = reader.GetAttribute("childLanguageFile");
@@ -1460,8 +1461,8 @@ internal class CommandTypeResolver
 		{
 			language.XmlLoadInfo.FileName = Path.GetFileName(filePath);
 			filePath = Path.GetDirectoryName(filePath);
-			if (!filePath.EndsWith("\\"))
-				filePath += "\\";
+			if (!filePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+				filePath += Path.DirectorySeparatorChar;
 		}
 		language.XmlLoadInfo.FilePath = filePath;
 
@@ -1671,14 +1672,11 @@ internal class CommandTypeResolver
 		if (embedAssemblyName.IndexOf(',') == -1)
 			embedAssemblyName += ",";
 
-		bool contains = (embedAssemblyName.IndexOf(".") != -1);
 		Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
 		for (int i = 0; i < assemblies.Length; i++) 
 		{
 			Assembly curAssembly = assemblies[i];
 			if (curAssembly.FullName.ToLower().StartsWith(embedAssemblyName)) 
-				return curAssembly.GetType(embedTypeName, false, true);
-			if ((contains) && (curAssembly.FullName.ToLower().StartsWith(embedAssemblyName.Replace(".", ".")))) 
 				return curAssembly.GetType(embedTypeName, false, true);
 		}
 		

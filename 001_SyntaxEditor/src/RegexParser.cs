@@ -319,9 +319,13 @@ internal class RegexParser {
 
 		RegexNode node = new RegexNode(charClass, negated);
 		if (classNodes.Count > 0) {
-			RegexNode alternation = new RegexNode(16, node);
+			RegexNode alternation = new RegexNode(negated ? 17 : 16, node);
 			for (int num = classNodes.Count - 1; num >= 0; num--) {
-				alternation.b().Add((RegexNode)classNodes[num]);
+				if (negated) {
+					alternation.b().Insert(0, new RegexNode(21, (RegexNode)classNodes[num]));
+				} else {
+					alternation.b().Add((RegexNode)classNodes[num]);
+				}
 			}
 
 			node = alternation;
@@ -505,6 +509,10 @@ internal class RegexParser {
 			Read();
 			return node.a(0, 1);
 		case '{':
+			if (position + 1 >= pattern.Length || !char.IsDigit(pattern[position + 1])) {
+				return node;
+			}
+
 			Read();
 			break;
 		default:

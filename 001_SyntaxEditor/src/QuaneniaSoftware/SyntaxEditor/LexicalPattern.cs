@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
             set {
 				if (this.pattern != value) {
 					this.pattern = value;
-					if (LexicalPatternGroup != null) LexicalPatternGroup.InnerEndInitNode(false, false, false, this);
+					if (LexicalPatternGroup != null) LexicalPatternGroup.OnChanged(false, false, false, this);
 					else compiledNode = null;
 				}
 			}

@@ -75,7 +75,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 		public LexicalScopeLexicalStateTransition LexicalStateTransition
 		{
 			get { return this.lexicalStateTransition; }
-			set { this.lexicalStateTransition = value; }
+			set
+			{
+				if (this.lexicalStateTransition != value)
+				{
+					if (this.lexicalStateTransition != null)
+						((QuaneniaSoftware.ComponentModel.ILogicalTreeNode)this.lexicalStateTransition).Parent = null;
+
+					this.lexicalStateTransition = value;
+
+					if (this.lexicalStateTransition != null)
+						((QuaneniaSoftware.ComponentModel.ILogicalTreeNode)this.lexicalStateTransition).Parent = this;
+				}
+			}
 		}
 
 		/// <summary>

@@ -18,6 +18,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			this.childLexicalState = childLexicalState;
 			this.childLexicalScope = new LexicalScope();
+			((QuaneniaSoftware.ComponentModel.ILogicalTreeNode)this.childLexicalScope).Parent = this;
 			this.childLexicalScope.EndLexicalPatternGroup = endLexicalPatternGroup;
 		}
 

@@ -59,10 +59,6 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.properties = new SyntaxLanguagePropertyCollection(this);
 			this.triggers = new TriggerCollection(this);
 
-			// Add a default lexical state
-			this.lexicalStates.Add(new LexicalState(null));
-			this.defaultLexicalState = this.lexicalStates[0];
-			
 			this.dummyCharClass = new CharClass('_');
 			this.dummyCharClass2 = new CharClass();
 
@@ -184,17 +180,17 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				PatternGroupLoadInfo info = lexicalPatternGroup.XmlLoadInfo;
 				
 				// Ensure that the highlight style (if any) is valid
-				if (info.highlightingStyleKey == null) lexicalPatternGroup.HighlightingStyle = lexicalPatternGroup.LexicalState.DefaultHighlightingStyle;
-				else if (this.HighlightingStyles.Contains(info.highlightingStyleKey)) lexicalPatternGroup.HighlightingStyle = this.HighlightingStyles[info.highlightingStyleKey];
-				else throw new InvalidLanguageDefinitionException(String.Format("The '{0}' HighlightingStyle key does not exist in the '{1}' pattern of the '{2}' language!", info.highlightingStyleKey, lexicalPatternGroup.TokenKey, this.Key));
+				if (info.HighlightingStyleKey == null) lexicalPatternGroup.HighlightingStyle = lexicalPatternGroup.LexicalState.DefaultHighlightingStyle;
+				else if (this.HighlightingStyles.Contains(info.HighlightingStyleKey)) lexicalPatternGroup.HighlightingStyle = this.HighlightingStyles[info.HighlightingStyleKey];
+				else throw new InvalidLanguageDefinitionException(String.Format("The '{0}' HighlightingStyle key does not exist in the '{1}' pattern of the '{2}' language!", info.HighlightingStyleKey, lexicalPatternGroup.TokenKey, this.Key));
 				
 				// Ensure that the start and end brackets are valid
-				if ((info.startBracket != null) && (info.endBracket != null)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' pattern in the '{1}' language cannot have both a StartBracket and an EndBracket defined!", lexicalPatternGroup.TokenKey, this.Key));
-				if ((info.startBracket != null) && (lexicalPatternGroup.LexicalState.LexicalPatternGroups.Contains(info.startBracket))) {
-					lexicalPatternGroup.StartBracket = lexicalPatternGroup.LexicalState.LexicalPatternGroups[info.startBracket];
+				if ((info.StartBracketKey != null) && (info.EndBracketKey != null)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' pattern in the '{1}' language cannot have both a StartBracket and an EndBracket defined!", lexicalPatternGroup.TokenKey, this.Key));
+				if ((info.StartBracketKey != null) && (lexicalPatternGroup.LexicalState.LexicalPatternGroups.Contains(info.StartBracketKey))) {
+					lexicalPatternGroup.StartBracket = lexicalPatternGroup.LexicalState.LexicalPatternGroups[info.StartBracketKey];
 				}
-				if ((info.endBracket != null) && (lexicalPatternGroup.LexicalState.LexicalPatternGroups.Contains(info.endBracket))) {
-					lexicalPatternGroup.EndBracket = lexicalPatternGroup.LexicalState.LexicalPatternGroups[info.endBracket];
+				if ((info.EndBracketKey != null) && (lexicalPatternGroup.LexicalState.LexicalPatternGroups.Contains(info.EndBracketKey))) {
+					lexicalPatternGroup.EndBracket = lexicalPatternGroup.LexicalState.LexicalPatternGroups[info.EndBracketKey];
 				}
 				
 				// Clear the XmlLoadInfo
@@ -210,22 +206,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			foreach (LexicalState state in this.LexicalStates) {
 				LexicalStateLoadInfo loadInfo = state.XmlLoadInfo;
 				
-				if (loadInfo.transitionLanguage != null) {
+				if (loadInfo.ChildLanguage != null) {
 					// Resolve the language of the state transition, either by key or from a file
 					SyntaxLanguage language = null;
-					if ((loadInfo.transitionLanguage.StartsWith("[")) && (loadInfo.transitionLanguage.EndsWith("]"))) {
-						string languageKey = loadInfo.transitionLanguage.Substring(1, loadInfo.transitionLanguage.Length - 2);
+					if ((loadInfo.ChildLanguage.StartsWith("[")) && (loadInfo.ChildLanguage.EndsWith("]"))) {
+						string languageKey = loadInfo.ChildLanguage.Substring(1, loadInfo.ChildLanguage.Length - 2);
 						if (languages.Contains(languageKey)) language = languages[languageKey];
 						else throw new InvalidLanguageDefinitionException(String.Format("The '{0}' language key does not exist!", languageKey));
 					}
 					else {
-						string path = this.xmlLoadInfo.basePath + loadInfo.transitionLanguage;
+						string path = Path.Combine(this.xmlLoadInfo.FilePath, loadInfo.ChildLanguage);
 						if (File.Exists(path)) {
 							XmlTextReader xmlTextReader = new XmlTextReader(path);
 							xmlTextReader.XmlResolver = null;
 							try {
 								CommandTypeResolver serializer = new CommandTypeResolver();
-								language = serializer.LoadLanguages(xmlTextReader, this.xmlLoadInfo.basePath)[0];
+								language = serializer.LoadLanguages(xmlTextReader, path)[0];
 							}
 							finally {
 								xmlTextReader.Close();
@@ -236,7 +232,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						else throw new InvalidLanguageDefinitionException(String.Format("The language definition file '{0}' does not exist!", path));
 					}
 
-					language.BackColor = loadInfo.backColor;
+					language.BackColor = loadInfo.BackColor;
 
 					// Verify that the state exists and resolve into a reference
 					if (!language.LexicalStates.Contains("ROOT")) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' lexical state does not exist in the '{1}' language referenced by the '{2}' language!", "ROOT", language.Key, this.Key));
@@ -247,10 +243,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 
 				// Verify that the default highlighting style exists
-				if (!this.HighlightingStyles.Contains(loadInfo.highlightingStyleKey)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' HighlightingStyle key specified in the lexical state '{1}' does not exist in the '{2}' language!", loadInfo.highlightingStyleKey, state.Key, this.Key));
-				state.DefaultHighlightingStyle = this.HighlightingStyles[loadInfo.highlightingStyleKey];
+				if (!this.HighlightingStyles.Contains(loadInfo.DefaultHighlightingStyleKey)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' HighlightingStyle key specified in the lexical state '{1}' does not exist in the '{2}' language!", loadInfo.DefaultHighlightingStyleKey, state.Key, this.Key));
+				state.DefaultHighlightingStyle = this.HighlightingStyles[loadInfo.DefaultHighlightingStyleKey];
 				
-				foreach (string childStateKey in loadInfo.childStateKeys) {
+				foreach (string childStateKey in loadInfo.ChildLexicalStateKeys) {
 					// Verify that the state exists and add a reference to the collection
 					if (this.LexicalStates.Contains(childStateKey)) state.ChildLexicalStates.Add(this.LexicalStates[childStateKey]);
 					else throw new InvalidLanguageDefinitionException(String.Format("The child lexical state key '{0}' specified in the lexical state '{1}' does not exist in the '{2}' language!", childStateKey, state.Key, this.Key));
@@ -259,23 +255,23 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				foreach (LexicalScope lexicalScope in state.LexicalScopes) {
 					LexicalScopeLoadInfo scopeInfo = lexicalScope.XmlLoadInfo;
 
-					if (scopeInfo.lexicalStateKey != null) {
+					if (scopeInfo.LexicalStateKey != null) {
 						// Resolve the language of the scope transition, either by key or from a file
 						SyntaxLanguage language = this;
-						if (scopeInfo.transitionLanguage != null) {
-							if ((scopeInfo.transitionLanguage.StartsWith("[")) && (scopeInfo.transitionLanguage.EndsWith("]"))) {
-								string languageKey = scopeInfo.transitionLanguage.Substring(1, scopeInfo.transitionLanguage.Length - 2);
+						if (scopeInfo.ChildLanguage != null) {
+							if ((scopeInfo.ChildLanguage.StartsWith("[")) && (scopeInfo.ChildLanguage.EndsWith("]"))) {
+								string languageKey = scopeInfo.ChildLanguage.Substring(1, scopeInfo.ChildLanguage.Length - 2);
 								if (languages.Contains(languageKey)) language = languages[languageKey];
 								else throw new InvalidLanguageDefinitionException(String.Format("The '{0}' language key does not exist!", languageKey));
 							}
 							else {
-								string path = this.xmlLoadInfo.basePath + scopeInfo.transitionLanguage;
+								string path = Path.Combine(this.xmlLoadInfo.FilePath, scopeInfo.ChildLanguage);
 								if (File.Exists(path)) {
 									XmlTextReader xmlTextReader = new XmlTextReader(path);
 									xmlTextReader.XmlResolver = null;
 									try {
 										CommandTypeResolver serializer = new CommandTypeResolver();
-										language = serializer.LoadLanguages(xmlTextReader, this.xmlLoadInfo.basePath)[0];
+										language = serializer.LoadLanguages(xmlTextReader, path)[0];
 									}
 									finally {
 										xmlTextReader.Close();
@@ -287,20 +283,20 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							}
 						}
 
-						language.BackColor = scopeInfo.backColor;
-						if (!language.LexicalStates.Contains(scopeInfo.lexicalStateKey)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' lexical state does not exist in the '{1}' language referenced by the '{2}' language!", scopeInfo.lexicalStateKey, language.Key, this.Key));
+						language.BackColor = scopeInfo.BackColor;
+						if (!language.LexicalStates.Contains(scopeInfo.LexicalStateKey)) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' lexical state does not exist in the '{1}' language referenced by the '{2}' language!", scopeInfo.LexicalStateKey, language.Key, this.Key));
 
 						// Assign the scope transition
 						if ((language != this) && (!this.childLanguages.Contains(language))) this.childLanguages.AddLanguage(language);
-						LexicalState childLexicalState = language.LexicalStates[scopeInfo.lexicalStateKey];
-						lexicalScope.LexicalStateTransition = new LexicalScopeLexicalStateTransition(childLexicalState, scopeInfo.transitionOption);
+						LexicalState childLexicalState = language.LexicalStates[scopeInfo.LexicalStateKey];
+						lexicalScope.LexicalStateTransition = new LexicalScopeLexicalStateTransition(childLexicalState, scopeInfo.TransitionPatternGroup);
 						this.ResetLexicalPatternGroup(lexicalScope.LexicalStateTransition.ChildLexicalScope.EndLexicalPatternGroup);
 					}
 
 					this.ResetLexicalPatternGroup(lexicalScope.StartLexicalPatternGroup);
 					this.ResetLexicalPatternGroup(lexicalScope.EndLexicalPatternGroup);
 
-					if (scopeInfo.isBracket) {
+					if (!scopeInfo.OnPush) {
 						// Link the start and end pattern groups as brackets
 						if ((lexicalScope.StartLexicalPatternGroup == null) || (lexicalScope.EndLexicalPatternGroup == null)) throw new InvalidLanguageDefinitionException(String.Format("A bracket lexical scope in the lexical state '{0}' of the '{1}' language requires a start and an end pattern!", state.Key, this.Key));
 						lexicalScope.StartLexicalPatternGroup.EndBracket = lexicalScope.EndLexicalPatternGroup;
@@ -378,7 +374,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Validates the language after it has been built.
 		/// </summary>
 		private void ValidateLanguage() {
-			if (!this.HighlightingStyles.Contains("DefaultStyle")) throw new InvalidLanguageDefinitionException(String.Format("The default HighlightingStyle does not exist in the '{0}' language!", this.Key));
+			if (!this.HighlightingStyles.Contains("Default")) throw new InvalidLanguageDefinitionException(String.Format("The default HighlightingStyle does not exist in the '{0}' language!", this.Key));
 			if (this.defaultLexicalState == null) throw new InvalidLanguageDefinitionException(String.Format("The '{0}' language does not have a DefaultLexicalState!", this.Key));
 			if ((!this.LexicalStates.Contains(this.defaultLexicalState)) || (this.defaultLexicalState.Language != this)) throw new InvalidLanguageDefinitionException(String.Format("The DefaultLexicalState of the '{0}' language does not belong to the language!", this.Key));
 
@@ -569,7 +565,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				plainTextLanguage.ExampleText = "ANY TEXT YOU WANT";
 
 				// Get the highlighting style
-				HighlightingStyle highlightingStyle = plainTextLanguage.HighlightingStyles["PlainText"];
+				HighlightingStyle highlightingStyle = plainTextLanguage.HighlightingStyles["Default"];
 				highlightingStyle.ForeColor = SystemColors.WindowText;
 				
 				// Create the lexical state

@@ -33,6 +33,17 @@ namespace QuaneniaSoftware.SyntaxEditor
 		}
 
 		/// <summary>
+		/// Gets whether several groups may have the same key (the plain-text language gives all its groups one key).
+		/// </summary>
+		public override bool AllowDuplicateKeys
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
 		/// Gets whether empty keys are allowed within the collection.
 		/// </summary>
 		public override bool AllowEmptyKeys

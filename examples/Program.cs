@@ -10,9 +10,10 @@ namespace Examples
       string part = args.Length > 0 ? args[0] : string.Empty;
       switch(part)
       {
+        case "001": Part001.Run(); return 0;
         case "002": Part002.Run(); return 0;
       }
-      Console.WriteLine("usage: Examples.exe <part>   parts: 002");
+      Console.WriteLine("usage: Examples.exe <part>   parts: 001 002");
       return 1;
     }
   }

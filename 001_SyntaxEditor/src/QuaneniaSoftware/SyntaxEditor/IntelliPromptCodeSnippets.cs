@@ -234,9 +234,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			string text = document.GetSubstring(this.activeField.Offset, this.activeField.Length);
 			foreach (CodeSnippetIndicator field in this.fields) {
 				if ((field.IsDependent) && (field.DeclarationID == this.activeField.DeclarationID) && (document.GetSubstring(field.Offset, field.Length) != text)) {
-					int offset = field.Offset;
-					document.UndoableInsert(DocumentModificationType.AutoComplete, offset, field.Length, text, true);
-					field.Resize(offset, text.Length);
+					// The field keeps the replaced text: it expands over the insertion instead of going with the deletion
+					field.ForceExpandOnBoundaries = true;
+					document.UndoableInsert(DocumentModificationType.AutoComplete, field.Offset, field.Length, text, true);
+					field.ForceExpandOnBoundaries = false;
 				}
 			}
 			this.activeField.IsActive = false;

@@ -227,7 +227,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				foreach (EditorView view in this.Views)
 				{
 					view.UpdateScrollBars(true, true);
-					view.Selection.a(new DocumentModificationEventArgs(value, new DocumentModification(this.activeDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
+					view.Selection.HandleDocumentModification(new DocumentModificationEventArgs(value, new DocumentModification(this.activeDocument, DocumentModificationType.Typing, 0, string.Empty, string.Empty, DocumentModificationFlags.TextReplacement | DocumentModificationFlags.ProgrammaticTextReplacement)));
 				}
 				this.ApplyInvalidation(EditorChangeKind.Display);
 				this.UpdateSingleLineHeight();
@@ -305,7 +305,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			return contextMenu;
 		}
 
-		public Font GetFont(HighlightingStyle highlightingStyle) => this.editorHelper.d(highlightingStyle);
+		public Font GetFont(HighlightingStyle highlightingStyle) => this.editorHelper.GetFont(highlightingStyle);
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool HasHorizontalSplit => this.zoomFactor != 0f;
@@ -414,15 +414,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 								this.GetView(EditorDefaults.Fourth).FirstVisibleDisplayLineIndex = this.activeView.FirstVisibleDisplayLineIndex;
 							}
 						}
-						this.OnViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitAdded(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 					else if (splitMoved)
 					{
-						this.OnViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitMoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 					else if (splitRemoved)
 					{
-						this.OnViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
+						this.RelayViewSplitRemoved(new SyntaxEditorSplitEventArgs(Orientation.Horizontal));
 					}
 				}
 			}
@@ -437,7 +437,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.whitespaceColor != value)
 				{
 					this.whitespaceColor = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -485,7 +485,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.marginFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -512,7 +512,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorColor != value)
 				{
 					this.indicatorColor = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -534,7 +534,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (this.indicatorDashStyle != value)
 				{
 					this.indicatorDashStyle = value;
-					this.editorHelper.n();
+					this.editorHelper.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -636,7 +636,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.indicatorFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -675,7 +675,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						this.bookmarkFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.d();
+					this.editorHelper.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

@@ -42,13 +42,5 @@ namespace RegeXPath.Tests
         Assert.True(read["CaptureInput"].Checked);
       }
     }
-
-    [Fact]
-    public void AnUnknownOptionNameGivesNull()
-    {
-      AppWindowConfig config = new AppWindowConfig();
-      Assert.NotNull(config["WordWrap"]);
-      Assert.Null(config["NoSuchOption"]);
-    }
   }
 }

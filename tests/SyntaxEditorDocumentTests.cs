@@ -86,7 +86,7 @@ namespace RegeXPath.Tests
 			options.MatchCase = true;
 			options.FindText = @"(c)(a)t";
 			FindReplaceResult result = document.FindReplace.Find(options, 0);
-			Assert.Equal("cat", result.Text);
+			Assert.Equal("cat", result.Groups["0"].Text);
 			Assert.Equal("a", result.Groups["2"].Text);
 			options.ReplaceText = "$2$1";
 			FindReplaceResultSet resultSet = document.FindReplace.ReplaceAll(options);

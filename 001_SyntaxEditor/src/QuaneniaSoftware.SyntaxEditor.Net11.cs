@@ -132,20 +132,44 @@ internal class SnippetListAdapter : IMemberListSink {
     internal SnippetListAdapter(SnippetList list) {
         this.list = list;
     }
-    public void CloseMemberListForm() {
+    public void Deactivate() {
         list.CancelPopup();
     }
-    public void Complete() {
+    void IMemberListSink.CloseMemberListForm() {
+        this.Deactivate();
+    }
+    public void Commit() {
         list.CommitOrCancelPopup();
     }
-    public void RestoreFocus() {
+    void IMemberListSink.Complete() {
+        this.Commit();
+    }
+    public void FocusList() {
         list.Focus();
     }
-    public void InsertSelectedItem() {}
-    public void RaiseClosed(System.ComponentModel.CancelEventArgs e) {}
-    public void RaiseClosing(System.ComponentModel.CancelEventArgs e) {}
-    public void RaiseSelectedItemChanged(System.EventArgs e) {}
-    public void RaiseDescriptionRequested(System.EventArgs e) {}
+    void IMemberListSink.RestoreFocus() {
+        this.FocusList();
+    }
+    public void Dismiss() {}
+    void IMemberListSink.InsertSelectedItem() {
+        this.Dismiss();
+    }
+    public void HandleCancel(System.ComponentModel.CancelEventArgs e) {}
+    void IMemberListSink.RaiseClosed(System.ComponentModel.CancelEventArgs e) {
+        this.HandleCancel(e);
+    }
+    public void HandleClosing(System.ComponentModel.CancelEventArgs e) {}
+    void IMemberListSink.RaiseClosing(System.ComponentModel.CancelEventArgs e) {
+        this.HandleClosing(e);
+    }
+    public void NotifySelected(System.EventArgs e) {}
+    void IMemberListSink.RaiseSelectedItemChanged(System.EventArgs e) {
+        this.NotifySelected(e);
+    }
+    public void NotifyChanged(System.EventArgs e) {}
+    void IMemberListSink.RaiseDescriptionRequested(System.EventArgs e) {
+        this.NotifyChanged(e);
+    }
 }
 internal class SnippetPopup : QuaneniaSoftware.WinUICore.PopupControl {
     private SnippetList list;

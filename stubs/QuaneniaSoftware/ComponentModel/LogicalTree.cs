@@ -341,7 +341,9 @@ namespace QuaneniaSoftware.ComponentModel
 			IKeyedLogicalTreeNode node = value as IKeyedLogicalTreeNode;
 			if (node == null)
 				throw new ArgumentException("The value is not a keyed logical tree node.", "value");
-			if (string.IsNullOrEmpty(node.Key))
+			if (node.Key == null)
+				return; // a node keyed later is taken, as a new language's default lexical state
+			if (node.Key.Length == 0)
 			{
 				if (!this.AllowEmptyKeys)
 					throw new ArgumentException("The key of the node is empty.", "value");

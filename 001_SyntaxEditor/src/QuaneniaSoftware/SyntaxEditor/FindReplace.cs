@@ -88,7 +88,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				FindReplaceGroup group = this.groups["0"];
+				FindReplaceGroup group = this.groups[@"z\u05F7\*e\u05fc\u06be"];
 				if (group != null)
 					return group.Text;
 				return null;

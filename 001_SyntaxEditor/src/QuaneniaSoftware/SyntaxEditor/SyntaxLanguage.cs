@@ -59,6 +59,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.properties = new SyntaxLanguagePropertyCollection(this);
 			this.triggers = new TriggerCollection(this);
 
+			// Add a default lexical state
+			this.lexicalStates.Add(new LexicalState(null));
+			this.defaultLexicalState = this.lexicalStates[0];
+			
 			this.dummyCharClass = new CharClass('_');
 			this.dummyCharClass2 = new CharClass();
 
@@ -473,7 +477,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <remarks>This property must be set!</remarks>
 		public LexicalState DefaultLexicalState {
 			get { return this.defaultLexicalState; }
-			set { this.defaultLexicalState = value; }
+			set {
+				// The keyless default lexical state added by the constructor gives way to the one set
+				if ((this.defaultLexicalState != null) && (this.defaultLexicalState.Key == null) && (value != this.defaultLexicalState)) this.lexicalStates.Remove(this.defaultLexicalState);
+				this.defaultLexicalState = value;
+			}
 		}
 
 		/// <summary>

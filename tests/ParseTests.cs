@@ -60,5 +60,14 @@ namespace RegeXPath.Tests
       Assert.Equal(definition, back.Definition());
       Assert.True(back.Match(new TokenWorkspace("x = abc", false, true)));
     }
+
+    [Fact]
+    public void DefinitionOfAGrammarThatRefersToItselfNamesItOnce()
+    {
+      Sequence list = new Sequence("list", new Word("item"));
+      list.Parsers.Add(new Repetition(new Sequence(new Literal(","), list), 0, 1));
+      Assert.True(list.Match(new TokenWorkspace("a , b , c", false, true)));
+      Assert.Equal("list = item repetition\r\nitem = word\r\nrepetition = (\",\" list)?", list.Definition());
+    }
   }
 }

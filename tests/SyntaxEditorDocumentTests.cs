@@ -214,9 +214,11 @@ namespace RegeXPath.Tests
 			{
 				File.WriteAllText(path, "<CodeSnippets xmlns=\"http://schemas.microsoft.com/VisualStudio/2005/CodeSnippet\"><CodeSnippet Format=\"1.0.0\">" +
 					"<Header><Title>For loop</Title><Shortcut>for</Shortcut><SnippetTypes><SnippetType>Expansion</SnippetType></SnippetTypes></Header>" +
-					"<Snippet><Declarations><Literal><ID>index</ID><Default>i</Default></Literal></Declarations>" +
+					"<Snippet><Declarations><Literal><ID>index</ID><ToolTip>The index</ToolTip><Default>i</Default></Literal></Declarations>" +
 					"<Code Language=\"csharp\"><![CDATA[for (int $index$ = 0; ; ) { $selected$ }]]></Code></Snippet></CodeSnippet></CodeSnippets>");
 				CodeSnippetFolder folder = new CodeSnippetFolder("root", folderPath, "*.snippet");
+				CodeSnippetDeclaration index = folder.FindCodeSnippetWithShortcut("FOR", false).Declarations[0];
+				Assert.Equal(new string[] { "i", "The index" }, new string[] { index.Default, index.ToolTip });
 				folder.FindCodeSnippetWithShortcut("FOR", false).SaveToXml(path);
 				folder.Refresh();
 				CodeSnippet snippet = folder.FindCodeSnippetWithShortcut("for", true);
@@ -224,7 +226,7 @@ namespace RegeXPath.Tests
 				Assert.Equal(CodeSnippetTypes.Expansion, snippet.SnippetTypes);
 				Assert.Equal("csharp", snippet.CodeLanguage);
 				Assert.Equal("for (int $index$ = 0; ; ) { $selected$ }", snippet.CodeText);
-				Assert.Equal("i", snippet.Declarations[0].Default);
+				Assert.Equal(new string[] { "i", "The index" }, new string[] { snippet.Declarations[0].Default, snippet.Declarations[0].ToolTip });
 			}
 			finally
 			{

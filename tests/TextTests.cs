@@ -43,5 +43,11 @@ namespace RegeXPath.Tests
     {
       Assert.Equal("<root><child a=\"1\" /><child b=\"2\" /></root>", new TextXmlizer("root\n\tchild a=1\n\tchild b=2\n").Xml);
     }
+
+    [Fact]
+    public void TextXmlizerClosesAnElementForEachLevelGoneBack()
+    {
+      Assert.Equal("<root><a><b><c /></b></a><d /></root>", new TextXmlizer("root\n\ta\n\t\tb\n\t\t\tc\n\td").Xml);
+    }
   }
 }

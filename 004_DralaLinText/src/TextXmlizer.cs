@@ -56,7 +56,7 @@ namespace DralaLin.Text
 				if (tabCount > 0 && tabCount <= previousTabCount)
 				{
 					writer.WriteEndElement();
-					if (tabCount < previousTabCount)
+					for (int level = tabCount; level < previousTabCount; level++)
 					{
 						writer.WriteEndElement();
 					}

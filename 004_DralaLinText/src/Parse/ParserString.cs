@@ -39,7 +39,8 @@ namespace DralaLin.Text.Parse{
 		
 		void DefineNames(Parser p){
 			
-			if(HasName(p) && !IsNamed(p.Name)){
+			if(HasName(p)){
+				if(IsNamed(p.Name)){return;}
 				Name(p,DefineName(p));
 			}
 			

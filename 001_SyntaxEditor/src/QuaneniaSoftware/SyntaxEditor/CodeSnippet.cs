@@ -434,9 +434,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					
 					CodeSnippetDeclaration codeSnippetDeclaration;
 					if (xn.Name == XmlKeywords.XML_SNIPPET_DECLARATIONS_XLIT)
-						codeSnippetDeclaration = new CodeSnippetLiteral(id, toolTip, defaultValue);
+						codeSnippetDeclaration = new CodeSnippetLiteral(id, defaultValue, toolTip);
 					else
-						codeSnippetDeclaration = new CodeSnippetObject(id, toolTip, defaultValue);
+						codeSnippetDeclaration = new CodeSnippetObject(id, defaultValue, toolTip);
 					
 					if (xn.Attributes[XmlKeywords.XML_SNIPPET_OBJECT_EDITABLE] != null)
 						codeSnippetDeclaration.Editable = System.Convert.ToBoolean(xn.Attributes[XmlKeywords.XML_SNIPPET_OBJECT_EDITABLE].InnerText);

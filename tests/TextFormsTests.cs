@@ -19,6 +19,13 @@ namespace RegeXPath.Tests
         OnKeyDown(new KeyEventArgs(keys));
         OnKeyUp(new KeyEventArgs(keys));
       }
+
+      // A typed character as the keyboard hands it to the box: a WM_CHAR message.
+      public void Type(char c)
+      {
+        Message m = Message.Create(Handle, 0x102, (IntPtr)c, IntPtr.Zero);
+        WndProc(ref m);
+      }
     }
 
     // Until the render thread's result has been swapped in: the box clears its thread field then.
@@ -83,6 +90,25 @@ namespace RegeXPath.Tests
         PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
         Assert.Equal(box.TextLength, box.Print(0, box.TextLength, e));
       }
+      form.Close();
+    }
+
+    [Fact]
+    public void CharactersTypedWhileColouringStayInOrder()
+    {
+      Form form = new Form();
+      Box box = new Box();
+      form.Controls.Add(box);
+      form.Show();
+      string text = "(alpha|beta)+ gamma 0123456789 (\\w+)@(\\w+) if (x) { return y; } // done";
+      // Between keys the message loop runs the queued swaps; nothing waits for a render.
+      foreach(char c in text)
+      {
+        box.Type(c);
+        Application.DoEvents();
+      }
+      Rendered(box);
+      Assert.Equal(text, box.Text);
       form.Close();
     }
 

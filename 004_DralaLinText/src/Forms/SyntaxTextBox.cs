@@ -272,9 +272,14 @@ namespace DralaLin.Text.Forms
 
 		private void renderer_OnRenderComplete(object sender,EventArgs e)
 		{
-			// The renderer raises this on its own thread; the swap runs on the control's thread.
+			// The renderer raises this on its own thread; the swap runs on the control's thread,
+			// handed that render thread. If a newer render has started since, or the text has
+			// changed, renderer.Rtf is not of the control's text and the swap is dropped.
 			if (this.InvokeRequired) {
-				this.BeginInvoke(new EventHandler(renderer_OnRenderComplete),new object[] {sender,e});
+				this.BeginInvoke(new EventHandler(renderer_OnRenderComplete),new object[] {Thread.CurrentThread,e});
+				return;
+			}
+			if ((sender is Thread && sender != t) || renderer.Text != this.Text) {
 				return;
 			}
 			// Caret, selection and scroll are saved before Rtf is replaced, because the assignment

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using DralaLin.Text.Forms;
@@ -25,6 +26,28 @@ namespace RegeXPath.Tests
       {
         Message m = Message.Create(Handle, 0x102, (IntPtr)c, IntPtr.Zero);
         WndProc(ref m);
+      }
+    }
+
+    [DllImport("libX11")]
+    static extern IntPtr XOpenDisplay(IntPtr name);
+    [DllImport("libX11")]
+    static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+    [DllImport("libX11")]
+    static extern int XCloseDisplay(IntPtr display);
+
+    // Mono reads Ctrl from the X keyboard, so the form takes the X input focus (with no window
+    // manager nothing else gives it) and SendKeys then types through that keyboard.
+    static void Focus(Form form)
+    {
+      Application.DoEvents();
+      IntPtr display = XOpenDisplay(IntPtr.Zero);
+      XSetInputFocus(display, form.Handle, 2, IntPtr.Zero);
+      XCloseDisplay(display);
+      for(int i = 0; i < 100 && Form.ActiveForm != form; i++)
+      {
+        Application.DoEvents();
+        Thread.Sleep(10);
       }
     }
 
@@ -109,6 +132,23 @@ namespace RegeXPath.Tests
       }
       Rendered(box);
       Assert.Equal(text, box.Text);
+      form.Close();
+    }
+
+    [Fact]
+    public void CtrlZAfterTwoBackspacesUndoesOneOfThem()
+    {
+      Form form = new Form();
+      SyntaxTextBox box = new SyntaxTextBox();
+      form.Controls.Add(box);
+      form.Show();
+      Focus(form);
+      foreach(string keys in new string[] { "abc", "{BS}", "{BS}", "^z" })
+      {
+        SendKeys.SendWait(keys);
+        Rendered(box);
+      }
+      Assert.Equal("ab", box.Text);
       form.Close();
     }
 

@@ -205,6 +205,7 @@ namespace DralaLin.Text.Forms
 					start = undo.Position;
 					length = undo.SelectionLength;
 				}
+				e.Handled = true;
 			} else if (e.Control && e.KeyCode == Keys.Y) {
 				TextState redo = undos.Redo();
 				if (redo.Position > -1) {
@@ -212,6 +213,7 @@ namespace DralaLin.Text.Forms
 					start = redo.Position;
 					length = redo.SelectionLength;
 				}
+				e.Handled = true;
 			} else if (e.Control && e.KeyCode == Keys.V) {
 				undos.Do(new TextState(this.Text,this.SelectionStart,this.SelectionLength));
 			} else if (e.Control && e.KeyCode == Keys.X) {

@@ -153,6 +153,20 @@ namespace RegeXPath.Tests
     }
 
     [Fact]
+    public void NonAsciiTextKeepsItsCharactersThroughColouring()
+    {
+      Form form = new Form();
+      SyntaxTextBox box = new SyntaxTextBox();
+      form.Controls.Add(box);
+      form.Show();
+      box.Text = "int café = €5; // Ωmega";
+      Rendered(box);
+      Assert.Contains("\\red0\\green0\\blue255", box.Rtf);
+      Assert.Equal("int café = €5; // Ωmega", box.Text);
+      form.Close();
+    }
+
+    [Fact]
     public void TextSearcherFindsRegexAndStringMatches()
     {
       TextFinds finds = new TextSearcher(SearchType.Regex, @"a\d", "a1 b A2 a3").Search();

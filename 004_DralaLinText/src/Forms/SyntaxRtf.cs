@@ -163,7 +163,10 @@ namespace DralaLin.Text.Forms
 					}
 				}
 				sb.Append(start);
-				sb.Append(token.Text);
+				// A character above 127 is written as \uN? (N signed 16-bit), the ? being the one
+				// fallback character that \uc1 declares; as it is, \ansicpg1252 would lose it.
+				foreach (char c in token.Text)
+					if (c > 127) sb.Append("\\u" + (short)c + "?"); else sb.Append(c);
 				sb.Append(end);
 			}
 			sb.Append("}\r");

@@ -71,6 +71,18 @@ namespace RegeXPath.Tests
     }
 
     [Fact]
+    public void AWindowWithEveryCaptureOffWritesItsSettingsInAFreshFolder()
+    {
+      RegeXPathWindow w = new RegeXPathWindow();
+      w.Show();
+      Click(w, "&Options", "CaptureExpression");
+      Click(w, "&Options", "CaptureInput");
+      w.Close();
+      AppWindowConfig read = AppWindowConfigSerializer.ReadFile(Path.Combine(folder, "RegeXPathWindowConfig.xml"));
+      Assert.False(read["CaptureInput"].Checked);
+    }
+
+    [Fact]
     public void ASearchFillsTheOutputAndTheTreeAndANodeSelectsItsFind()
     {
       RegeXPathWindow w = new RegeXPathWindow();

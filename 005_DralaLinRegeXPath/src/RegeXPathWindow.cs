@@ -120,6 +120,7 @@ namespace DralaLin.RegeXPath
       foreach(string pane in panes)
         if(config["Capture" + pane].Checked)
           TextFileWriter.WriteFile(pane + ".txt", folder, Pane(pane).Text);
+      Directory.CreateDirectory(folder);
       AppWindowConfigSerializer.WriteFile(ConfigFile, config);
       base.OnClosing(e);
     }

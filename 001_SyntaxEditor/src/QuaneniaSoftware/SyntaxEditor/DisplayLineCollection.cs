@@ -384,8 +384,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					}
 					editor.Document.Outlining.GetNodePath(textStream.Position, out previousNode, out nodeList);
 
+					int nodeLength = textStream.Position - textSegment.StartLine;
 					totalWidth += collapsedTextWidth;
-					charCount += collapsedText.Length;
+					charCount += nodeLength;
 					totalWidthIndex += collapsedText.Length;
 					switch (wordWrapType) {
 						case WordWrapType.None:
@@ -393,7 +394,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							wordLength = 0;
 							break;
 						default:
-							wordLength += collapsedText.Length;
+							wordLength += nodeLength;
 							break;
 					}
 

@@ -66,6 +66,10 @@ namespace RegeXPath.Tests
       TextFileWriter.WriteFile("f.txt", dir, "first and longer");
       new TextFileWriter("f.txt", dir).WriteFile("second");
       Assert.Equal("second", File.ReadAllText(Path.Combine(dir, "f.txt")));
+      string bare = Guid.NewGuid().ToString("N") + ".txt";
+      new TextFileWriter(bare).WriteFile("bare");
+      Assert.Equal("bare", File.ReadAllText(bare));
+      File.Delete(bare);
     }
 
     [Fact]

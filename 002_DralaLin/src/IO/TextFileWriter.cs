@@ -66,7 +66,7 @@ namespace DralaLin.IO
 		public void WriteFile()
 		{
 			DirectoryInfo dir = new
-				DirectoryInfo(Path.GetDirectoryName(filepath));
+				DirectoryInfo(Path.GetDirectoryName(Path.GetFullPath(filepath)));
 
 			if(!dir.Exists)
 			{
@@ -75,7 +75,7 @@ namespace DralaLin.IO
 
 			// The append flag is false, so an existing file is overwritten.
 			StreamWriter sw = new StreamWriter(
-				dir.FullName + @"\" + Path.GetFileName(filepath), false);
+				Path.Combine(dir.FullName, Path.GetFileName(filepath)), false);
 					
 			sw.Write(content);
 			sw.Close();

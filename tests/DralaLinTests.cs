@@ -101,6 +101,13 @@ namespace RegeXPath.Tests
       Assert.Equal("top", url.Locator);
       Assert.Equal(text, url.ToString());
       Assert.Throws<ArgumentException>(() => Url.Parse("host/a"));
+      url = Url.Parse("http://host/go?to=http://x/y");
+      Assert.Equal("go", url.File);
+      Assert.Equal("http://x/y", url.QueryString["to"].Value);
+      Assert.Equal("http://host/go?to=http://x/y", url.ToString());
+      url = Url.Parse("http://host:81?q=1");
+      Assert.Equal("host", url.Domain);
+      Assert.Equal(81, url.Port);
     }
   }
 

@@ -1,7 +1,7 @@
 /*
  * Splits an absolute web address into protocol, host, port, directory, file, extension, query
  * string and fragment, and ToString puts them back together. LoadUrl cuts the text from the left
- * in a fixed order: protocol, host and port, directory up to the last slash, fragment after #,
+ * in a fixed order: protocol, host and port, directory up to the last slash before ? or #, fragment after #,
  * query after ?, then file and extension at the first dot. The Domain and Directory setters strip
  * one leading and one trailing slash, because ToString adds its own separators.
  */
@@ -171,13 +171,15 @@ namespace DralaLin.Net
 				sb.Append("/");
 			}
 
-			// The file name is written only when an extension is also present.
-			if(file != null && file.Length > 0 && extension != null &&
-				extension.Length > 0)
+			// The file name is written, followed by the extension when one is present.
+			if(file != null && file.Length > 0)
 			{
 				sb.Append(file);
-				sb.Append(".");
-				sb.Append(extension);
+				if(extension != null && extension.Length > 0)
+				{
+					sb.Append(".");
+					sb.Append(extension);
+				}
 			}
 
 			if(querystring != null)
@@ -209,19 +211,24 @@ namespace DralaLin.Net
 
 			url = url.Substring(ndx+3);
 
-			if(url.IndexOf("//") > -1)
+			ndx = url.IndexOfAny(new char[] {'?', '#'});
+
+			if((ndx < 0 ? url : url.Substring(0, ndx)).IndexOf("//") > -1)
 			{
 				throw new ArgumentException("Invalid url.");
 			}
 
 			ndx = url.IndexOf("/");
 
-			// With no slash after the host, the whole remainder becomes the domain and nothing
-			// more is parsed.
+			// With no slash after the host, the host ends at the first ? or #, or at the end.
 			if(ndx < 0)
 			{
-				domain = url;
-				return;
+				ndx = url.IndexOfAny(new char[] {'?', '#'});
+				if(ndx < 0)
+				{
+					ndx = url.Length;
+				}
+				url = url.Insert(ndx, "/");
 			}
 
 			domain = url.Substring(0, ndx);
@@ -238,7 +245,8 @@ namespace DralaLin.Net
 				domain = var[0];
 			}
 
-			ndx = url.LastIndexOf("/");
+			int end = url.IndexOfAny(new char[] {'?', '#'});
+			ndx = end < 0 ? url.LastIndexOf("/") : url.LastIndexOf("/", end);
 
 			if(ndx > -1)
 			{
@@ -263,11 +271,12 @@ namespace DralaLin.Net
 			}
 
 			// The split is at the first dot, so a.b.c gives file a and extension b.c; a name with
-			// no dot leaves both empty.
+			// no dot becomes the file with an empty extension.
 			ndx = url.IndexOf(".");
 
 			if(ndx < 0)
 			{
+				file = url;
 				return;
 			}
 

@@ -57,7 +57,7 @@ int32_t PostMessageA(intptr_t hwnd, int32_t msg, int32_t wparam, int32_t lparam)
 	return 1;
 }
 
-int64_t LockWindowUpdate(int64_t hwnd)
+int32_t LockWindowUpdate(intptr_t hwnd)
 {
 	return 1;
 }

@@ -39,7 +39,7 @@ namespace DralaLin.Text.Forms
 		private static extern bool PostMessageA(IntPtr hwnd,int wMsg,int wParam,int lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
-		private static extern long LockWindowUpdate(long hwnd);
+		private static extern bool LockWindowUpdate(IntPtr hwnd);
 
 		private Container components = null;
 
@@ -183,10 +183,11 @@ namespace DralaLin.Text.Forms
 			// While a render result is being applied, this waits on the render thread, giving up
 			// and aborting it once the elapsed check reaches 500.
 			while (paused) {
-				if (t != null) if (t.IsAlive) {
-					t.Join();
+				Thread rt = t;
+				if (rt != null) if (rt.IsAlive) {
+					rt.Join();
 				}
-				if ((DateTime.Now - now).Milliseconds >= 500) {
+				if ((DateTime.Now - now).TotalMilliseconds >= 500) {
 					try {
 						t.Abort();
 					} catch {
@@ -326,7 +327,7 @@ namespace DralaLin.Text.Forms
 
 		private void SaveScroll(IntPtr hWnd)
 		{
-			LockWindowUpdate(hWnd.ToInt32());
+			LockWindowUpdate(hWnd);
 			XScroll = GetScrollPos(hWnd,SBS_HORZ);
 			YScroll = GetScrollPos(hWnd,SBS_VERT);
 		}
@@ -340,7 +341,7 @@ namespace DralaLin.Text.Forms
 			PostMessageA(hWnd,WM_HSCROLL,(SB_THUMBPOSITION + 0x10000 * XScroll),0);
 			SetScrollPos(hWnd,SBS_VERT,YScroll,true);
 			PostMessageA(hWnd,WM_VSCROLL,(SB_THUMBPOSITION + 0x10000 * YScroll),0);
-			LockWindowUpdate(0);
+			LockWindowUpdate(IntPtr.Zero);
 		}
 
 		#region Printing

@@ -180,6 +180,10 @@ namespace RegeXPath.Tests
       Assert.Equal("aB", finds[2].Text);
       Assert.Equal(2, finds[2].Index);
       Assert.Empty(new TextSearcher("", "text").Search());
+      searcher = new TextSearcher("e\u0301", "caf\u00e9");
+      Assert.Empty(searcher.Search());
+      searcher.IgnoreCase = true;
+      Assert.Empty(searcher.Search());
       Assert.Empty(new TextSearcher(SearchType.Regex, "a", "").Search());
     }
 

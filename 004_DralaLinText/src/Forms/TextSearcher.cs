@@ -134,14 +134,14 @@ namespace DralaLin.Text.Forms
 				do {
 					// Each search resumes one past the last hit, so overlapping hits are all
 					// found: "aa" in "aaa" yields indexes 0 and 1.
-					si = ci.IndexOf(text,exp,si+1,CompareOptions.IgnoreCase);
+					si = ci.IndexOf(text,exp,si+1,CompareOptions.OrdinalIgnoreCase);
 					if (si > -1)
 						finds.Add(new TextFind(text.Substring(si,exp.Length),si,exp.Length,i++));
 				} while (si > -1);
 			} else {
 				int si = -1;
 				do {
-					si = text.IndexOf(exp,si+1);
+					si = text.IndexOf(exp,si+1,StringComparison.Ordinal);
 					if (si > -1)
 						finds.Add(new TextFind(text.Substring(si,exp.Length),si,exp.Length,i++));
 				} while (si > -1);

@@ -31,6 +31,7 @@ namespace RegeXPath.Tests
     {
       Assert.Equal("[a Word][1 Number][  Whitespace][/ Symbol c][/ Symbol c][c Word c][\\n Whitespace c][+ Symbol]",
         Show(new CharacterTokenizer("a1 //c\n+").Tokens));
+      Assert.Equal("[a Word][/ Symbol c][/ Symbol c][b Word c]", Show(new CharacterTokenizer("a//b").Tokens));
     }
 
     [Fact]

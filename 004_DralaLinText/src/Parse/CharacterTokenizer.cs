@@ -321,9 +321,9 @@ namespace DralaLin.Text.Parse
       foreach (string lc in linecomment)
       {
         // IgnorePatternWhitespace discards the spaces in the pattern. Because Singleline is not
-        // set, ".*" stops at a line break, and a match needs a closing "\n". In "a//b\n" the match
-        // starts at index 1 and is 4 long.
-        string reg = string.Format(@"({0} .* \n)", Escape(lc));
+        // set, ".*" stops at a line break, and a match ends with a closing "\n" or the end of the
+        // text. In "a//b\n" the match starts at index 1 and is 4 long.
+        string reg = string.Format(@"({0} .* (?:\n|\z))", Escape(lc));
         Regex regex = new Regex(reg, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
         if (regex.IsMatch(text))
         {

@@ -107,11 +107,11 @@ namespace DralaLin.Text.Parse
 		/// <summary>
 		/// Returns a unique hash code represetative of the current state.
 		/// </summary>
-		/// <returns>Integer of Combination's base hashcode plus Tokens' hashcode.</returns>
+		/// <returns>Integer hashcode of the Combination's joined text.</returns>
 		public override int GetHashCode()
 		{
-			// The sum may overflow, which wraps silently in the default unchecked context.
-			return base.GetHashCode() + combo.GetHashCode();
+			// Hashes the joined text so that Combinations that are Equal share a hashcode.
+			return ToString().GetHashCode();
 		}
 		#endregion
 

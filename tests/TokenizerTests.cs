@@ -22,6 +22,9 @@ namespace RegeXPath.Tests
       Assert.Equal(11, tokenizer.NonWhitespaceTokens.Count);
       Assert.Equal("[a Word][<<= Symbol][1 Number][  Whitespace][  Whitespace][d Word][|| Symbol][e Word]", Show(tokenizer.NonCommentTokens));
       Assert.Equal("[a Word][<<= Symbol][1 Number][d Word][|| Symbol][e Word]", Show(tokenizer.NonCommentNonWhitespaceTokens));
+      Assert.Equal("[c Word]", Show(new CustomTokenizer("// a /* b\nc").NonCommentNonWhitespaceTokens));
+      Assert.Equal("[d Word]", Show(new CustomTokenizer("/* a // b\nc */ d").NonCommentNonWhitespaceTokens));
+      Assert.Equal("[c Word]", Show(new CustomTokenizer("// a */ b\nc").NonCommentNonWhitespaceTokens));
       tokenizer.IncludeWhitespaces = false;
       Assert.Equal("[x Word][+= Symbol][y Word]", Show(tokenizer.Tokenize("x += y")));
     }

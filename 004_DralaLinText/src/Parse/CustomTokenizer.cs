@@ -601,12 +601,12 @@ public class CustomTokenizer : ITokenizer
 		TokenState oldtype = state;
 		foreach (Token token in defined_tokens)
 		{
-			if (this.linecomment.Contains(token.Text))
+			if (state != TokenState.Comment && this.linecomment.Contains(token.Text))
 			{
 				state = TokenState.Comment;
 				blockbegan = false;
 			}
-			else if (this.blockcomment.Contains(token.Text))
+			else if (state != TokenState.Comment && this.blockcomment.Contains(token.Text))
 			{
 				state = TokenState.Comment;
 				blockbegan = true;
@@ -622,7 +622,7 @@ public class CustomTokenizer : ITokenizer
 			// and "y" is Block, while a lone "\r" does not end it.
 			if (oldtype == TokenState.Comment && !blockbegan && token.Text.Equals("\n"))
 				state = TokenState.Block;
-			else if (oldtype == TokenState.Comment && this.endblockcomment.Contains(token.Text))
+			else if (oldtype == TokenState.Comment && blockbegan && this.endblockcomment.Contains(token.Text))
 			{
 				state = TokenState.Block;
 				blockbegan = false;

@@ -39,6 +39,10 @@ namespace RegeXPath.Tests
       Assert.True(p.Match(new TokenWorkspace("a a b", false, true)));
       p = new Sequence(new Repetition(new Literal("a"), 1, 3), new Literal("b"));
       Assert.True(p.Match(new TokenWorkspace("a a b", false, true)));
+      p = new Sequence(new Repetition(Alternation.OrEmpty(new Literal("a"))), new Literal("b"));
+      Assert.True(p.Match(new TokenWorkspace("a a b", false, true)));
+      p = new Sequence(new Repetition(Alternation.OrEmpty(new Literal("a")), 1, 0), new Literal("b"));
+      Assert.True(p.Match(new TokenWorkspace("a a b", false, true)));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ namespace DralaLin.Text.Parse{
 				while(p.Match(w)){
 					Consumed+=p.Consumed;
 					match=true;
+					if(p.Consumed==0){break;}
 				}
 				w.Cancel(p.Consumed);
 				
@@ -105,6 +106,7 @@ namespace DralaLin.Text.Parse{
 					rep++;
 					Consumed+=p.Consumed;
 					match=true;
+					if(p.Consumed==0){break;}
 				}
 				w.Cancel(p.Consumed);
 				

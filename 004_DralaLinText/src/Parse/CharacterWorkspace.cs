@@ -108,6 +108,7 @@ namespace DralaLin.Text.Parse
 				char token = consumedtokens[consumedtokens.Count-1];
 				consumedtokens.RemoveAt(consumedtokens.Count-1);
 				startingtokens.Insert(0, token);
+				complete = false;
 				this.index--;
 			}
 		}

@@ -63,6 +63,7 @@ namespace DralaLin.Text.Parse{
 				Token t=consumedtokens[consumedtokens.Count-1];
 				consumedtokens.Remove(t);
 				startingtokens.Insert(0,t);
+				complete=false;
 				index--;
 			}
 		}

@@ -15,15 +15,15 @@ internal class MemberListBox : ListBox
     private EventHandler scrolled;
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void AddScrolled(EventHandler A_0)
+    public void AddScrolled(EventHandler handler)
     {
-        this.scrolled = (EventHandler)Delegate.Combine(this.scrolled, A_0);
+        this.scrolled = (EventHandler)Delegate.Combine(this.scrolled, handler);
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
-    public void RemoveScrolled(EventHandler A_0)
+    public void RemoveScrolled(EventHandler handler)
     {
-        this.scrolled = (EventHandler)Delegate.Remove(this.scrolled, A_0);
+        this.scrolled = (EventHandler)Delegate.Remove(this.scrolled, handler);
     }
 
     // Methods
@@ -163,9 +163,9 @@ internal class MemberListBox : ListBox
         return this._caseSensitive;
     }
 
-    public void SetCaseSensitive(bool A_0)
+    public void SetCaseSensitive(bool caseSensitive)
     {
-        this._caseSensitive = A_0;
+        this._caseSensitive = caseSensitive;
     }
 
     public int MeasureMaxItemWidth()
@@ -186,9 +186,9 @@ internal class MemberListBox : ListBox
         return this._imageList;
     }
 
-    public void SetImages(ImageList A_0)
+    public void SetImages(ImageList images)
     {
-        this._imageList = A_0;
+        this._imageList = images;
         if (this._imageList != null)
         {
             this.ItemHeight = Math.Max(this._imageList.ImageSize.Height, this.FontHeight + 2);
@@ -209,57 +209,57 @@ internal class MemberListBox : ListBox
         }
     }
 
-    protected override void OnDrawItem(DrawItemEventArgs G)
+    protected override void OnDrawItem(DrawItemEventArgs e)
     {
-        Graphics graphics1 = G.Graphics;
-        if (G.Index == -1)
+        Graphics graphics1 = e.Graphics;
+        if (e.Index == -1)
         {
-            graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+            graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
             return;
         }
-        IntelliPromptMemberListItem item1 = (IntelliPromptMemberListItem)base.Items[G.Index];
-        bool flag1 = (G.State & DrawItemState.Selected) == DrawItemState.Selected;
+        IntelliPromptMemberListItem item1 = (IntelliPromptMemberListItem)base.Items[e.Index];
+        bool flag1 = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
         if (flag1)
         {
             if (this._selectedFromCode)
             {
-                graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+                graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
             }
             else if (this._imageList == null)
             {
-                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle(G.Bounds.Left + 1, G.Bounds.Top + 1, G.Bounds.Width - 2, G.Bounds.Height - 2));
-                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Width - 1, G.Bounds.Height - 1));
+                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, e.Bounds.Width - 2, e.Bounds.Height - 2));
+                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
             }
             else
             {
-                graphics1.FillRectangle(SystemBrushes.Window, new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Height + 3, G.Bounds.Height));
-                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle((G.Bounds.Left + G.Bounds.Height) + 4, G.Bounds.Top + 1, (G.Bounds.Width - (G.Bounds.Left + G.Bounds.Height)) - 5, G.Bounds.Height - 2));
-                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle((G.Bounds.Left + G.Bounds.Height) + 3, G.Bounds.Top, (G.Bounds.Width - G.Bounds.Height) - 4, G.Bounds.Height - 1));
+                graphics1.FillRectangle(SystemBrushes.Window, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Height + 3, e.Bounds.Height));
+                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 4, e.Bounds.Top + 1, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 5, e.Bounds.Height - 2));
+                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - e.Bounds.Height) - 4, e.Bounds.Height - 1));
             }
             Pen pen1 = new Pen(SystemColors.WindowText);
             pen1.DashStyle = DashStyle.Dot;
             if (this._imageList != null)
             {
-                graphics1.DrawRectangle(pen1, new Rectangle((G.Bounds.Left + G.Bounds.Height) + 3, G.Bounds.Top, (G.Bounds.Width - (G.Bounds.Left + G.Bounds.Height)) - 4, G.Bounds.Height - 1));
+                graphics1.DrawRectangle(pen1, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 4, e.Bounds.Height - 1));
             }
             else
             {
-                graphics1.DrawRectangle(pen1, new Rectangle(G.Bounds.Left, G.Bounds.Top, G.Bounds.Width - 1, G.Bounds.Height - 1));
+                graphics1.DrawRectangle(pen1, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
             }
             pen1.Dispose();
         }
         else
         {
-            graphics1.FillRectangle(SystemBrushes.Window, G.Bounds);
+            graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
         }
         if ((this._imageList != null) && (item1.ImageIndex != -1))
         {
-            this._imageList.Draw(graphics1, G.Bounds.Left + 1, G.Bounds.Top, item1.ImageIndex);
+            this._imageList.Draw(graphics1, e.Bounds.Left + 1, e.Bounds.Top, item1.ImageIndex);
         }
         StringFormat format1 = DrawingHelper.GetStringFormat(StringAlignment.Near, StringAlignment.Center, StringTrimming.None, false, false);
         Color textColor = (flag1 && !this._selectedFromCode) ? SystemColors.HighlightText : SystemColors.WindowText;
-        int num1 = ((this._imageList != null) ? (G.Bounds.Height + 5) : 1);
-        DrawingHelper.DrawString(graphics1, item1.Text, this.Font, textColor, new Rectangle(G.Bounds.Left + num1, G.Bounds.Top, G.Bounds.Width, G.Bounds.Height), format1);
+        int num1 = ((this._imageList != null) ? (e.Bounds.Height + 5) : 1);
+        DrawingHelper.DrawString(graphics1, item1.Text, this.Font, textColor, new Rectangle(e.Bounds.Left + num1, e.Bounds.Top, e.Bounds.Width, e.Bounds.Height), format1);
         format1.Dispose();
     }
 
@@ -291,10 +291,10 @@ internal class MemberListBox : ListBox
         return this.SelectedIndex;
     }
 
-    internal void SelectIndexFromCode(int A_0)
+    internal void SelectIndexFromCode(int index)
     {
         this._selectedFromCode = true;
-        base.SelectedIndex = A_0;
+        base.SelectedIndex = index;
     }
 
     public bool IsSelectingFromCode()
@@ -302,17 +302,17 @@ internal class MemberListBox : ListBox
         return this._selectedFromCode;
     }
 
-    protected override void WndProc(ref Message M)
+    protected override void WndProc(ref Message m)
     {
-        if (M.Msg == 0x317)
+        if (m.Msg == 0x317)
         {
-            M.Result = (IntPtr)1;
+            m.Result = (IntPtr)1;
             this.Invalidate();
         }
         else
         {
-            base.WndProc(ref M);
-            int msg = M.Msg;
+            base.WndProc(ref m);
+            int msg = m.Msg;
             if ((msg != 0x115) && (msg != 0x197))
             {
                 return;

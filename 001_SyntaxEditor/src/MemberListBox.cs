@@ -38,18 +38,18 @@ internal class MemberListBox : ListBox
     {
         int oldIndex = this.SelectedIndex;
         bool wasFromCode = this.IsSelectingFromCode();
-        ListBox.ObjectCollection collection1 = base.Items;
+        ListBox.ObjectCollection items = base.Items;
         if (incremental)
         {
             int length = text.Length;
             if (length > 0)
             {
                 int matchIndex = -1;
-                for (int index = 0; index < collection1.Count; index++)
+                for (int index = 0; index < items.Count; index++)
                 {
-                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)collection1[index];
-                    string text1 = item.AutoCompletePreText ?? item.Text;
-                    if (string.Compare(text, 0, text1, 0, length, true) == 0)
+                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)items[index];
+                    string itemText = item.AutoCompletePreText ?? item.Text;
+                    if (string.Compare(text, 0, itemText, 0, length, true) == 0)
                     {
                         if (matchIndex == -1)
                         {
@@ -59,7 +59,7 @@ internal class MemberListBox : ListBox
                         {
                             break;
                         }
-                        if (string.Compare(text, 0, text1, 0, length, false) == 0)
+                        if (string.Compare(text, 0, itemText, 0, length, false) == 0)
                         {
                             matchIndex = index;
                             break;
@@ -72,8 +72,8 @@ internal class MemberListBox : ListBox
                 }
                 if (matchIndex != -1)
                 {
-                    int num7 = Math.Min(base.Items.Count, visibleCount);
-                    base.TopIndex = Math.Max(0, matchIndex - (num7 / 2));
+                    int shownCount = Math.Min(base.Items.Count, visibleCount);
+                    base.TopIndex = Math.Max(0, matchIndex - (shownCount / 2));
                     this.SelectedIndex = matchIndex;
                     if ((matchIndex != oldIndex) || wasFromCode)
                     {
@@ -86,11 +86,11 @@ internal class MemberListBox : ListBox
             {
                 text = text.Substring(0, text.Length - 1);
                 length = text.Length;
-                for (int index = 0; index < collection1.Count; index++)
+                for (int index = 0; index < items.Count; index++)
                 {
-                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)collection1[index];
-                    string text1 = item.AutoCompletePreText ?? item.Text;
-                    if (string.Compare(text, 0, text1, 0, length, true) == 0)
+                    IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)items[index];
+                    string itemText = item.AutoCompletePreText ?? item.Text;
+                    if (string.Compare(text, 0, itemText, 0, length, true) == 0)
                     {
                         this.SelectIndexFromCode(index);
                         if ((index != oldIndex) || !wasFromCode)
@@ -112,22 +112,22 @@ internal class MemberListBox : ListBox
                 {
                     if (this._caseSensitive)
                     {
-                        for (int index = matchIndex; index < collection1.Count; index++)
+                        for (int index = matchIndex; index < items.Count; index++)
                         {
-                            string text1 = ((IntelliPromptMemberListItem)collection1[index]).Text;
-                            if (string.Compare(text, 0, text1, 0, length, true) != 0)
+                            string itemText = ((IntelliPromptMemberListItem)items[index]).Text;
+                            if (string.Compare(text, 0, itemText, 0, length, true) != 0)
                             {
                                 break;
                             }
-                            if (string.Compare(text, 0, text1, 0, length, false) == 0)
+                            if (string.Compare(text, 0, itemText, 0, length, false) == 0)
                             {
                                 matchIndex = index;
                                 break;
                             }
                         }
                     }
-                    int num7 = Math.Min(base.Items.Count, visibleCount);
-                    base.TopIndex = Math.Max(0, matchIndex - (num7 / 2));
+                    int shownCount = Math.Min(base.Items.Count, visibleCount);
+                    base.TopIndex = Math.Max(0, matchIndex - (shownCount / 2));
                     this.SelectedIndex = matchIndex;
                     if ((matchIndex != oldIndex) || wasFromCode)
                     {
@@ -171,12 +171,12 @@ internal class MemberListBox : ListBox
     public int MeasureMaxItemWidth()
     {
         int width = 0;
-        Graphics graphics1 = base.CreateGraphics();
+        Graphics graphics = base.CreateGraphics();
         foreach (IntelliPromptMemberListItem item in base.Items)
         {
-            width = Math.Max(width, (int)graphics1.MeasureString(item.Text, this.Font).Width);
+            width = Math.Max(width, (int)graphics.MeasureString(item.Text, this.Font).Width);
         }
-        graphics1.Dispose();
+        graphics.Dispose();
         width += this.ItemHeight + 8;
         return width;
     }
@@ -211,56 +211,56 @@ internal class MemberListBox : ListBox
 
     protected override void OnDrawItem(DrawItemEventArgs e)
     {
-        Graphics graphics1 = e.Graphics;
+        Graphics graphics = e.Graphics;
         if (e.Index == -1)
         {
-            graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
+            graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
             return;
         }
-        IntelliPromptMemberListItem item1 = (IntelliPromptMemberListItem)base.Items[e.Index];
-        bool flag1 = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
-        if (flag1)
+        IntelliPromptMemberListItem item = (IntelliPromptMemberListItem)base.Items[e.Index];
+        bool selected = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
+        if (selected)
         {
             if (this._selectedFromCode)
             {
-                graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
+                graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
             }
             else if (this._imageList == null)
             {
-                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, e.Bounds.Width - 2, e.Bounds.Height - 2));
-                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
+                graphics.FillRectangle(SystemBrushes.Highlight, new Rectangle(e.Bounds.Left + 1, e.Bounds.Top + 1, e.Bounds.Width - 2, e.Bounds.Height - 2));
+                graphics.DrawRectangle(new Pen(SystemColors.Window), new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
             }
             else
             {
-                graphics1.FillRectangle(SystemBrushes.Window, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Height + 3, e.Bounds.Height));
-                graphics1.FillRectangle(SystemBrushes.Highlight, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 4, e.Bounds.Top + 1, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 5, e.Bounds.Height - 2));
-                graphics1.DrawRectangle(new Pen(SystemColors.Window), new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - e.Bounds.Height) - 4, e.Bounds.Height - 1));
+                graphics.FillRectangle(SystemBrushes.Window, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Height + 3, e.Bounds.Height));
+                graphics.FillRectangle(SystemBrushes.Highlight, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 4, e.Bounds.Top + 1, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 5, e.Bounds.Height - 2));
+                graphics.DrawRectangle(new Pen(SystemColors.Window), new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - e.Bounds.Height) - 4, e.Bounds.Height - 1));
             }
-            Pen pen1 = new Pen(SystemColors.WindowText);
-            pen1.DashStyle = DashStyle.Dot;
+            Pen focusPen = new Pen(SystemColors.WindowText);
+            focusPen.DashStyle = DashStyle.Dot;
             if (this._imageList != null)
             {
-                graphics1.DrawRectangle(pen1, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 4, e.Bounds.Height - 1));
+                graphics.DrawRectangle(focusPen, new Rectangle((e.Bounds.Left + e.Bounds.Height) + 3, e.Bounds.Top, (e.Bounds.Width - (e.Bounds.Left + e.Bounds.Height)) - 4, e.Bounds.Height - 1));
             }
             else
             {
-                graphics1.DrawRectangle(pen1, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
+                graphics.DrawRectangle(focusPen, new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width - 1, e.Bounds.Height - 1));
             }
-            pen1.Dispose();
+            focusPen.Dispose();
         }
         else
         {
-            graphics1.FillRectangle(SystemBrushes.Window, e.Bounds);
+            graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
         }
-        if ((this._imageList != null) && (item1.ImageIndex != -1))
+        if ((this._imageList != null) && (item.ImageIndex != -1))
         {
-            this._imageList.Draw(graphics1, e.Bounds.Left + 1, e.Bounds.Top, item1.ImageIndex);
+            this._imageList.Draw(graphics, e.Bounds.Left + 1, e.Bounds.Top, item.ImageIndex);
         }
-        StringFormat format1 = DrawingHelper.GetStringFormat(StringAlignment.Near, StringAlignment.Center, StringTrimming.None, false, false);
-        Color textColor = (flag1 && !this._selectedFromCode) ? SystemColors.HighlightText : SystemColors.WindowText;
-        int num1 = ((this._imageList != null) ? (e.Bounds.Height + 5) : 1);
-        DrawingHelper.DrawString(graphics1, item1.Text, this.Font, textColor, new Rectangle(e.Bounds.Left + num1, e.Bounds.Top, e.Bounds.Width, e.Bounds.Height), format1);
-        format1.Dispose();
+        StringFormat format = DrawingHelper.GetStringFormat(StringAlignment.Near, StringAlignment.Center, StringTrimming.None, false, false);
+        Color textColor = (selected && !this._selectedFromCode) ? SystemColors.HighlightText : SystemColors.WindowText;
+        int textIndent = ((this._imageList != null) ? (e.Bounds.Height + 5) : 1);
+        DrawingHelper.DrawString(graphics, item.Text, this.Font, textColor, new Rectangle(e.Bounds.Left + textIndent, e.Bounds.Top, e.Bounds.Width, e.Bounds.Height), format);
+        format.Dispose();
     }
 
     public override int SelectedIndex

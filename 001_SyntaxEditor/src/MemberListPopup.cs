@@ -15,13 +15,13 @@ internal class MemberListPopup : PopupControl
     private IMemberListSink sink;
 
     // Methods
-    public MemberListPopup(IntelliPrompt A_0, IMemberListSink A_1)
+    public MemberListPopup(IntelliPrompt intelliPrompt, IMemberListSink sink)
     {
         this.InitializeComponent();
-        this.sink = A_1;
+        this.sink = sink;
         base.AutoClose = false;
         base.DropShadowEnabled = false;
-        this._memberDescriptionForm = new InfoTipPopup(A_0);
+        this._memberDescriptionForm = new InfoTipPopup(intelliPrompt);
         this.SetupTimer();
     }
 
@@ -138,9 +138,9 @@ internal class MemberListPopup : PopupControl
         return this._memberDescriptionForm.Font;
     }
 
-    internal void SetDescriptionFont(Font A_0)
+    internal void SetDescriptionFont(Font font)
     {
-        this._memberDescriptionForm.Font = A_0;
+        this._memberDescriptionForm.Font = font;
     }
 
     internal MemberListBox GetMemberList()
@@ -164,7 +164,7 @@ internal class MemberListPopup : PopupControl
         this._recheckTimer.Enabled = true;
     }
 
-    private void DoMemberListBoxDoubleClick(object A_0, EventArgs A_1)
+    private void DoMemberListBoxDoubleClick(object sender, EventArgs e)
     {
         if (this.memberListBox.SelectedIndex != -1)
         {
@@ -172,9 +172,9 @@ internal class MemberListPopup : PopupControl
         }
     }
 
-    private void DoMemberListBoxKeyDown(object A_0, KeyEventArgs A_1)
+    private void DoMemberListBoxKeyDown(object sender, KeyEventArgs e)
     {
-        Keys keys1 = A_1.KeyCode;
+        Keys keys1 = e.KeyCode;
         if (keys1 == Keys.Return)
         {
             if (this.memberListBox.SelectedIndex != -1)
@@ -188,32 +188,32 @@ internal class MemberListPopup : PopupControl
         }
     }
 
-    private void DoMemberListBoxMouseUp(object A_0, MouseEventArgs A_1)
+    private void DoMemberListBoxMouseUp(object sender, MouseEventArgs e)
     {
         this.sink.RestoreFocus();
     }
 
-    private void DoMemberListBoxScrolled(object A_0, EventArgs A_1)
+    private void DoMemberListBoxScrolled(object sender, EventArgs e)
     {
         this.RestartDelay();
         this.sink.RestoreFocus();
     }
 
-    private void DoMemberListBoxSelectedIndexChanged(object A_0, EventArgs A_1)
+    private void DoMemberListBoxSelectedIndexChanged(object sender, EventArgs e)
     {
         this.sink.RaiseSelectedItemChanged(EventArgs.Empty);
         this.RestartDelay();
     }
 
-    private void DoRecheckTimerTick(object A_0, EventArgs A_1)
+    private void DoRecheckTimerTick(object sender, EventArgs e)
     {
         this._recheckTimer.Enabled = false;
         this.LocateDescriptionForm();
     }
 
-    protected override void Dispose(bool A_0)
+    protected override void Dispose(bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             if (this._recheckTimer != null)
             {
@@ -232,29 +232,29 @@ internal class MemberListPopup : PopupControl
                 this.memberListBox = null;
             }
         }
-        base.Dispose(A_0);
+        base.Dispose(disposing);
     }
 
-    protected override void OnGotFocus(EventArgs A_0)
+    protected override void OnGotFocus(EventArgs e)
     {
-        base.OnGotFocus(A_0);
+        base.OnGotFocus(e);
         if (base.Controls.Count > 0)
         {
             base.SelectNextControl(base.Controls[0], true, true, true, true);
         }
     }
 
-    protected override void OnHidden(EventArgs A_0)
+    protected override void OnHidden(EventArgs e)
     {
-        base.OnHidden(A_0);
+        base.OnHidden(e);
         this.HideDescriptionForm();
         this.sink.RaiseClosed(this._handlerCancelEventArgs);
     }
 
-    protected override void OnHiding(EventArgs A_0)
+    protected override void OnHiding(EventArgs e)
     {
         this.HideDescriptionForm();
-        base.OnHiding(A_0);
+        base.OnHiding(e);
         this._handlerCancelEventArgs = new CancelEventArgs(true);
         if (base.DialogResult == DialogResult.OK)
         {
@@ -268,10 +268,10 @@ internal class MemberListPopup : PopupControl
         this.sink.RestoreFocus();
     }
 
-    protected override void OnLayout(LayoutEventArgs A_0)
+    protected override void OnLayout(LayoutEventArgs e)
     {
         this.memberListBox.Bounds = new Rectangle((base.ClientRectangle.Left + 4), (base.ClientRectangle.Top + 4), (base.ClientRectangle.Width - 8), (base.ClientRectangle.Height - 8));
-        base.OnLayout(A_0);
+        base.OnLayout(e);
     }
 
     protected override void OnPaintBackground(PaintEventArgs e)

@@ -68,47 +68,47 @@ internal class MemberListPopup : PopupControl
             this.HideDescriptionForm();
             return;
         }
-        string text1 = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
-        if ((text1 == null) || (text1.Trim().Length == 0))
+        string description = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
+        if ((description == null) || (description.Trim().Length == 0))
         {
             this.sink.RaiseDescriptionRequested(EventArgs.Empty);
-            text1 = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
-            if ((text1 == null) || (text1.Trim().Length == 0))
+            description = ((IntelliPromptMemberListItem)this.memberListBox.SelectedItem).Description;
+            if ((description == null) || (description.Trim().Length == 0))
             {
                 this.HideDescriptionForm();
                 return;
             }
         }
-        if (this._memberDescriptionForm.GetTipText() != text1)
+        if (this._memberDescriptionForm.GetTipText() != description)
         {
             this._memberDescriptionForm.SetMaxWidth(int.MaxValue);
-            this._memberDescriptionForm.SetTipText(text1);
+            this._memberDescriptionForm.SetTipText(description);
             this._memberDescriptionForm.FitToContent();
         }
-        Rectangle rectangle1 = this.memberListBox.GetItemRectangle(this.memberListBox.SelectedIndex);
-        Point point1 = this.memberListBox.PointToScreen(new Point(this.memberListBox.Right + 2, rectangle1.Top + ((rectangle1.Height - this._memberDescriptionForm.Height) / 2) + 1));
-        int num2 = this._memberDescriptionForm.Width + 7;
-        Rectangle rectangle2 = Screen.FromPoint(point1).WorkingArea;
-        if ((point1.X + num2) > rectangle2.Right)
+        Rectangle itemBounds = this.memberListBox.GetItemRectangle(this.memberListBox.SelectedIndex);
+        Point location = this.memberListBox.PointToScreen(new Point(this.memberListBox.Right + 2, itemBounds.Top + ((itemBounds.Height - this._memberDescriptionForm.Height) / 2) + 1));
+        int neededWidth = this._memberDescriptionForm.Width + 7;
+        Rectangle workingArea = Screen.FromPoint(location).WorkingArea;
+        if ((location.X + neededWidth) > workingArea.Right)
         {
-            Point point2 = this.memberListBox.PointToScreen(new Point(this.memberListBox.Left - 3, rectangle1.Top));
-            if ((point2.X - num2) > rectangle2.Left)
+            Point leftOfList = this.memberListBox.PointToScreen(new Point(this.memberListBox.Left - 3, itemBounds.Top));
+            if ((leftOfList.X - neededWidth) > workingArea.Left)
             {
-                point1 = new Point(point2.X - num2, point1.Y);
+                location = new Point(leftOfList.X - neededWidth, location.Y);
             }
-            else if ((rectangle2.Right - point1.X) > (point2.X - rectangle2.Left))
+            else if ((workingArea.Right - location.X) > (leftOfList.X - workingArea.Left))
             {
-                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, rectangle2.Right - point1.X));
+                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, workingArea.Right - location.X));
                 this._memberDescriptionForm.FitToContent();
             }
             else
             {
-                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, point2.X - rectangle2.Left));
+                this._memberDescriptionForm.SetMaxWidth(Math.Max(50, leftOfList.X - workingArea.Left));
                 this._memberDescriptionForm.FitToContent();
-                point1 = new Point((point2.X - this._memberDescriptionForm.Width) - 7, point1.Y);
+                location = new Point((leftOfList.X - this._memberDescriptionForm.Width) - 7, location.Y);
             }
         }
-        this._memberDescriptionForm.Location = point1;
+        this._memberDescriptionForm.Location = location;
         this._memberDescriptionForm.ShowPopup(this, false);
     }
 
@@ -174,15 +174,15 @@ internal class MemberListPopup : PopupControl
 
     private void DoMemberListBoxKeyDown(object sender, KeyEventArgs e)
     {
-        Keys keys1 = e.KeyCode;
-        if (keys1 == Keys.Return)
+        Keys keyCode = e.KeyCode;
+        if (keyCode == Keys.Return)
         {
             if (this.memberListBox.SelectedIndex != -1)
             {
                 this.sink.Complete();
             }
         }
-        else if (keys1 == Keys.Escape)
+        else if (keyCode == Keys.Escape)
         {
             this.sink.CloseMemberListForm();
         }

@@ -123,28 +123,28 @@ internal class SnippetList : UIControl
 
 	private int GetCaretOffset()
 	{
-		int num = this.GetBreadcrumbsWidth();
+		int breadcrumbsWidth = this.GetBreadcrumbsWidth();
 		int left = this.breadcrumbsRect.Left;
-		if (num + 1 > this.breadcrumbsRect.Width)
+		if (breadcrumbsWidth + 1 > this.breadcrumbsRect.Width)
 		{
-			left -= num + 1 - this.breadcrumbsRect.Width;
+			left -= breadcrumbsWidth + 1 - this.breadcrumbsRect.Width;
 		}
-		this.caretPosition = left + num;
-		return left + num - this.breadcrumbsWidths[0];
+		this.caretPosition = left + breadcrumbsWidth;
+		return left + breadcrumbsWidth - this.breadcrumbsWidths[0];
 	}
 
 	private int GetBreadcrumbsWidth()
 	{
-		int num = 0;
+		int width = 0;
 		for (int i = this.breadcrumbsWidths.Length - 1; i >= 0; i--)
 		{
-			num += this.breadcrumbsWidths[i];
+			width += this.breadcrumbsWidths[i];
 			if (i > 0)
 			{
-				num += SeparatorWidth;
+				width += SeparatorWidth;
 			}
 		}
-		return num;
+		return width;
 	}
 
 	private void Popup_OnClosed()
@@ -327,20 +327,20 @@ internal class SnippetList : UIControl
 			{
 				continue;
 			}
-			string text;
+			string description;
 			if (childFolder.Description == null)
 			{
-				text = null;
+				description = null;
 			}
 			else if (this.intelliPrompt.CodeSnippets.AutoEscapeInsertSnippetDescriptions)
 			{
-				text = IntelliPrompt.EscapeMarkup(childFolder.Description);
+				description = IntelliPrompt.EscapeMarkup(childFolder.Description);
 			}
 			else
 			{
-				text = childFolder.Description;
+				description = childFolder.Description;
 			}
-			list.Add(new IntelliPromptMemberListItem(childFolder.Name, childFolder.ImageIndex, text, null, null, childFolder));
+			list.Add(new IntelliPromptMemberListItem(childFolder.Name, childFolder.ImageIndex, description, null, null, childFolder));
 		}
 		foreach (CodeSnippet snippet in folder.CodeSnippets)
 		{
@@ -352,27 +352,27 @@ internal class SnippetList : UIControl
 			{
 				continue;
 			}
-			string text2;
+			string description;
 			if (snippet.Description == null)
 			{
-				text2 = null;
+				description = null;
 			}
 			else if (this.intelliPrompt.CodeSnippets.AutoEscapeInsertSnippetDescriptions)
 			{
-				text2 = IntelliPrompt.EscapeMarkup(snippet.Description);
+				description = IntelliPrompt.EscapeMarkup(snippet.Description);
 			}
 			else
 			{
-				text2 = snippet.Description;
+				description = snippet.Description;
 			}
-			string text3 = text2;
+			string descriptionWithShortcut = description;
 			if (snippet.Shortcut != null)
 			{
-				if (text3 != null)
+				if (descriptionWithShortcut != null)
 				{
-					text3 = string.Concat(new string[]
+					descriptionWithShortcut = string.Concat(new string[]
 					{
-						text3,
+						descriptionWithShortcut,
 						" ",
 						QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile"),
 						" ",
@@ -381,25 +381,25 @@ internal class SnippetList : UIControl
 				}
 				else
 				{
-					text3 = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile") + " " + IntelliPrompt.EscapeMarkup(snippet.Shortcut);
+					descriptionWithShortcut = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile") + " " + IntelliPrompt.EscapeMarkup(snippet.Shortcut);
 				}
 			}
-			list.Add(new IntelliPromptMemberListItem(snippet.Title, snippet.ImageIndex, text3, null, null, snippet));
+			list.Add(new IntelliPromptMemberListItem(snippet.Title, snippet.ImageIndex, descriptionWithShortcut, null, null, snippet));
 		}
 		IntelliPromptMemberListItem[] items = new IntelliPromptMemberListItem[list.Count];
 		list.CopyTo(items, 0);
 		memberList.Items.AddRange(items);
 		int width = memberList.MeasureMaxItemWidth() + 8 + SystemInformation.VerticalScrollBarWidth;
-		int num;
+		int listHeight;
 		if (memberList.Items.Count > this.pageSize)
 		{
-			num = memberList.ItemHeight * this.pageSize;
+			listHeight = memberList.ItemHeight * this.pageSize;
 		}
 		else
 		{
-			num = memberList.ItemHeight * memberList.Items.Count;
+			listHeight = memberList.ItemHeight * memberList.Items.Count;
 		}
-		Size size = new Size(width, num + 8);
+		Size size = new Size(width, listHeight + 8);
 		SnippetPopup popup = (SnippetPopup)base.Parent;
 		int x = popup.Bounds.Left + this.GetCaretOffset() - 24;
 		Rectangle bounds = popup.Bounds;
@@ -503,15 +503,15 @@ internal class SnippetList : UIControl
 	{
 		base.OnMouseDown(e);
 		int breadcrumbsWidth = this.GetBreadcrumbsWidth();
-		int num = this.breadcrumbsRect.Left;
+		int left = this.breadcrumbsRect.Left;
 		if (breadcrumbsWidth + 1 > this.breadcrumbsRect.Width)
 		{
-			num -= breadcrumbsWidth + 1 - this.breadcrumbsRect.Width;
+			left -= breadcrumbsWidth + 1 - this.breadcrumbsRect.Width;
 		}
-		this.caretPosition = num + breadcrumbsWidth;
+		this.caretPosition = left + breadcrumbsWidth;
 		for (int i = this.breadcrumbsWidths.Length - 1; i > 0; i--)
 		{
-			if (e.X >= num && e.X < num + this.breadcrumbsWidths[i])
+			if (e.X >= left && e.X < left + this.breadcrumbsWidths[i])
 			{
 				while (i > 0)
 				{
@@ -528,7 +528,7 @@ internal class SnippetList : UIControl
 				this.PopulateItems();
 				return;
 			}
-			num += this.breadcrumbsWidths[i] + SeparatorWidth;
+			left += this.breadcrumbsWidths[i] + SeparatorWidth;
 		}
 	}
 

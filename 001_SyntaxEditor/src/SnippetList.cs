@@ -365,14 +365,13 @@ internal class SnippetList : UIControl
 			{
 				description = snippet.Description;
 			}
-			string descriptionWithShortcut = description;
 			if (snippet.Shortcut != null)
 			{
-				if (descriptionWithShortcut != null)
+				if (description != null)
 				{
-					descriptionWithShortcut = string.Concat(new string[]
+					description = string.Concat(new string[]
 					{
-						descriptionWithShortcut,
+						description,
 						" ",
 						QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile"),
 						" ",
@@ -381,10 +380,10 @@ internal class SnippetList : UIControl
 				}
 				else
 				{
-					descriptionWithShortcut = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile") + " " + IntelliPrompt.EscapeMarkup(snippet.Shortcut);
+					description = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetString("CodeSnippet.InsertSnippetSourceFile") + " " + IntelliPrompt.EscapeMarkup(snippet.Shortcut);
 				}
 			}
-			list.Add(new IntelliPromptMemberListItem(snippet.Title, snippet.ImageIndex, descriptionWithShortcut, null, null, snippet));
+			list.Add(new IntelliPromptMemberListItem(snippet.Title, snippet.ImageIndex, description, null, null, snippet));
 		}
 		IntelliPromptMemberListItem[] items = new IntelliPromptMemberListItem[list.Count];
 		list.CopyTo(items, 0);
@@ -402,10 +401,8 @@ internal class SnippetList : UIControl
 		Size size = new Size(width, listHeight + 8);
 		SnippetPopup popup = (SnippetPopup)base.Parent;
 		int x = popup.Bounds.Left + this.GetCaretOffset() - 24;
-		Rectangle bounds = popup.Bounds;
-		Point point = new Point(x, bounds.Bottom + 2);
-		Screen screen = Screen.FromPoint(point);
-		Rectangle workingArea = screen.WorkingArea;
+		Point point = new Point(x, popup.Bounds.Bottom + 2);
+		Rectangle workingArea = Screen.FromPoint(point).WorkingArea;
 		if (point.X + size.Width >= workingArea.Right)
 		{
 			point.X = workingArea.Right - size.Width - 1;

@@ -21,23 +21,23 @@ internal class TransposeLineCommand : EditCommand
 			return;
 		}
 		Position position = context.Selection.EndPosition;
-		int num = position.Line;
-		if (num == context.Document.Lines.Count - 1)
+		int firstLine = position.Line;
+		if (firstLine == context.Document.Lines.Count - 1)
 		{
-			num--;
+			firstLine--;
 		}
-		int startOffset = context.Document.Lines[num].StartOffset;
-		int endOffset = context.Document.Lines[num + 1].EndOffset;
-		int num3 = context.Selection.FirstOffset - context.Document.Lines[context.Selection.FirstPosition.Line].StartOffset;
-		string[] array = context.Document.GetSubstring(startOffset, endOffset - startOffset).Split(new char[]
+		int startOffset = context.Document.Lines[firstLine].StartOffset;
+		int endOffset = context.Document.Lines[firstLine + 1].EndOffset;
+		int column = context.Selection.FirstOffset - context.Document.Lines[context.Selection.FirstPosition.Line].StartOffset;
+		string[] lines = context.Document.GetSubstring(startOffset, endOffset - startOffset).Split(new char[]
 		{
 			'\n'
 		});
 		try
 		{
 			context.Selection.SuspendEvents();
-			context.Document.UndoableInsert(DocumentModificationType.AutoComplete, startOffset, endOffset - startOffset, array[1] + "\n" + array[0]);
-			context.Selection.StartOffset = context.Document.Lines[num + 1].StartOffset + num3;
+			context.Document.UndoableInsert(DocumentModificationType.AutoComplete, startOffset, endOffset - startOffset, lines[1] + "\n" + lines[0]);
+			context.Selection.StartOffset = context.Document.Lines[firstLine + 1].StartOffset + column;
 		}
 		finally
 		{

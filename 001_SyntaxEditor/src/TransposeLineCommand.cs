@@ -20,8 +20,7 @@ internal class TransposeLineCommand : EditCommand
 		{
 			return;
 		}
-		Position position = context.Selection.EndPosition;
-		int firstLine = position.Line;
+		int firstLine = context.Selection.EndPosition.Line;
 		if (firstLine == context.Document.Lines.Count - 1)
 		{
 			firstLine--;

@@ -161,16 +161,16 @@ internal class RegexParser {
 	private bool IsAtEnd() => position >= pattern.Length;
 
 	private int ParseOctal(string digits) {
-		int num = 0;
+		int value = 0;
 		for (int i = 0; i < digits.Length; i++) {
 			if (Module.DecryptString("", 19).IndexOf(digits[i]) == -1) {
 				return -1;
 			}
 
-			num |= GetHexDigitValue(digits[i]) << (digits.Length - 1 - i) * 3;
+			value |= GetHexDigitValue(digits[i]) << (digits.Length - 1 - i) * 3;
 		}
 
-		return num;
+		return value;
 	}
 
 	internal RegexNode Parse(string pattern, bool standardSyntax, bool substitutionMode, LexicalMacroCollection macros, CaseSensitivity caseSensitivity) {
@@ -320,11 +320,11 @@ internal class RegexParser {
 		RegexNode node = new RegexNode(charClass, negated);
 		if (classNodes.Count > 0) {
 			RegexNode alternation = new RegexNode(negated ? 17 : 16, node);
-			for (int num = classNodes.Count - 1; num >= 0; num--) {
+			for (int i = classNodes.Count - 1; i >= 0; i--) {
 				if (negated) {
-					alternation.b().Insert(0, new RegexNode(21, (RegexNode)classNodes[num]));
+					alternation.b().Insert(0, new RegexNode(21, (RegexNode)classNodes[i]));
 				} else {
-					alternation.b().Add((RegexNode)classNodes[num]);
+					alternation.b().Add((RegexNode)classNodes[i]);
 				}
 			}
 

@@ -433,9 +433,9 @@ internal class PatternMatcher
 			case 40:
 				if (Remaining() > 0)
 				{
-					string am = Module.DecryptString("", key);
+					string characters = Module.DecryptString("", key);
 					ch = CurrentChar();
-					if (am.IndexOf(ch.ToString().ToUpper()) != -1)
+					if (characters.IndexOf(ch.ToString().ToUpper()) != -1)
 					{
 						Step();
 						Advance(1);
@@ -446,9 +446,9 @@ internal class PatternMatcher
 			case 41:
 				if (Remaining() > 0)
 				{
-					string @as = Module.DecryptString("", key);
+					string characters = Module.DecryptString("", key);
 					ch = CurrentChar();
-					if (@as.IndexOf(ch.ToString().ToUpper()) == -1)
+					if (characters.IndexOf(ch.ToString().ToUpper()) == -1)
 					{
 						Step();
 						Advance(1);

@@ -324,7 +324,7 @@ internal class RegexParser {
 				if (negated) {
 					alternation.b().Insert(0, new RegexNode(21, (RegexNode)classNodes[i]));
 				} else {
-					alternation.b().Add((RegexNode)classNodes[i]);
+					alternation.b().Add(classNodes[i]);
 				}
 			}
 
@@ -460,7 +460,7 @@ internal class RegexParser {
 
 					RegexNode branch = new RegexNode(17);
 					for (int i = index + 1; i < sequence.b().Count; i++) {
-						branch.b().Add((RegexNode)sequence.b()[i]);
+						branch.b().Add(sequence.b()[i]);
 					}
 
 					sequence.b().RemoveRange(index + 1, sequence.b().Count - (index + 1));

@@ -34,7 +34,7 @@ internal class TextPainter : DisposableObject
 
 	internal float GetCharWidth(char c)
 	{
-		return this.charWidths[(int)c];
+		return this.charWidths[c];
 	}
 
 	internal HighlightingStyle Style

@@ -32,7 +32,7 @@ internal class LineLayout
 		this.segments.Add(segment);
 	}
 
-	public int FindIndexByEnd(float fMinimumCharacterPosition)
+	public int FindIndexByEnd(float offset)
 	{
 		int low = 0;
 		int high = this.SegmentCount - 1;
@@ -40,22 +40,22 @@ internal class LineLayout
 		{
 			return low;
 		}
-		if (fMinimumCharacterPosition <= 0f || high == -1)
+		if (offset <= 0f || high == -1)
 		{
 			return 0;
 		}
-		if (fMinimumCharacterPosition >= this[high].EndOffset)
+		if (offset >= this[high].EndOffset)
 		{
 			return high;
 		}
 		while (low < high)
 		{
 			int mid = (high + low) / 2;
-			if (fMinimumCharacterPosition < this[mid].EndOffset)
+			if (offset < this[mid].EndOffset)
 			{
 				high = mid - 1;
 			}
-			else if (fMinimumCharacterPosition > this[mid].EndOffset)
+			else if (offset > this[mid].EndOffset)
 			{
 				low = mid + 1;
 			}
@@ -64,14 +64,14 @@ internal class LineLayout
 				return mid;
 			}
 		}
-		if (this[low].EndOffset > fMinimumCharacterPosition)
+		if (this[low].EndOffset > offset)
 		{
 			return low - 1;
 		}
 		return low;
 	}
 
-	public int FindNearestIndex(float fMinimumCharacterPosition)
+	public int FindNearestIndex(float x)
 	{
 		int low = 0;
 		int high = this.SegmentCount - 1;
@@ -79,11 +79,11 @@ internal class LineLayout
 		{
 			return low;
 		}
-		if (fMinimumCharacterPosition <= 0f || high == -1)
+		if (x <= 0f || high == -1)
 		{
 			return 0;
 		}
-		if (fMinimumCharacterPosition >= this[high].Position + this[high].Width / 2f)
+		if (x >= this[high].Position + this[high].Width / 2f)
 		{
 			return high;
 		}
@@ -91,11 +91,11 @@ internal class LineLayout
 		{
 			int mid = (high + low) / 2;
 			float center = this[mid].Position + this[mid].Width / 2f;
-			if (fMinimumCharacterPosition < center)
+			if (x < center)
 			{
 				high = mid - 1;
 			}
-			else if (fMinimumCharacterPosition > center)
+			else if (x > center)
 			{
 				low = mid + 1;
 			}
@@ -104,14 +104,14 @@ internal class LineLayout
 				return mid;
 			}
 		}
-		if (this[low].Position + this[low].Width / 2f < fMinimumCharacterPosition)
+		if (this[low].Position + this[low].Width / 2f < x)
 		{
 			return low + 1;
 		}
 		return low;
 	}
 
-	public int FindIndexAtX(float fMinimumCharacterPosition)
+	public int FindIndexAtX(float x)
 	{
 		int low = 0;
 		int high = this.SegmentCount - 1;
@@ -119,22 +119,22 @@ internal class LineLayout
 		{
 			return low;
 		}
-		if (fMinimumCharacterPosition <= 0f || high == -1)
+		if (x <= 0f || high == -1)
 		{
 			return 0;
 		}
-		if (fMinimumCharacterPosition >= this[high].Position)
+		if (x >= this[high].Position)
 		{
 			return high;
 		}
 		while (low < high)
 		{
 			int mid = (high + low) / 2;
-			if (fMinimumCharacterPosition < this[mid].Position)
+			if (x < this[mid].Position)
 			{
 				high = mid - 1;
 			}
-			else if (fMinimumCharacterPosition > this[mid].Position)
+			else if (x > this[mid].Position)
 			{
 				low = mid + 1;
 			}
@@ -143,7 +143,7 @@ internal class LineLayout
 				return mid;
 			}
 		}
-		if (this[low].Position > fMinimumCharacterPosition)
+		if (this[low].Position > x)
 		{
 			return low - 1;
 		}

@@ -18,14 +18,14 @@ namespace QuaneniaSoftware.Drawing
 		}
 
 		/// <summary>
-		/// Mixes two colors: <paramref name="amount"/> 0 gives <paramref name="color1"/>, 1 gives <paramref name="color2"/>.
+		/// Mixes two colors: <paramref name="amount"/> 0 gives <paramref name="startColor"/>, 1 gives <paramref name="endColor"/>.
 		/// </summary>
-		public static UIColor FromMix(Color color1, Color color2, float amount)
+		public static UIColor FromMix(Color startColor, Color endColor, float amount)
 		{
 			amount = Math.Max(0f, Math.Min(1f, amount));
 			return new UIColor(Color.FromArgb(
-				Mix(color1.A, color2.A, amount), Mix(color1.R, color2.R, amount),
-				Mix(color1.G, color2.G, amount), Mix(color1.B, color2.B, amount)));
+				Mix(startColor.A, endColor.A, amount), Mix(startColor.R, endColor.R, amount),
+				Mix(startColor.G, endColor.G, amount), Mix(startColor.B, endColor.B, amount)));
 		}
 
 		/// <summary>
@@ -60,9 +60,9 @@ namespace QuaneniaSoftware.Drawing
 			return this.color;
 		}
 
-		private static int Mix(int value1, int value2, float amount)
+		private static int Mix(int start, int end, float amount)
 		{
-			return (int)Math.Round(value1 + (value2 - value1) * amount);
+			return (int)Math.Round(start + (end - start) * amount);
 		}
 
 		private static bool IsHex(string text)

@@ -1,4 +1,4 @@
 namespace DralaLin.Text.Parse
 {
-	public delegate void ParserHandler(Parser bbx, ParserArgs fpa);
+	public delegate void ParserHandler(Parser sender, ParserArgs e);
 }

@@ -337,10 +337,10 @@ namespace DralaLin.Text.Parse
         // The check runs inside the loop, so it only throws when at least one start marker exists.
         if (endblockcomment.Count != blockcomment.Count) { throw new ArgumentException("Block Comment identifiers must be the same length as End Block Comment identifiers."); }
 
-        string bascei = Escape(blockcomment[i]);
-        string easci = Escape(endblockcomment[i]);
+        string escapedStart = Escape(blockcomment[i]);
+        string escapedEnd = Escape(endblockcomment[i]);
 
-        string reg = string.Format(@"({0} (?:.|\n)*? {1})", bascei, easci);
+        string reg = string.Format(@"({0} (?:.|\n)*? {1})", escapedStart, escapedEnd);
         Regex regex = new Regex(reg, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
         if (regex.IsMatch(text))
         {

@@ -24,7 +24,7 @@ namespace DralaLin.RegeXPath
     private Splitter splitter = new Splitter();
     private MenuItem regexItem = null;
     private MenuItem ignoreCaseItem = null;
-    private TextFindSelectedHandler f;
+    private TextFindSelectedHandler textFindSelectedHandler;
 
     public RegeXPathWindow()
     {
@@ -74,8 +74,8 @@ namespace DralaLin.RegeXPath
     /// <summary>Raised when a find is chosen in the tree.</summary>
     public event TextFindSelectedHandler OnTextFindSelected
     {
-      add { lock (this) f += value; }
-      remove { lock (this) f -= value; }
+      add { lock (this) textFindSelectedHandler += value; }
+      remove { lock (this) textFindSelectedHandler -= value; }
     }
 
     private string ConfigFile
@@ -178,8 +178,8 @@ namespace DralaLin.RegeXPath
 
     private void tree_AfterSelect(object sender, TreeViewEventArgs e)
     {
-      if(f != null && e.Node.Tag is TextFind)
-        f((TextFind)e.Node.Tag);
+      if(textFindSelectedHandler != null && e.Node.Tag is TextFind)
+        textFindSelectedHandler((TextFind)e.Node.Tag);
     }
 
     private void SelectFind(TextFind find)

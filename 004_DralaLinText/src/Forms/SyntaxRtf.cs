@@ -24,7 +24,7 @@ namespace DralaLin.Text.Forms
 		private bool done = true;
 		private Font font = new Font("Courier New", 9.75F);
 
-		private EventHandler d;
+		private EventHandler renderCompleteHandler;
 
 		public SyntaxRtf()
 		{
@@ -177,8 +177,8 @@ namespace DralaLin.Text.Forms
 			rtf = val;
 			done = true;
 
-			if (d != null)
-				d(this, EventArgs.Empty);
+			if (renderCompleteHandler != null)
+				renderCompleteHandler(this, EventArgs.Empty);
 		}
 
 		public event EventHandler OnRenderComplete
@@ -186,12 +186,12 @@ namespace DralaLin.Text.Forms
 			add
 			{
 				lock (this)
-					d += value;
+					renderCompleteHandler += value;
 			}
 			remove
 			{
 				lock (this)
-					d -= value;
+					renderCompleteHandler -= value;
 			}
 		}
 	}

@@ -185,7 +185,7 @@ namespace DralaLin.Text.Forms
 
 		}
 		#endregion
-		private SelectionHandler f;
+		private SelectionHandler selectHandler;
 
 		private void listView1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -194,15 +194,15 @@ namespace DralaLin.Text.Forms
 			if (this.listView1.SelectedItems != null && this.listView1.SelectedItems.Count == 1)
 			{
 				Token t = listView1.SelectedItems[0].Tag as Token;
-				if (f != null)
-					f(t);
+				if (selectHandler != null)
+					selectHandler(t);
 			}
 		}
 
 		public event SelectionHandler OnSelect 
 		{
-			add { lock (this) f += value; }
-			remove { lock (this) f -= value; }
+			add { lock (this) selectHandler += value; }
+			remove { lock (this) selectHandler -= value; }
 		}
 	}
 }

@@ -18,16 +18,16 @@ namespace DralaLin.Text.Parse{
 			this.type=type;
 		}
 
-		public static Token operator+(Token t1, Token t2)
+		public static Token operator+(Token left, Token right)
         {
-            bool first = t1.StartPosition < t2.StartPosition;
-            int start = first ? t1.StartPosition : t2.StartPosition;
-            int end = first ? t2.EndPosition : t1.EndPosition;
-            string text = first ? t1.text + t2.text : t2.text + t1.text;
-            Token t12 = new Token(start, end, text);
-            t12.TokenType = t1.TokenType;
-            t12.TokenState = t1.TokenState;
-            return t12;
+            bool first = left.StartPosition < right.StartPosition;
+            int start = first ? left.StartPosition : right.StartPosition;
+            int end = first ? right.EndPosition : left.EndPosition;
+            string text = first ? left.text + right.text : right.text + left.text;
+            Token joined = new Token(start, end, text);
+            joined.TokenType = left.TokenType;
+            joined.TokenState = left.TokenState;
+            return joined;
 		}
 		
 		

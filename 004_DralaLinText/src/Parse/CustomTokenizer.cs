@@ -490,9 +490,9 @@ public class CustomTokenizer : ITokenizer
 				newtype = false;
 				// Example: for "a+=1", "a" [0,1) and "+" [1,2) are closed by the branch above,
 				// while here the digit closes "=" [2,3) with the kind Whitespace it had.
-				Token t1 = new Token(index, i, sb.ToString());
-				t1.TokenType = old;
-				tokens.Add(t1);
+				Token run = new Token(index, i, sb.ToString());
+				run.TokenType = old;
+				tokens.Add(run);
 				sb = new StringBuilder();
 				index = i;
 				sb.Append(t);
@@ -505,9 +505,9 @@ public class CustomTokenizer : ITokenizer
 
 		// The last run is closed after the loop; for empty text this adds an empty token that ends
 		// at 0.
-		Token t2 = new Token(index, text.Length, sb.ToString());
-		t2.TokenType = ttype;
-		tokens.Add(t2);
+		Token lastRun = new Token(index, text.Length, sb.ToString());
+		lastRun.TokenType = ttype;
+		tokens.Add(lastRun);
 		
 		// Now assign symbols
 

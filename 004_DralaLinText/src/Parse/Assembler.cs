@@ -14,8 +14,8 @@ namespace DralaLin.Text.Parse
 		/// The actual wotk of the Assembler is done here. This is an abstract method and must be overridden by the 
 		/// derived class.
 		/// </summary>
-		/// <param name="o">Is the workspace being processed.</param>
-		public abstract void Assemble(Workspace o);
+		/// <param name="workspace">Is the workspace being processed.</param>
+		public abstract void Assemble(Workspace workspace);
 		#endregion
 	}
 }

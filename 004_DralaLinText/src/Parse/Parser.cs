@@ -79,10 +79,10 @@ namespace DralaLin.Text.Parse
 
 		public abstract bool Match(Workspace w);
 
-		protected void Assemble(Workspace o)
+		protected void Assemble(Workspace workspace)
 		{
 			if (asm != null)
-				asm.Assemble(o);
+				asm.Assemble(workspace);
 		}
 
 		/// <summary>

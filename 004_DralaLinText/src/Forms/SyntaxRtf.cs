@@ -97,7 +97,7 @@ namespace DralaLin.Text.Forms
 			sb.Append(" ").ToString();
 			string start = string.Empty;
 			string end = string.Empty;
-			bool classic = false;
+			bool inComment = false;
 
 			foreach (Token token in ct.Tokens)
 			{
@@ -108,11 +108,11 @@ namespace DralaLin.Text.Forms
 				end = string.Empty;
 				if (token.TokenState == TokenState.Comment)
 				{
-					// classic marks an active comment colour, so a run of comment tokens gets one
+					// inComment marks an active comment colour, so a run of comment tokens gets one
 					// \cf4, and the next non-comment token resets it with \cf0.
-					if (!classic)
+					if (!inComment)
 						start = @"\cf4";
-					classic = true;
+					inComment = true;
 					if (token.TokenType == TokenType.Symbol)
 					{
 						// Braces and backslash are RTF control characters, so they are escaped
@@ -128,8 +128,8 @@ namespace DralaLin.Text.Forms
 				}
 				else
 				{
-					if (classic) sb.Append(@"\cf0 ");
-					classic = false;
+					if (inComment) sb.Append(@"\cf0 ");
+					inComment = false;
 					if (token.TokenType == TokenType.Symbol)
 					{
 						start = @"\cf1";

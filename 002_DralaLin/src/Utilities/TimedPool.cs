@@ -169,10 +169,10 @@ namespace DralaLin.Utilities
 		private void SetupTimer()
 		{
 			TimerState s = new TimerState();
-			TimerCallback psd = new TimerCallback(Maintain);
+			TimerCallback callback = new TimerCallback(Maintain);
 			// Due time 0 runs the first cleanup immediately. The 500 ms period is fixed, whatever
 			// TimeoutMilliseconds is.
-			this.timer = new Timer(psd, s, 0, 500);
+			this.timer = new Timer(callback, s, 0, 500);
 		}
 		
 		private void Maintain(Object state)

@@ -12,8 +12,7 @@ namespace DralaLin.Text{
 			baf.Next=pf;
 			pf.Next=cf;
 			cf.Next=uf;
-			ITextFilter filter=hf;
-			return filter;
+			return hf;
 		}
 		
 	}

@@ -105,7 +105,6 @@ namespace DralaLin.Utilities
 			// with overflow, a clone outside the list.
 			if(this.GetAvailable()-1 <= this.expansionThreshold)
 				Expand(this.expansionIncrement);
-			ICloneable cl;
 			//check out an object
 			lock(this.list)
 			{
@@ -115,8 +114,7 @@ namespace DralaLin.Utilities
 					{
 						o.Available = false;
 						this.inuse ++;
-						cl = o.Object;		
-						return cl;
+						return o.Object;
 					}
 				}
 			}

@@ -96,7 +96,6 @@ namespace DralaLin.Utilities
 			// clone here.
 			if(this.GetAvailable()-1 <= this.expansionThreshold)
 				Expand(this.expansionIncrement);
-			ICloneable cl;
 			//check out an object
 			lock(this.list)
 			{
@@ -106,8 +105,7 @@ namespace DralaLin.Utilities
 					{
 						o.Available = false;
 						this.inuse ++;
-						cl = o.Object;		
-						return cl;
+						return o.Object;
 					}
 				}
 			}

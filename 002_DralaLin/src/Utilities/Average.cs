@@ -32,8 +32,8 @@ namespace DralaLin.Utilities
 			{
 				foreach(AverageCounter a in counters)
 				{
-					decimal dcount = (decimal) a.Count;
-					decimal dtotal = (decimal) total;
+					decimal dcount = a.Count;
+					decimal dtotal = total;
 					decimal percentage = dtotal == 0 ? 0 : (dcount / dtotal)*100;
 
 					a.Percentage = (int)Math.Round(percentage, 0);

@@ -51,8 +51,8 @@ namespace DralaLin.Text.Parse
 			{
 				// An empty group gives a Token from 0 to 0 with empty text; otherwise, with a
 				// first token starting at 4 and a last token ending at 9, the Token spans 4 to 9.
-				int start = ((combo.Count > 0) ? ((Token) combo[0]).StartPosition : 0);
-				int end   = ((combo.Count > 0) ? ((Token) combo[combo.Count-1]).EndPosition : 0);
+				int start = ((combo.Count > 0) ? combo[0].StartPosition : 0);
+				int end   = ((combo.Count > 0) ? combo[combo.Count-1].EndPosition : 0);
 				string text = "";
 				foreach(Token t in combo) text += t.Text;
 				return new Token(start, end, text);

@@ -86,7 +86,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 					int firstLine = selection.FirstPosition.Line;
 					int lastLine = selection.LastPosition.Line;
 					int lastCharacter = selection.LastPosition.Character;
-					bool selectionLength = selection.Length > 0;
+					bool hasSelection = selection.Length > 0;
 					bool adjustSelection = true;
 					if (firstLine < lastLine && selection.LastPosition.Character == 0)
 					{
@@ -96,15 +96,15 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 
 					// Build a listing of the lines
 					StringBuilder builder = new StringBuilder();
-					int offset2 = context.Document.Lines[firstLine].StartOffset;
-					int offset3 = context.Document.Lines[lastLine].EndOffset;
+					int startOffset = context.Document.Lines[firstLine].StartOffset;
+					int endOffset = context.Document.Lines[lastLine].EndOffset;
 					bool indentProcessed = false;
-					int offset1 = offset2;
+					int offset = startOffset;
 					int keptCharsBeforeSelection = 0;
 
-					while (offset1 < offset3)
+					while (offset < endOffset)
 					{
-						char c = context.Document[offset1];
+						char c = context.Document[offset];
 
 						switch (c)
 						{
@@ -117,7 +117,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 									break;
 								}
 
-								if (offset1 < firstOffset)
+								if (offset < firstOffset)
 									keptCharsBeforeSelection++;
 								builder.Append(c);
 								break;
@@ -131,10 +131,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 									{
 										charsDeleted++;
 										spaceCount++;
-										if (offset1 + spaceCount >= context.Document.Length)
+										if (offset + spaceCount >= context.Document.Length)
 											break;
 
-										char s = context.Document[offset1 + spaceCount];
+										char s = context.Document[offset + spaceCount];
 										if (s == '\t')
 										{
 											charsDeleted++;
@@ -145,11 +145,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 											break;
 									}
 
-									offset1 += spaceCount - 1;
+									offset += spaceCount - 1;
 									break;
 								}
 
-								if (offset1 < firstOffset)
+								if (offset < firstOffset)
 									keptCharsBeforeSelection++;
 								builder.Append(c);
 								break;
@@ -158,44 +158,44 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 								if (c == '\n')
 									charsDeleted = 0;
 
-								if (offset1 < firstOffset)
+								if (offset < firstOffset)
 									keptCharsBeforeSelection++;
 								builder.Append(c);
 								break;
 						}
 
 						// Increment the counter
-						offset1++;
+						offset++;
 					}
 
 					// Update the document
 					context.Document.UndoableInsert(
 						DocumentModificationType.Outdent, 
-						offset2, 
-						offset3 - offset2, 
+						startOffset, 
+						endOffset - startOffset, 
 						builder.ToString()
 					);
 
 					// Fix the selection
-					if (selectionLength)
+					if (hasSelection)
 					{
 						if (adjustSelection)
 						{
 							selection.SetRange(
-								offset2 + keptCharsBeforeSelection,
+								startOffset + keptCharsBeforeSelection,
 								context.Document.Lines[lastLine].StartOffset + Math.Max(0, lastCharacter - charsDeleted)
 							);
 						}
 						else
 						{
 							selection.SetRange(
-								offset2 + keptCharsBeforeSelection,
+								startOffset + keptCharsBeforeSelection,
 								context.Document.Lines[lastLine+1].StartOffset
 							);
 						}
 					}
 					else
-						selection.CollapseTo(offset2 + keptCharsBeforeSelection);
+						selection.CollapseTo(startOffset + keptCharsBeforeSelection);
 				}
 				finally
 				{

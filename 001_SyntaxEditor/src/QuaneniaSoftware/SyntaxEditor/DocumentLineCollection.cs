@@ -107,59 +107,59 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <remarks>This method uses a binary search algorithm.</remarks>
 		public int IndexOf(int offset)
 		{
-			int i = 0;
-			int num = base.Count - 1;
-			int num2;
-			int num3;
-			if (i == num)
+			int low = 0;
+			int high = base.Count - 1;
+			int stepBack;
+			int middle;
+			if (low == high)
 			{
-				return i;
+				return low;
 			}
 			if (offset <= 0)
 			{
 				return 0;
 			}
-			if (num == -1)
+			if (high == -1)
 			{
 				return 0;
 			}
-			if (offset >= this[num].StartOffset)
+			if (offset >= this[high].StartOffset)
 			{
-				return num;
+				return high;
 			}
 			while (true)
 			{
-				if (i < num)
+				if (low < high)
 				{
-					num3 = (num + i) / 2;
-					if (offset < this[num3].StartOffset)
+					middle = (high + low) / 2;
+					if (offset < this[middle].StartOffset)
 					{
-						num = num3 - 1;
+						high = middle - 1;
 					}
 					else
 					{
-						if (offset <= this[num3].StartOffset)
+						if (offset <= this[middle].StartOffset)
 						{
 							break;
 						}
-						i = num3 + 1;
+						low = middle + 1;
 					}
 				}
 				else
 				{
-					int num4 = i;
-					if (this[i].StartOffset <= offset)
+					int num4 = low;
+					if (this[low].StartOffset <= offset)
 					{
-						num2 = 0;
+						stepBack = 0;
 					}
 					else
 					{
-						num2 = 1;
+						stepBack = 1;
 					}
-					return num4 - num2;
+					return num4 - stepBack;
 				}
 			}
-			return num3;
+			return middle;
 		}
 
 		private Document document;

@@ -147,7 +147,6 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				else
 				{
-					int num4 = low;
 					if (this[low].StartOffset <= offset)
 					{
 						stepBack = 0;
@@ -156,7 +155,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						stepBack = 1;
 					}
-					return num4 - stepBack;
+					return low - stepBack;
 				}
 			}
 			return middle;

@@ -18,9 +18,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </returns>
 		public bool GoToCurrentWordEnd()
 		{
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool passedWhitespace = false;
+			bool passedNonWhitespace = false;
+			bool inWord = false;
 			while (this.Position < this.Length)
 			{
 				char character = this.Read();
@@ -31,25 +31,25 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				if (char.IsWhiteSpace(character))
 				{
-					if (flag2)
+					if (passedNonWhitespace)
 					{
 						this.Seek(-1);
 						return true;
 					}
-					flag = true;
+					passedWhitespace = true;
 					continue;
 				}
-				flag2 = true;
-				if (flag)
+				passedNonWhitespace = true;
+				if (passedWhitespace)
 				{
 					this.Seek(-1);
 					return true;
 				}
-				if (!flag3)
+				if (!inWord)
 				{
 					if (char.IsLetterOrDigit(character) || this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
 					{
-						flag3 = true;
+						inWord = true;
 					}
 				}
 				else if (!char.IsLetterOrDigit(character) && !this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
@@ -73,33 +73,33 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </returns>
 		public bool GoToCurrentWordStart()
 		{
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool passedWhitespace = false;
+			bool passedNonWhitespace = false;
+			bool inWord = false;
 			while (this.Position > 0)
 			{
 				char character = this.ReadReverse();
 				if (char.IsWhiteSpace(character))
 				{
-					if (flag2)
+					if (passedNonWhitespace)
 					{
 						this.Seek(1);
 						return true;
 					}
-					flag = true;
+					passedWhitespace = true;
 					continue;
 				}
-				flag2 = true;
-				if (flag)
+				passedNonWhitespace = true;
+				if (passedWhitespace)
 				{
 					this.Seek(1);
 					return true;
 				}
-				if (!flag3)
+				if (!inWord)
 				{
 					if (char.IsLetterOrDigit(character) || this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
 					{
-						flag3 = true;
+						inWord = true;
 					}
 				}
 				else if (!char.IsLetterOrDigit(character) && !this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
@@ -175,9 +175,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		public bool GoToNextWordStart()
 		{
 			int position = this.Position;
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool passedWhitespace = false;
+			bool inWord = false;
+			bool passedStandaloneCharacter = false;
 			while (this.Position < this.Length)
 			{
 				char character = this.Read();
@@ -188,19 +188,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				if (char.IsWhiteSpace(character))
 				{
-					flag = true;
+					passedWhitespace = true;
 					continue;
 				}
-				if (flag || flag3)
+				if (passedWhitespace || passedStandaloneCharacter)
 				{
 					this.Seek(-1);
 					return true;
 				}
-				if (!flag2)
+				if (!inWord)
 				{
 					if (char.IsLetterOrDigit(character) || this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
 					{
-						flag2 = true;
+						inWord = true;
 					}
 				}
 				else if (!char.IsLetterOrDigit(character) && !this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
@@ -210,7 +210,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				if (this.Document.Language.WordStandaloneCharacters.Contains(character))
 				{
-					flag3 = true;
+					passedStandaloneCharacter = true;
 				}
 			}
 			return false;
@@ -276,8 +276,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		public bool GoToPreviousWordStart()
 		{
 			int position = this.Position;
-			bool flag = false;
-			bool flag2 = false;
+			bool passedNonWhitespace = false;
+			bool inWord = false;
 			while (this.Position > 0)
 			{
 				char character = this.ReadReverse();
@@ -288,19 +288,19 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				if (char.IsWhiteSpace(character))
 				{
-					if (flag)
+					if (passedNonWhitespace)
 					{
 						this.Seek(1);
 						return true;
 					}
 					continue;
 				}
-				flag = true;
-				if (!flag2)
+				passedNonWhitespace = true;
+				if (!inWord)
 				{
 					if (char.IsLetterOrDigit(character) || this.Document.Language.WordContainsAdditionalCharacters.Contains(character))
 					{
-						flag2 = true;
+						inWord = true;
 					}
 				}
 				else if (!char.IsLetterOrDigit(character) && !this.Document.Language.WordContainsAdditionalCharacters.Contains(character))

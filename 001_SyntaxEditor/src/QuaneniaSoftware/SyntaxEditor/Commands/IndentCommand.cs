@@ -72,28 +72,28 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				selection.SuspendEvents();
 
 				// Determine selection characteristics
-				int firstDisplayLine = context.Document.Lines.IndexOf(firstOffset);
-				int lastDisplayLine = context.Document.Lines.IndexOf(lastOffset);
-				int firstLineStartOffset = context.Document.Lines[firstDisplayLine].StartOffset;
+				int firstLineIndex = context.Document.Lines.IndexOf(firstOffset);
+				int lastLineIndex = context.Document.Lines.IndexOf(lastOffset);
+				int firstLineStartOffset = context.Document.Lines[firstLineIndex].StartOffset;
 				bool adjustJustSelectionStart = (firstLineStartOffset == firstOffset);
-				bool adjustJustSelectionEnd = (selectionStartOffset != selectionEndOffset ? context.Document.Lines[lastDisplayLine].StartOffset != lastOffset : true);
+				bool adjustJustSelectionEnd = (selectionStartOffset != selectionEndOffset ? context.Document.Lines[lastLineIndex].StartOffset != lastOffset : true);
 
 				// Determine the end offset to act from
 				int endOffset;
 				if (!adjustJustSelectionEnd)
-					endOffset = context.Document.Lines[lastDisplayLine].StartOffset;
+					endOffset = context.Document.Lines[lastLineIndex].StartOffset;
 				else
 					endOffset = selection.LastOffset;
 
 				// Determine lines to indent
 				StringBuilder builder = new StringBuilder();
 				int charsInserted = 0;
-				string[] stringArray = context.Document.GetSubstring(firstLineStartOffset, endOffset - firstLineStartOffset).Split('\n');
+				string[] lines = context.Document.GetSubstring(firstLineStartOffset, endOffset - firstLineStartOffset).Split('\n');
 				int spacesInTab = context.Document.SpacesInTab;
-				for (int i = 0; i < stringArray.Length - (adjustJustSelectionEnd ? 0 : 1); i++)
+				for (int i = 0; i < lines.Length - (adjustJustSelectionEnd ? 0 : 1); i++)
 				{
 					// Find the column of the first non-whitespace character starting at the beginning of the string
-					string s = stringArray[i];
+					string s = lines[i];
 					int charCount = 0;
 					int j = 0;
 					for (; j < s.Length; j++)
@@ -130,7 +130,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 						builder.Append(s.Substring(j));
 
 					// Re-add the line break stripped by the split
-					if (i < stringArray.Length - 1)
+					if (i < lines.Length - 1)
 						builder.Append('\n');
 				}
 

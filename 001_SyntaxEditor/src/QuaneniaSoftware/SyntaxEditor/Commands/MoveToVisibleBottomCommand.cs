@@ -27,11 +27,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 		{
 			Selection selection = context.Selection;
 			int lineNumber = selection.View.DisplayLines.IndexOf(selection.EndOffset);
-			int topLineNumber = Math.Min(selection.View.DisplayLines.Count - 1, selection.View.FirstVisibleDisplayLineIndex + selection.View.VisibleDisplayLineCount - 1);
-			if (lineNumber == topLineNumber)
+			int bottomLineNumber = Math.Min(selection.View.DisplayLines.Count - 1, selection.View.FirstVisibleDisplayLineIndex + selection.View.VisibleDisplayLineCount - 1);
+			if (lineNumber == bottomLineNumber)
 				return;		// Nothing occured
 
-			selection.SetCollapsedOffsetCore(selection.GetDisplayLineEndOffset(topLineNumber));
+			selection.SetCollapsedOffsetCore(selection.GetDisplayLineEndOffset(bottomLineNumber));
 		}
 		#endregion
 	}

@@ -26,8 +26,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 		public override void Execute(EditCommandContext context)
 		{
 			Selection selection = context.Selection;
-			int topLineNumber = selection.View.DisplayLines.IndexOf(selection.EndOffset);
-			if (topLineNumber == selection.View.FirstVisibleDisplayLineIndex)
+			int lineNumber = selection.View.DisplayLines.IndexOf(selection.EndOffset);
+			if (lineNumber == selection.View.FirstVisibleDisplayLineIndex)
 				return;		// Nothing occured
 
 			context.Selection.SetCollapsedOffsetCore(selection.GetDisplayLineEndOffset(selection.View.FirstVisibleDisplayLineIndex));

@@ -14,8 +14,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if (index == (selection.View.DisplayLines.Count - 1))
 				selection.SetEndOffset(context.Document.Length);
 			else {
-				DisplayLine lineUp = selection.View.DisplayLines[index];
-				int offset = lineUp.EndOffset + ((lineUp.HasHardLineBreak) ? 0 : 1);
+				DisplayLine displayLine = selection.View.DisplayLines[index];
+				int offset = displayLine.EndOffset + ((displayLine.HasHardLineBreak) ? 0 : 1);
 				selection.SetEndOffset(offset);
 			}
 		}

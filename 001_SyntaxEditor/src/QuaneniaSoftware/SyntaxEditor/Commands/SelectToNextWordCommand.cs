@@ -11,10 +11,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		public override void Execute(EditCommandContext context) {
 			Selection selection = context.Selection;
 
-			int lineCount = context.Document.Lines.IndexOf(selection.EndOffset);
-			if (context.Document.Lines[lineCount].IsEndOfLine(selection.EndOffset)) {
-				if (lineCount < (context.Document.Lines.Count - 1))
-					selection.SetEndOffset(context.Document.Lines[lineCount + 1].StartOffset);
+			int lineIndex = context.Document.Lines.IndexOf(selection.EndOffset);
+			if (context.Document.Lines[lineIndex].IsEndOfLine(selection.EndOffset)) {
+				if (lineIndex < (context.Document.Lines.Count - 1))
+					selection.SetEndOffset(context.Document.Lines[lineIndex + 1].StartOffset);
 				return;
 			}
 

@@ -11,10 +11,10 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 		public override void Execute(EditCommandContext context) {
 			Selection selection = context.Selection;
 			
-			int lineCount = context.Document.Lines.IndexOf(selection.EndOffset);
-			if (context.Document.Lines[lineCount].IsStartOfLine(selection.EndOffset)) {
-				if (lineCount > 0)
-					selection.SetEndOffset(context.Document.Lines[lineCount - 1].EndOffset);
+			int lineIndex = context.Document.Lines.IndexOf(selection.EndOffset);
+			if (context.Document.Lines[lineIndex].IsStartOfLine(selection.EndOffset)) {
+				if (lineIndex > 0)
+					selection.SetEndOffset(context.Document.Lines[lineIndex - 1].EndOffset);
 				return;
 			}
 

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if (context.Selection.Length != 0) {
 				// Add the RTF representing the selection
 				if (context.SyntaxEditor.CutCopyDragWithRtf)
-					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(((Control)context.SyntaxEditor).Font, context.Selection.FirstOffset, context.Selection.Length, LineEndStyle.CarriageReturnNewline));
+					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(context.SyntaxEditor.Font, context.Selection.FirstOffset, context.Selection.Length, LineEndStyle.CarriageReturnNewline));
 
 				// Set just the selected text with standard newlines
 				string selectedText = context.Document.GetSubstring(context.Selection.FirstOffset, context.Selection.Length, LineEndStyle.CarriageReturnNewline);
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 				//  If the user wants to copy a line, they likely want to paste it as a line.
 				line = context.Document.Lines[context.Selection.EndPosition.Line];
 				if (context.SyntaxEditor.CutCopyDragWithRtf)
-					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(((Control)context.SyntaxEditor).Font, line.StartOffset, line.Length, LineEndStyle.CarriageReturnNewline) + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));
+					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(context.SyntaxEditor.Font, line.StartOffset, line.Length, LineEndStyle.CarriageReturnNewline) + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));
 				dataObject.SetData(typeof(SerializableMarker).FullName, false, new SerializableMarker());
 				dataObject.SetData(DataFormats.UnicodeText, true, line.Text + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));
 				dataObject.SetData(DataFormats.Text, true, line.Text + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));

@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 			if (context.Selection.Length != 0) {
 				// Add the RTF representing the selection
 				if (context.SyntaxEditor.CutCopyDragWithRtf) {
-					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(((Control)context.SyntaxEditor).Font, context.Selection.FirstOffset, context.Selection.Length, LineEndStyle.CarriageReturnNewline));
+					dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(context.SyntaxEditor.Font, context.Selection.FirstOffset, context.Selection.Length, LineEndStyle.CarriageReturnNewline));
 				}
 
 				// Set just the selected text with standard newlines
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 					//  is a line cut and not text.  Typically the case where the user is just pressing Shift+Delete to cut.
 					//  If the user wants to cut a line, they likely want to paste it as a line.
 					if (context.SyntaxEditor.CutCopyDragWithRtf) {
-						dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(((Control)context.SyntaxEditor).Font, line.StartOffset, line.Length, LineEndStyle.CarriageReturnNewline) + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));
+						dataObject.SetData(DataFormats.Rtf, true, context.Document.GetSubstringAsRtf(context.SyntaxEditor.Font, line.StartOffset, line.Length, LineEndStyle.CarriageReturnNewline) + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));
 					}
 					dataObject.SetData(typeof(SerializableMarker).FullName, false, new SerializableMarker());
 					dataObject.SetData(DataFormats.UnicodeText, true, line.Text + SR.GetRootString("LineEndSequence_CarriageReturnNewline"));

@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 							// Try to handle the command element
 							if (reader.Name == "command") {
 								string	assemblyName = reader.GetAttribute("assembly");
-								string	typeName = reader.GetAttribute("type") as string;
+								string	typeName = reader.GetAttribute("type");
 
 								// Get the type from the edit command
 								Type	commandType = CommandTypeResolver.ResolveType(String.Format("{0}, {1}", typeName, assemblyName));

@@ -15,8 +15,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands {
 				selection.SetEndOffset(context.Document.Length);
 			else {
 				DisplayLine displayLine = selection.View.DisplayLines[index];
-				int offset = displayLine.EndOffset + ((displayLine.HasHardLineBreak) ? 0 : 1);
-				selection.SetEndOffset(offset);
+				selection.SetEndOffset(displayLine.EndOffset + ((displayLine.HasHardLineBreak) ? 0 : 1));
 			}
 		}
 

@@ -1809,7 +1809,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			writer.WriteRaw(lineEnd);
 
 
-			HighlightingStyle currStyle2 = null;
+			HighlightingStyle spanStyle = null;
 
 			TextStream stream = this.GetTextStream(0);
 			while (!stream.IsPastEnd)
@@ -1823,21 +1823,21 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (token.StartOffset == stream.Position - 1)
 {
 					HighlightingStyle newStyle = token.HighlightingStyle;
-					if (!newStyle.Equals(currStyle2))
+					if (!newStyle.Equals(spanStyle))
 {
 						
 						// Close the previous style
-						if (currStyle2 != null)
+						if (spanStyle != null)
 							writer.WriteRaw("</span>");
 					
-						currStyle2 = newStyle;
+						spanStyle = newStyle;
 						if (exportType == HtmlExportType.ClassBased)
 {
 							string className = assembledNames[String.Format("{0}-{1}", token.Language.Key, token.HighlightingStyle.Key)].ToString();
 							writer.WriteRaw(String.Format("<span class=\"{0}\">", className));
 						}
 						else
-							writer.WriteRaw(String.Format(@"<span {0}>", currStyle2.ToStyleString(token.Language.BackColor)));
+							writer.WriteRaw(String.Format(@"<span {0}>", spanStyle.ToStyleString(token.Language.BackColor)));
 					}
 				}
 
@@ -1861,7 +1861,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 
 			// Close the last style
-			if (currStyle2 != null)
+			if (spanStyle != null)
 				writer.WriteRaw("</span>");
 			
 			// Output the style

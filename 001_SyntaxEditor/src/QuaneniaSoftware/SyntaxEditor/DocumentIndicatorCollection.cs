@@ -96,18 +96,18 @@ public class DocumentIndicatorCollection : ReadOnlyCollectionBase
 				}
 				if (this.pendingIndicators != null)
 				{
-					foreach (SpanIndicator spanIndicator2 in this.pendingIndicators)
+					foreach (SpanIndicator spanIndicator in this.pendingIndicators)
 					{
-						if (spanIndicator2.IsBound)
+						if (spanIndicator.IsBound)
 						{
-							spanIndicator2.RemoveFromLines();
-							if (offsetOfInsertion > spanIndicator2.Offset - (spanIndicator2.ExpandOnBoundaries ? 1 : 0))
+							spanIndicator.RemoveFromLines();
+							if (offsetOfInsertion > spanIndicator.Offset - (spanIndicator.ExpandOnBoundaries ? 1 : 0))
 							{
-								spanIndicator2.Resize(spanIndicator2.Offset, spanIndicator2.Length + lengthOfInsertion);
+								spanIndicator.Resize(spanIndicator.Offset, spanIndicator.Length + lengthOfInsertion);
 							}
 							else
 							{
-								spanIndicator2.Resize(spanIndicator2.Offset + lengthOfInsertion, spanIndicator2.Length);
+								spanIndicator.Resize(spanIndicator.Offset + lengthOfInsertion, spanIndicator.Length);
 							}
 						}
 					}

@@ -245,14 +245,14 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			if (!document.Multiline)
 			{
-				int num = insertedText.IndexOf('\n');
-				if (num == 0)
+				int lineBreakIndex = insertedText.IndexOf('\n');
+				if (lineBreakIndex == 0)
 				{
 					insertedText = string.Empty;
 				}
-				else if (num != -1)
+				else if (lineBreakIndex != -1)
 				{
-					insertedText = insertedText.Substring(0, num);
+					insertedText = insertedText.Substring(0, lineBreakIndex);
 				}
 			}
 			this.type = type;

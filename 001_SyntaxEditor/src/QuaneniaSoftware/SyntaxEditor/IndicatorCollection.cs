@@ -89,15 +89,15 @@ public class IndicatorCollection : ReadOnlyCollectionBase
 			base.InnerList.Remove(indicator);
 			this.hasLineIndicators = false;
 			this.hasSpanIndicators = false;
-			foreach (Indicator indicator2 in base.InnerList)
+			foreach (Indicator remainingIndicator in base.InnerList)
 			{
-				if (indicator2 is SpanIndicator)
+				if (remainingIndicator is SpanIndicator)
 				{
 					this.hasSpanIndicators = true;
 				}
 				else
 				{
-					if (indicator2 is LineIndicator)
+					if (remainingIndicator is LineIndicator)
 					{
 						this.hasLineIndicators = true;
 					}

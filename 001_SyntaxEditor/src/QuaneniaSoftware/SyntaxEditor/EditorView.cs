@@ -606,7 +606,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			TextSegment			segment;
 
 			// Determine if selected
-			bool	hasFocus = ((Control)editor).Focused || selection.PreventLossOfFocus;
+			bool	hasFocus = editor.Focused || selection.PreventLossOfFocus;
 
 			// Initialize hasCurrentLineHighlightingApplied
 			bool	hasCurrentLineHighlightingApplied = false;
@@ -1214,7 +1214,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				case MouseDragMode.DragCopy:
 				case MouseDragMode.LineSelection: {
 
-					mousePoint = ((Control)editor).PointToClient(System.Windows.Forms.Cursor.Position);
+					mousePoint = editor.PointToClient(System.Windows.Forms.Cursor.Position);
 					visibleAreaIndex = firstVisibleDisplayLineIndex;
 					int adjustX = firstVisibleX;
 					int locationX = mousePoint.X;
@@ -1314,7 +1314,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				}
 
 				case MouseDragMode.Panning:
-					mousePoint = ((Control)editor).PointToClient(System.Windows.Forms.Cursor.Position);
+					mousePoint = editor.PointToClient(System.Windows.Forms.Cursor.Position);
 					visibleAreaIndex = firstVisibleDisplayLineIndex;
 
 					if (mousePoint.Y < panImageBounds.Top) {
@@ -1383,7 +1383,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (editor.SelectedView == this) {
 				if (editor.Caret != null)
 					editor.Caret.SetVisibleState(false);
-				((Control)editor).Update();
+				editor.Update();
 				ScrollToCaret();
 				if (editor.Caret != null)
 					editor.Caret.ResetBlink();
@@ -1476,7 +1476,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					break;
 
 				case MouseDragMode.Panning:
-					PositionPanImage(((Control)editor).PointToClient(Control.MousePosition));
+					PositionPanImage(editor.PointToClient(Control.MousePosition));
 
 					editor.EditorViewMouseTimer.Interval = 75;
 					editor.EditorViewMouseTimer.Start();
@@ -1976,7 +1976,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (isPanning) {
 
 				// Force an update to the screen
-				((Control)editor).Update();
+				editor.Update();
 
 				// Repaint the pan image
 				Rectangle panArea = panImageBounds;

@@ -26,11 +26,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             Description("The Color to use when drawing the border of the line number margin."),
         ]
         public Color LineNumberMarginBorderColor {
-            get { return bookmarkColor; }
+            get { return lineNumberMarginBorderColor; }
             set {
-                if (bookmarkColor == value) return;
-                bookmarkColor = value;
-                editorHelper.ResetBrushAndPenItems();
+                if (lineNumberMarginBorderColor == value) return;
+                lineNumberMarginBorderColor = value;
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -49,11 +49,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             Description("The DashStyle to use when drawing the border of the line number margin."),
         ]
         public DashStyle LineNumberMarginBorderDashStyle {
-            get { return bookmarkDashStyle; }
+            get { return lineNumberMarginBorderDashStyle; }
             set {
-                if (bookmarkDashStyle == value) return;
-                bookmarkDashStyle = value;
-                editorHelper.ResetBrushAndPenItems();
+                if (lineNumberMarginBorderDashStyle == value) return;
+                lineNumberMarginBorderDashStyle = value;
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -68,10 +68,10 @@ namespace QuaneniaSoftware.SyntaxEditor
             Description("The font used to draw text in the line number margin."),
         ]
         public Font LineNumberMarginFont {
-            get { return this.editorFont; }
+            get { return this.lineNumberMarginFont; }
             set {
-                if (this.editorFont == value) return;
-                this.editorFont = value;
+                if (this.lineNumberMarginFont == value) return;
+                this.lineNumberMarginFont = value;
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -88,11 +88,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             Description("The Color to use when drawing text in the line number margin."),
         ]
         public Color LineNumberMarginForeColor {
-            get { return this.collapsedColor; }
+            get { return this.lineNumberMarginForeColor; }
             set {
-                if (this.collapsedColor == value) return;
-                this.collapsedColor = value;
-                editorHelper.ResetBrushAndPenItems();
+                if (this.lineNumberMarginForeColor == value) return;
+                this.lineNumberMarginForeColor = value;
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -110,11 +110,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             DefaultValue(StringAlignment.Far)
         ]
         public StringAlignment LineNumberMarginTextAlignment {
-            get { return this.lineAlignment; }
+            get { return this.lineNumberMarginTextAlignment; }
             set {
-                if (this.lineAlignment == value) return;
-                this.lineAlignment = value;
-                editorHelper.ResetStringFormat();
+                if (this.lineNumberMarginTextAlignment == value) return;
+                this.lineNumberMarginTextAlignment = value;
+                renderingCache.ResetStringFormat();
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -130,10 +130,10 @@ namespace QuaneniaSoftware.SyntaxEditor
             DefaultValue(42)
         ]
         public int LineNumberMarginWidth {
-            get { return visibleLineCount; }
+            get { return lineNumberMarginWidth; }
             set {
-                if (visibleLineCount == value) return;
-                visibleLineCount = value;
+                if (lineNumberMarginWidth == value) return;
+                lineNumberMarginWidth = value;
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -149,10 +149,10 @@ namespace QuaneniaSoftware.SyntaxEditor
             DefaultValue(false)
         ]
         public bool LineNumberMarginVisible {
-            get { return isMatchCase; }
+            get { return lineNumberMarginVisible; }
             set {
-                if(isMatchCase == value) return;
-                isMatchCase = value;
+                if(lineNumberMarginVisible == value) return;
+                lineNumberMarginVisible = value;
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -168,10 +168,10 @@ namespace QuaneniaSoftware.SyntaxEditor
             DefaultValue((int)17)
         ]
         public int MinimumDisplayLineHeight {
-            get { return this.lastVisibleColumn; }
+            get { return this.minimumDisplayLineHeight; }
             set {
-                if (this.lastVisibleColumn == value) return;
-                this.lastVisibleColumn = value;
+                if (this.minimumDisplayLineHeight == value) return;
+                this.minimumDisplayLineHeight = value;
                 OnFontChanged(EventArgs.Empty);
             }
         }
@@ -355,7 +355,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                         string text = null;
                         
                         // Check for Unicode text support
-                        if ((isCaretVisible) && (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.UnicodeText))) {
+                        if ((unicodeEnabled) && (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.UnicodeText))) {
                             // Get the text on the clipboard
                             text = (e.Data.GetData(System.Windows.Forms.DataFormats.UnicodeText) as string);
                         }
@@ -396,7 +396,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
             // Check for unicode support
             string text = null;
-            if ((isCaretVisible) && (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.UnicodeText))) {
+            if ((unicodeEnabled) && (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.UnicodeText))) {
                 text = (e.Data.GetData(System.Windows.Forms.DataFormats.UnicodeText) as string);
             }
             else if (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.Text)) {
@@ -477,16 +477,16 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <remarks>This cannot be overridden.  Set the MinimumDisplayLineHeight 
         ///   property to alter the line height if necessary.</remarks>
         protected sealed override void OnFontChanged(System.EventArgs e) {
-            editorHelper.SetFont(this.Font);
-            editorHelper.ResetFontMetrics();
+            renderingCache.SetFont(this.Font);
+            renderingCache.ResetFontMetrics();
 
             Graphics graphics = this.CreateGraphics();
             characterWidth = (int)(this.Font.GetHeight(graphics) / 1.831f);
-            tabWidth = Math.Max(lastVisibleColumn, (int)this.Font.GetHeight(graphics) + 2);
+            lineHeight = Math.Max(minimumDisplayLineHeight, (int)this.Font.GetHeight(graphics) + 2);
 
             StringFormat stringFormat = new System.Drawing.StringFormat(System.Drawing.StringFormat.GenericTypographic);
             float width = graphics.MeasureString("W.", this.Font, 1024, stringFormat).Width;
-            isSmoothScrolling = (width != graphics.MeasureString("W:", this.Font, 1024, stringFormat).Width);
+            variableWidthFont = (width != graphics.MeasureString("W:", this.Font, 1024, stringFormat).Width);
             stringFormat.Dispose();
             graphics.Dispose();
 
@@ -622,9 +622,9 @@ namespace QuaneniaSoftware.SyntaxEditor
             if (SelectedView != null) SelectedView.OnViewLostFocus();
             if (caret != null) caret.SetVisibleState(false);
 
-            int i = pendingTokens.Count - 1;
+            int i = memberListListeners.Count - 1;
             while (i >= 0) {
-                if (i < pendingTokens.Count) ((IMemberListListener)pendingTokens[i]).OnLostFocus(e);
+                if (i < memberListListeners.Count) ((IMemberListListener)memberListListeners[i]).OnLostFocus(e);
                 i--;
             }
             Invalidate();
@@ -648,9 +648,9 @@ namespace QuaneniaSoftware.SyntaxEditor
             // Check for splitter bar drag
             bool pointHit = false;
 
-            int i = pendingTokens.Count - 1;
+            int i = memberListListeners.Count - 1;
             while (i >= 0) {
-                if (i < pendingTokens.Count) pointHit = pointHit | ((IMemberListListener)pendingTokens[i]).OnMouseDown(e);
+                if (i < memberListListeners.Count) pointHit = pointHit | ((IMemberListListener)memberListListeners[i]).OnMouseDown(e);
                 i--;
             }
             if (!pointHit) {
@@ -730,8 +730,8 @@ namespace QuaneniaSoftware.SyntaxEditor
             RefreshViews();
 
             bool pointHit = false;
-            for (int i = pendingTokens.Count - 1; i >= 0; i--) {
-                if (i < pendingTokens.Count) pointHit |= ((IMemberListListener)pendingTokens[i]).OnMouseWheel(e);
+            for (int i = memberListListeners.Count - 1; i >= 0; i--) {
+                if (i < memberListListeners.Count) pointHit |= ((IMemberListListener)memberListListeners[i]).OnMouseWheel(e);
             }
 
             if (e.Delta != 0) {
@@ -767,8 +767,8 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <param name="e">An EventArgs that contains the event data.</param>
         protected override void OnParentChanged(EventArgs e) {
-            if (isFocusPending) {
-                isFocusPending = false;
+            if (isHostFormHooked) {
+                isHostFormHooked = false;
                 try {
                     if (ownerForm != null) ownerForm.Deactivate -= new EventHandler(HandleHostFormDeactivate);
                 }

@@ -71,9 +71,9 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         public SyntaxEditor()
         {
-            this.isUpdating = true;
-            this.isLayoutSuspended = true;
-            this.isMouseCaptured = true;
+            this.acceptsTab = true;
+            this.allowDrag = true;
+            this.autoReplaceTriggersEnabled = true;
             this.bracketHighlightingInclusive = false;
             this.bracketHighlightingVisible = false;
             this.characterWidth = 12;
@@ -84,44 +84,44 @@ namespace QuaneniaSoftware.SyntaxEditor
             this.currentLineHighlightingVisible = false;
             this.cutCopyDragWithRtf = true;
             this.cutCopyToBlankLineWhenNoSelection = true;
-            this.isWhitespaceVisible = true;
-            this.ViewPane = false;
-            this.pendingTokens = new ArrayList();
-            this.isDocumentLoaded = false;
-            this.isScrolling = true;
-            this.scrollOffset = 18;
-            this.isHorizontalScrollVisible = true;
+            this.defaultContextMenuEnabled = true;
+            this.isDisposing = false;
+            this.memberListListeners = new ArrayList();
+            this.hideSelection = false;
+            this.indentationGuidesVisible = true;
+            this.indicatorMarginWidth = 18;
+            this.indicatorMarginVisible = true;
             this.indentStyle = IndentType.Smart;
-            this.isAutoIndent = true;
-            this.lineAlignment = StringAlignment.Far;
-            this.visibleLineCount = 42;
-            this.isMatchCase = false;
-            this.lastVisibleColumn = 17;
+            this.keyPressTriggersEnabled = true;
+            this.lineNumberMarginTextAlignment = StringAlignment.Far;
+            this.lineNumberMarginWidth = 42;
+            this.lineNumberMarginVisible = false;
+            this.minimumDisplayLineHeight = 17;
             this.scrollBarMode = ScrollBarType.ForcedBoth;
-            this.isSplitterActive = false;
+            this.scrollPastEndOfDocument = false;
             this.selectionMarginWidth = 14;
-            this.isCaretVisible = false;
-            this.isCurrentLineHighlighted = false;
-            this.selectionStartOffset = 75;
-            this.columnAlignment = StringAlignment.Near;
-            this.isHyperlinksEnabled = false;
-            this.isSmoothScrolling = false;
-            this.lastSearchText = "";
-            this.isDoubleClickSelecting = false;
-            this.autoCloseOpenChar = (char)0x00B6;
-            this.isAutoCloseEnabled = false;
-            this.autoCloseCloseChar = (char)0x00B6;
-            this.isTokenHovered = false;
-            this.isSelectionEnabled = false;
+            this.unicodeEnabled = false;
+            this.useDisabledRenderingForReadOnlyMode = false;
+            this.userMarginWidth = 75;
+            this.userMarginTextAlignment = StringAlignment.Near;
+            this.userMarginVisible = false;
+            this.variableWidthFont = false;
+            this.verticalScrollBarHintDefaultText = "";
+            this.verticalScrollBarHintEnabled = false;
+            this.whitespaceHardLineEndCharacter = (char)0x00B6;
+            this.whitespaceLineEndsVisible = false;
+            this.whitespaceSoftLineEndCharacter = (char)0x00B6;
+            this.whitespaceSpacesVisible = false;
+            this.whitespaceTabsVisible = false;
             this.wordWrap = WordWrapType.None;
             this.wordWrapColumnIndex = -1;
-            this.isBorderVisible = false;
-            this.borderDashStyle = DashStyle.Solid;
-            this.indicatorDashStyle = DashStyle.Solid;
-            this.bookmarkDashStyle = DashStyle.Dot;
-            this.errorDashStyle = DashStyle.Custom;
-            this.matchDashStyle = DashStyle.Solid;
-            this.printDashStyle = DashStyle.Solid;
+            this.wordWrapGlyphVisible = false;
+            this.contentDividerDashStyle = DashStyle.Solid;
+            this.indicatorMarginBorderDashStyle = DashStyle.Solid;
+            this.lineNumberMarginBorderDashStyle = DashStyle.Dot;
+            this.selectionMarginBorderDashStyle = DashStyle.Custom;
+            this.userMarginBorderDashStyle = DashStyle.Solid;
+            this.wordWrapMarginBorderDashStyle = DashStyle.Solid;
             this.zoomFactor = 0f;
             this.firstVisibleLine = 0;
             this.maxLineWidth = SystemInformation.HorizontalScrollBarHeight * 3;
@@ -133,7 +133,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 
             base.SetStyle(ControlStyles.Selectable, true);
             base.SetStyle(ControlStyles.Opaque, true);
-            this.editorHelper = new PaintCache(this);
+            this.renderingCache = new PaintCache(this);
 
             this.ResetBorder();
             this.ResetFont();
@@ -284,25 +284,25 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">A <see cref="SyntaxLanguageEventArgs"/> containing the event data.</param>
         private void RefreshHighlightingStyles(object sender, SyntaxLanguageEventArgs eventArgs) {
-            this.editorHelper.ResetFontMetrics();
-            this.editorHelper.ResetFonts();
+            this.renderingCache.ResetFontMetrics();
+            this.renderingCache.ResetFonts();
 
             if(this.activeDocument.Language.HighlightingStyles.Contains("CollapsedText")) {
-                this.editorHelper.SetCollapsedTextHighlightingStyle(activeDocument.Language.HighlightingStyles["CollapsedText"]);
+                this.renderingCache.SetCollapsedTextHighlightingStyle(activeDocument.Language.HighlightingStyles["CollapsedText"]);
             } else {
-                this.editorHelper.SetCollapsedTextHighlightingStyle(null);
+                this.renderingCache.SetCollapsedTextHighlightingStyle(null);
             }
 
             if(this.activeDocument.Language.HighlightingStyles.Contains("CodeSnippetField")) {
-                this.editorHelper.SetFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetField"]);
+                this.renderingCache.SetFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetField"]);
             } else {
-                this.editorHelper.SetFieldHighlightingStyle(null);
+                this.renderingCache.SetFieldHighlightingStyle(null);
             }
 
             if(this.activeDocument.Language.HighlightingStyles.Contains("CodeSnippetDependentField")) {
-                this.editorHelper.SetDependentFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetDependentField"]);
+                this.renderingCache.SetDependentFieldHighlightingStyle(activeDocument.Language.HighlightingStyles["CodeSnippetDependentField"]);
             } else {
-                this.editorHelper.SetDependentFieldHighlightingStyle(null);
+                this.renderingCache.SetDependentFieldHighlightingStyle(null);
             }
         }
 
@@ -362,7 +362,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
         private void HandleDocumentTextChanging(object sender, DocumentModificationEventArgs eventArgs)
         {
-            if (this.isMatchCase)
+            if (this.lineNumberMarginVisible)
             {
                 // Repaint everything when the number of digits in the line count changes
                 int lineCount = this.activeDocument.Lines.Count;
@@ -400,11 +400,11 @@ namespace QuaneniaSoftware.SyntaxEditor
         private void HandleDocumentTextChangingBubble(object sender, DocumentModificationEventArgs eventArgs)
         {
             // Notify the listeners in reverse order
-            for (int index = this.pendingTokens.Count - 1; index >= 0; index--)
+            for (int index = this.memberListListeners.Count - 1; index >= 0; index--)
             {
-                if (index < this.pendingTokens.Count)
+                if (index < this.memberListListeners.Count)
                 { // a listener may have removed itself
-                    ((IMemberListListener)this.pendingTokens[index]).OnBeforeDocumentModified(eventArgs);
+                    ((IMemberListListener)this.memberListListeners[index]).OnBeforeDocumentModified(eventArgs);
                 }
             }
 
@@ -447,7 +447,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
         private void HandleBorderChanged(object sender, EventArgs eventArgs)
         {
-            this.editorHelper.ResetBackgroundFills();
+            this.renderingCache.ResetBackgroundFills();
 
             if (sender is Border)
                 this.ApplyInvalidation(EditorChangeKind.Margin);
@@ -470,12 +470,12 @@ namespace QuaneniaSoftware.SyntaxEditor
                 if (Form.ActiveForm == this.ownerForm)
                     return;
 
-                for (int index = this.pendingTokens.Count - 1; index >= 0; index--)
+                for (int index = this.memberListListeners.Count - 1; index >= 0; index--)
                 { // check the listeners in reverse order
-                    if (index < this.pendingTokens.Count)
+                    if (index < this.memberListListeners.Count)
                     { // a listener may have removed itself
-                        if (((IMemberListListener)this.pendingTokens[index]).HideOnParentFormDeactivate)
-                            ((IMemberListListener)this.pendingTokens[index]).OnParentFormDeactivate();
+                        if (((IMemberListListener)this.memberListListeners[index]).HideOnParentFormDeactivate)
+                            ((IMemberListListener)this.memberListListeners[index]).OnParentFormDeactivate();
                     }
                 }
             }
@@ -580,7 +580,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <param name="typedCharacter">The character that caused the auto replace event.</param>
         private void HandleAutoReplaceCharacter(char typedCharacter) {
-            if (this.isMouseCaptured && !this.activeDocument.ReadOnly) {
+            if (this.autoReplaceTriggersEnabled && !this.activeDocument.ReadOnly) {
                 int caretOffset = this.SelectedView.Selection.FirstOffset;
                 Token token = this.activeDocument.Tokens[this.activeDocument.Tokens.IndexOf(caretOffset)];
                 SyntaxLanguage language = token.Language;
@@ -632,7 +632,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             }
 
             this.OnContextMenuRequested(new ContextMenuRequestEventArgs(popupPosition, mousePosition, fromMouse));
-            if (!this.isWhitespaceVisible)
+            if (!this.defaultContextMenuEnabled)
                 return;
             if (this.ContextMenu != null)
                 return;
@@ -830,11 +830,11 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="listener">The listener to register.</param>
         internal void RegisterTextChangeHandler(IMemberListListener listener)
         {
-            if (this.pendingTokens.Contains(listener))
+            if (this.memberListListeners.Contains(listener))
                 return;
 
-            this.pendingTokens.Add(listener);
-            if (this.isFocusPending)
+            this.memberListListeners.Add(listener);
+            if (this.isHostFormHooked)
                 return;
             if (!listener.HideOnParentFormDeactivate)
                 return;
@@ -850,7 +850,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                 this.ownerForm = this.ownerForm.MdiParent;
 
             this.ownerForm.Deactivate += new EventHandler(this.HandleHostFormDeactivate);
-            this.isFocusPending = true;
+            this.isHostFormHooked = true;
         }
         #endregion
         #endregion

@@ -65,12 +65,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Description("The Color to use when drawing the background of a highlighted bracket.")]
 		public System.Drawing.Color BracketHighlightBackColor {
 			get {
-				return this.backgroundColor;
+				return this.bracketHighlightBackColor;
 			}
 			set {
-				if (this.backgroundColor != value) {
-					this.backgroundColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+				if (this.bracketHighlightBackColor != value) {
+					this.bracketHighlightBackColor = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.bracketHighlightBorderColor != value) {
 					this.bracketHighlightBorderColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -134,7 +134,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.bracketHighlightForeColor != value) {
 					this.bracketHighlightForeColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -343,7 +343,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.contentDividerColor != value) {
 					this.contentDividerColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -371,12 +371,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[DefaultValue(DashStyle.Solid)]
 		public DashStyle ContentDividerDashStyle {
 			get {
-				return this.borderDashStyle;
+				return this.contentDividerDashStyle;
 			}
 			set {
-				if (this.borderDashStyle != value) {
-					this.borderDashStyle = value;
-					this.editorHelper.ResetBrushAndPenItems();
+				if (this.contentDividerDashStyle != value) {
+					this.contentDividerDashStyle = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -417,7 +417,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			set {
 				if (this.currentLineHighlightBackColor != value) {
 					this.currentLineHighlightBackColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -444,12 +444,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		[Description("The Color to use when drawing the border of the current line highlight.")]
 		public System.Drawing.Color CurrentLineHighlightBorderColor {
 			get {
-				return this.currentLineColor;
+				return this.currentLineHighlightBorderColor;
 			}
 			set {
-				if (this.currentLineColor != value) {
-					this.currentLineColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+				if (this.currentLineHighlightBorderColor != value) {
+					this.currentLineHighlightBorderColor = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

@@ -18,8 +18,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(true), Category("Behavior"), Description("Whether a default context menu should be enabled.")]
 		public bool DefaultContextMenuEnabled
 		{
-			get => this.isWhitespaceVisible;
-			set => this.isWhitespaceVisible = value;
+			get => this.defaultContextMenuEnabled;
+			set => this.defaultContextMenuEnabled = value;
 		}
 
 		protected override Size DefaultSize => new Size(300, 300);
@@ -29,12 +29,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			if (disposing)
 			{
-				this.ViewPane = true;
-				for (int index = this.pendingTokens.Count - 1; index >= 0; index--)
+				this.isDisposing = true;
+				for (int index = this.memberListListeners.Count - 1; index >= 0; index--)
 				{
-					if (index < this.pendingTokens.Count)
+					if (index < this.memberListListeners.Count)
 					{
-						this.DetachListener((IMemberListListener) this.pendingTokens[index]);
+						this.DetachListener((IMemberListListener) this.memberListListeners[index]);
 					}
 				}
 				if (this.hoverTimer != null)
@@ -126,78 +126,78 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.border.PropertyChanged -= this.HandleBorderChanged;
 					this.border = null;
 				}
-				if (this.marginFill != null)
+				if (this.indicatorMarginBackgroundFill != null)
 				{
-					this.marginFill.PropertyChanged -= this.HandleBorderChanged;
-					this.marginFill = null;
+					this.indicatorMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.indicatorMarginBackgroundFill = null;
 				}
-				if (this.indicatorFill != null)
+				if (this.lineNumberMarginBackgroundFill != null)
 				{
-					this.indicatorFill.PropertyChanged -= this.HandleBorderChanged;
-					this.indicatorFill = null;
+					this.lineNumberMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.lineNumberMarginBackgroundFill = null;
 				}
-				if (this.bookmarkFill != null)
+				if (this.lineNumberMarginDisabledBackgroundFill != null)
 				{
-					this.bookmarkFill.PropertyChanged -= this.HandleBorderChanged;
-					this.bookmarkFill = null;
+					this.lineNumberMarginDisabledBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.lineNumberMarginDisabledBackgroundFill = null;
 				}
-				if (this.hoverFill != null)
+				if (this.selectionMarginBackgroundFill != null)
 				{
-					this.hoverFill.PropertyChanged -= this.HandleBorderChanged;
-					this.hoverFill = null;
+					this.selectionMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.selectionMarginBackgroundFill = null;
 				}
-				if (this.errorFill != null)
+				if (this.selectionMarginDisabledBackgroundFill != null)
 				{
-					this.errorFill.PropertyChanged -= this.HandleBorderChanged;
-					this.errorFill = null;
+					this.selectionMarginDisabledBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.selectionMarginDisabledBackgroundFill = null;
 				}
 				if (this.textAreaBackgroundFill != null)
 				{
 					this.textAreaBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
 					this.textAreaBackgroundFill = null;
 				}
-				if (this.hintFill != null)
+				if (this.textAreaDisabledBackgroundFill != null)
 				{
-					this.hintFill.PropertyChanged -= this.HandleBorderChanged;
-					this.hintFill = null;
+					this.textAreaDisabledBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.textAreaDisabledBackgroundFill = null;
 				}
-				if (this.matchFill != null)
+				if (this.userMarginBackgroundFill != null)
 				{
-					this.matchFill.PropertyChanged -= this.HandleBorderChanged;
-					this.matchFill = null;
+					this.userMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.userMarginBackgroundFill = null;
 				}
-				if (this.matchHighlightFill != null)
+				if (this.userMarginDisabledBackgroundFill != null)
 				{
-					this.matchHighlightFill.PropertyChanged -= this.HandleBorderChanged;
-					this.matchHighlightFill = null;
+					this.userMarginDisabledBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.userMarginDisabledBackgroundFill = null;
 				}
-				if (this.printBackgroundFill != null)
+				if (this.wordWrapMarginBackgroundFill != null)
 				{
-					this.printBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
-					this.printBackgroundFill = null;
+					this.wordWrapMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
+					this.wordWrapMarginBackgroundFill = null;
 				}
-				this.editorHelper.Dispose();
+				this.renderingCache.Dispose();
 				this.macroRecorder.Dispose();
 				this.printOptions.Dispose();
-				if (this.textCursor != null)
+				if (this.incrementalSearchBackwardCursor != null)
 				{
-					this.textCursor.Dispose();
-					this.textCursor = null;
+					this.incrementalSearchBackwardCursor.Dispose();
+					this.incrementalSearchBackwardCursor = null;
 				}
-				if (this.dragCursor != null)
+				if (this.incrementalSearchForwardCursor != null)
 				{
-					this.dragCursor.Dispose();
-					this.dragCursor = null;
+					this.incrementalSearchForwardCursor.Dispose();
+					this.incrementalSearchForwardCursor = null;
 				}
-				if (this.dragImage != null)
+				if (this.panVerticalImage != null)
 				{
-					this.dragImage.Dispose();
-					this.dragImage = null;
+					this.panVerticalImage.Dispose();
+					this.panVerticalImage = null;
 				}
-				if (this.overwriteCursor != null)
+				if (this.reverseArrowCursor != null)
 				{
-					this.overwriteCursor.Dispose();
-					this.overwriteCursor = null;
+					this.reverseArrowCursor.Dispose();
+					this.reverseArrowCursor = null;
 				}
 				if (this.license != null)
 				{
@@ -305,7 +305,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			return contextMenu;
 		}
 
-		public Font GetFont(HighlightingStyle highlightingStyle) => this.editorHelper.GetFont(highlightingStyle);
+		public Font GetFont(HighlightingStyle highlightingStyle) => this.renderingCache.GetFont(highlightingStyle);
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool HasHorizontalSplit => this.zoomFactor != 0f;
@@ -316,12 +316,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("Whether to hide the selection when the control loses focus."), DefaultValue(false)]
 		public bool HideSelection
 		{
-			get => this.isDocumentLoaded;
+			get => this.hideSelection;
 			set
 			{
-				if (this.isDocumentLoaded != value)
+				if (this.hideSelection != value)
 				{
-					this.isDocumentLoaded = value;
+					this.hideSelection = value;
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -431,13 +431,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing indentation guides.")]
 		public Color IndentationGuideColor
 		{
-			get => this.whitespaceColor;
+			get => this.indentationGuideColor;
 			set
 			{
-				if (this.whitespaceColor != value)
+				if (this.indentationGuideColor != value)
 				{
-					this.whitespaceColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.indentationGuideColor = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -453,12 +453,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Description("Whether to show indentation guides."), Category("Appearance"), DefaultValue(true)]
 		public bool IndentationGuidesVisible
 		{
-			get => this.isScrolling;
+			get => this.indentationGuidesVisible;
 			set
 			{
-				if (this.isScrolling != value)
+				if (this.indentationGuidesVisible != value)
 				{
-					this.isScrolling = value;
+					this.indentationGuidesVisible = value;
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -467,25 +467,25 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the indicator margin.")]
 		public BackgroundFill IndicatorMarginBackgroundFill
 		{
-			get => this.marginFill;
+			get => this.indicatorMarginBackgroundFill;
 			set
 			{
 				if (value == null)
 				{
 					throw new ArgumentNullException();
 				}
-				if (this.marginFill != value)
+				if (this.indicatorMarginBackgroundFill != value)
 				{
-					if (this.marginFill != null)
+					if (this.indicatorMarginBackgroundFill != null)
 					{
-						this.marginFill.PropertyChanged -= this.HandleBorderChanged;
+						this.indicatorMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
 					}
-					this.marginFill = value;
-					if (this.marginFill != null)
+					this.indicatorMarginBackgroundFill = value;
+					if (this.indicatorMarginBackgroundFill != null)
 					{
-						this.marginFill.PropertyChanged += this.HandleBorderChanged;
+						this.indicatorMarginBackgroundFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.ResetBackgroundFills();
+					this.renderingCache.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -506,13 +506,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing the border of the indicator margin.")]
 		public Color IndicatorMarginBorderColor
 		{
-			get => this.indicatorColor;
+			get => this.indicatorMarginBorderColor;
 			set
 			{
-				if (this.indicatorColor != value)
+				if (this.indicatorMarginBorderColor != value)
 				{
-					this.indicatorColor = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.indicatorMarginBorderColor = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -528,13 +528,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The DashStyle to use when drawing the border of the indicator margin."), DefaultValue(DashStyle.Solid)]
 		public DashStyle IndicatorMarginBorderDashStyle
 		{
-			get => this.indicatorDashStyle;
+			get => this.indicatorMarginBorderDashStyle;
 			set
 			{
-				if (this.indicatorDashStyle != value)
+				if (this.indicatorMarginBorderDashStyle != value)
 				{
-					this.indicatorDashStyle = value;
-					this.editorHelper.ResetBrushAndPenItems();
+					this.indicatorMarginBorderDashStyle = value;
+					this.renderingCache.ResetBrushAndPenItems();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -550,12 +550,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(18), Description("The width of the indicator margin."), Category("Appearance")]
 		public int IndicatorMarginWidth
 		{
-			get => this.scrollOffset;
+			get => this.indicatorMarginWidth;
 			set
 			{
-				if (this.scrollOffset != value)
+				if (this.indicatorMarginWidth != value)
 				{
-					this.scrollOffset = value;
+					this.indicatorMarginWidth = value;
 					this.ApplyInvalidation(EditorChangeKind.Margin);
 				}
 			}
@@ -564,12 +564,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(true), Description("Whether to show the indicator margin."), Category("Appearance")]
 		public bool IndicatorMarginVisible
 		{
-			get => this.isHorizontalScrollVisible;
+			get => this.indicatorMarginVisible;
 			set
 			{
-				if (this.isHorizontalScrollVisible != value)
+				if (this.indicatorMarginVisible != value)
 				{
-					this.isHorizontalScrollVisible = value;
+					this.indicatorMarginVisible = value;
 					this.ApplyInvalidation(EditorChangeKind.Margin);
 				}
 			}
@@ -585,7 +585,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			switch (keyData & Keys.KeyCode)
 			{
 				case Keys.Tab:
-					return this.isUpdating;
+					return this.acceptsTab;
 				case Keys.Return:
 					return this.AcceptsReturn;
 				case Keys.Escape:
@@ -608,35 +608,35 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), Description("Whether keypress triggers are enabled."), DefaultValue(true)]
 		public bool KeyPressTriggersEnabled
 		{
-			get => this.isAutoIndent;
-			set => this.isAutoIndent = value;
+			get => this.keyPressTriggersEnabled;
+			set => this.keyPressTriggersEnabled = value;
 		}
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public int LineHeight => this.tabWidth;
+		public int LineHeight => this.lineHeight;
 
 		[Category("Appearance"), Description("The BackgroundFill for the line number margin.")]
 		public BackgroundFill LineNumberMarginBackgroundFill
 		{
-			get => this.indicatorFill;
+			get => this.lineNumberMarginBackgroundFill;
 			set
 			{
 				if (value == null)
 				{
 					throw new ArgumentNullException();
 				}
-				if (this.indicatorFill != value)
+				if (this.lineNumberMarginBackgroundFill != value)
 				{
-					if (this.indicatorFill != null)
+					if (this.lineNumberMarginBackgroundFill != null)
 					{
-						this.indicatorFill.PropertyChanged -= this.HandleBorderChanged;
+						this.lineNumberMarginBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
 					}
-					this.indicatorFill = value;
-					if (this.indicatorFill != null)
+					this.lineNumberMarginBackgroundFill = value;
+					if (this.lineNumberMarginBackgroundFill != null)
 					{
-						this.indicatorFill.PropertyChanged += this.HandleBorderChanged;
+						this.lineNumberMarginBackgroundFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.ResetBackgroundFills();
+					this.renderingCache.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -657,25 +657,25 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the line number margin when the control is disabled..")]
 		public BackgroundFill LineNumberMarginDisabledBackgroundFill
 		{
-			get => this.bookmarkFill;
+			get => this.lineNumberMarginDisabledBackgroundFill;
 			set
 			{
 				if (value == null)
 				{
 					throw new ArgumentNullException();
 				}
-				if (this.bookmarkFill != value)
+				if (this.lineNumberMarginDisabledBackgroundFill != value)
 				{
-					if (this.bookmarkFill != null)
+					if (this.lineNumberMarginDisabledBackgroundFill != null)
 					{
-						this.bookmarkFill.PropertyChanged -= this.HandleBorderChanged;
+						this.lineNumberMarginDisabledBackgroundFill.PropertyChanged -= this.HandleBorderChanged;
 					}
-					this.bookmarkFill = value;
-					if (this.bookmarkFill != null)
+					this.lineNumberMarginDisabledBackgroundFill = value;
+					if (this.lineNumberMarginDisabledBackgroundFill != null)
 					{
-						this.bookmarkFill.PropertyChanged += this.HandleBorderChanged;
+						this.lineNumberMarginDisabledBackgroundFill.PropertyChanged += this.HandleBorderChanged;
 					}
-					this.editorHelper.ResetBackgroundFills();
+					this.renderingCache.ResetBackgroundFills();
 					this.ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

@@ -320,12 +320,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(false), Category("Behavior"), Description("Whether scrolling past the end of the document is enabled.")]
 		public bool ScrollPastEndOfDocument
 		{
-			get { return isSplitterActive; }
+			get { return scrollPastEndOfDocument; }
 			set
 			{
-				if (isSplitterActive != value)
+				if (scrollPastEndOfDocument != value)
 				{
-					isSplitterActive = value;
+					scrollPastEndOfDocument = value;
 
 					foreach (EditorView view in Views)
 						view.UpdateScrollBars(false, true);
@@ -340,13 +340,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing the background of selected text.")]
 		public Color SelectedTextBackColor
 		{
-			get { return expandedColor; }
+			get { return selectedTextBackColor; }
 			set
 			{
-				if (expandedColor != value)
+				if (selectedTextBackColor != value)
 				{
-					expandedColor = value;
-					editorHelper.ResetBrushAndPenItems();
+					selectedTextBackColor = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -370,13 +370,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing the foreground of selected text.")]
 		public Color SelectedTextForeColor
 		{
-			get { return hoverColor; }
+			get { return selectedTextForeColor; }
 			set
 			{
-				if (hoverColor != value)
+				if (selectedTextForeColor != value)
 				{
-					hoverColor = value;
-					editorHelper.ResetBrushAndPenItems();
+					selectedTextForeColor = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -418,23 +418,23 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the selection margin.")]
 		public BackgroundFill SelectionMarginBackgroundFill
 		{
-			get { return hoverFill; }
+			get { return selectionMarginBackgroundFill; }
 			set
 			{
 				if (value == null)
 					throw new ArgumentNullException();
 
-				if (hoverFill != value)
+				if (selectionMarginBackgroundFill != value)
 				{
-					if (hoverFill != null)
-						hoverFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
+					if (selectionMarginBackgroundFill != null)
+						selectionMarginBackgroundFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
 
-					hoverFill = value;
+					selectionMarginBackgroundFill = value;
 
-					if (hoverFill != null)
-						hoverFill.PropertyChanged += new EventHandler(HandleBorderChanged);
+					if (selectionMarginBackgroundFill != null)
+						selectionMarginBackgroundFill.PropertyChanged += new EventHandler(HandleBorderChanged);
 
-					editorHelper.ResetBackgroundFills();
+					renderingCache.ResetBackgroundFills();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -461,23 +461,23 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the selection margin.")]
 		public BackgroundFill SelectionMarginDisabledBackgroundFill
 		{
-			get { return errorFill; }
+			get { return selectionMarginDisabledBackgroundFill; }
 			set
 			{
 				if (value == null)
 					throw new ArgumentNullException();
 
-				if (errorFill != value)
+				if (selectionMarginDisabledBackgroundFill != value)
 				{
-					if (errorFill != null)
-						errorFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
+					if (selectionMarginDisabledBackgroundFill != null)
+						selectionMarginDisabledBackgroundFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
 
-					errorFill = value;
+					selectionMarginDisabledBackgroundFill = value;
 
-					if (errorFill != null)
-						errorFill.PropertyChanged += new EventHandler(HandleBorderChanged);
+					if (selectionMarginDisabledBackgroundFill != null)
+						selectionMarginDisabledBackgroundFill.PropertyChanged += new EventHandler(HandleBorderChanged);
 
-					editorHelper.ResetBackgroundFills();
+					renderingCache.ResetBackgroundFills();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -504,13 +504,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing the border of the selection margin.")]
 		public Color SelectionMarginBorderColor
 		{
-			get { return errorColor; }
+			get { return selectionMarginBorderColor; }
 			set
 			{
-				if (errorColor != value)
+				if (selectionMarginBorderColor != value)
 				{
-					errorColor = value;
-					editorHelper.ResetBrushAndPenItems();
+					selectionMarginBorderColor = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -534,13 +534,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(DashStyle.Custom), Description("The DashStyle to use when drawing the border of the selection margin.")]
 		public DashStyle SelectionMarginBorderDashStyle
 		{
-			get { return errorDashStyle; }
+			get { return selectionMarginBorderDashStyle; }
 			set
 			{
-				if (errorDashStyle != value)
+				if (selectionMarginBorderDashStyle != value)
 				{
-					errorDashStyle = value;
-					editorHelper.ResetBrushAndPenItems();
+					selectionMarginBorderDashStyle = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -645,7 +645,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (textAreaBackgroundFill != null)
 						textAreaBackgroundFill.PropertyChanged += new EventHandler(HandleBorderChanged);
 
-					editorHelper.ResetBackgroundFills();
+					renderingCache.ResetBackgroundFills();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -672,23 +672,23 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the text area when the control is disabled.")]
 		public BackgroundFill TextAreaDisabledBackgroundFill
 		{
-			get { return hintFill; }
+			get { return textAreaDisabledBackgroundFill; }
 			set
 			{
 				if (value == null)
 					throw new ArgumentNullException();
 
-				if (hintFill != value)
+				if (textAreaDisabledBackgroundFill != value)
 				{
-					if (hintFill != null)
-						hintFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
+					if (textAreaDisabledBackgroundFill != null)
+						textAreaDisabledBackgroundFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
 
-					hintFill = value;
+					textAreaDisabledBackgroundFill = value;
 
-					if (hintFill != null)
-						hintFill.PropertyChanged += new EventHandler(HandleBorderChanged);
+					if (textAreaDisabledBackgroundFill != null)
+						textAreaDisabledBackgroundFill.PropertyChanged += new EventHandler(HandleBorderChanged);
 
-					editorHelper.ResetBackgroundFills();
+					renderingCache.ResetBackgroundFills();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -715,12 +715,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior"), DefaultValue(false), Description("Whether extended functionality will be enacted to allow Unicode characters to be used.")]
 		public bool UnicodeEnabled
 		{
-			get { return isCaretVisible; }
+			get { return unicodeEnabled; }
 			set
 			{
-				if (isCaretVisible != value)
+				if (unicodeEnabled != value)
 				{
-					isCaretVisible = value;
+					unicodeEnabled = value;
 					ApplyInvalidation(EditorChangeKind.Margin);
 				}
 			}
@@ -733,12 +733,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), DefaultValue(false), Description("Whether to render the control using the disabled background fills when the document is in read-only mode.")]
 		public bool UseDisabledRenderingForReadOnlyMode
 		{
-			get { return isCurrentLineHighlighted; }
+			get { return useDisabledRenderingForReadOnlyMode; }
 			set
 			{
-				if (isCurrentLineHighlighted != value)
+				if (useDisabledRenderingForReadOnlyMode != value)
 				{
-					isCurrentLineHighlighted = value;
+					useDisabledRenderingForReadOnlyMode = value;
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -750,23 +750,23 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The BackgroundFill for the user margin.")]
 		public BackgroundFill UserMarginBackgroundFill
 		{
-			get { return matchFill; }
+			get { return userMarginBackgroundFill; }
 			set
 			{
 				if (value == null)
 					throw new ArgumentNullException();
 
-				if (matchFill != value)
+				if (userMarginBackgroundFill != value)
 				{
-					if (matchFill != null)
-						matchFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
+					if (userMarginBackgroundFill != null)
+						userMarginBackgroundFill.PropertyChanged -= new EventHandler(HandleBorderChanged);
 
-					matchFill = value;
+					userMarginBackgroundFill = value;
 
-					if (matchFill != null)
-						matchFill.PropertyChanged += new EventHandler(HandleBorderChanged);
+					if (userMarginBackgroundFill != null)
+						userMarginBackgroundFill.PropertyChanged += new EventHandler(HandleBorderChanged);
 
-					editorHelper.ResetBackgroundFills();
+					renderingCache.ResetBackgroundFills();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -793,13 +793,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The Color to use when drawing the border of the user margin.")]
 		public Color UserMarginBorderColor
 		{
-			get { return matchColor; }
+			get { return userMarginBorderColor; }
 			set
 			{
-				if (matchColor != value)
+				if (userMarginBorderColor != value)
 				{
-					matchColor = value;
-					editorHelper.ResetBrushAndPenItems();
+					userMarginBorderColor = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}
@@ -824,13 +824,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 		DefaultValue(DashStyle.Solid)]
 		public DashStyle UserMarginBorderDashStyle
 		{
-			get { return matchDashStyle; }
+			get { return userMarginBorderDashStyle; }
 			set
 			{
-				if (matchDashStyle != value)
+				if (userMarginBorderDashStyle != value)
 				{
-					matchDashStyle = value;
-					editorHelper.ResetBrushAndPenItems();
+					userMarginBorderDashStyle = value;
+					renderingCache.ResetBrushAndPenItems();
 					ApplyInvalidation(EditorChangeKind.Display);
 				}
 			}

@@ -21,22 +21,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The BackgroundFill for the user margin when the control is disabled.")]
         public BackgroundFill  UserMarginDisabledBackgroundFill {
-            get { return  matchHighlightFill;  }
+            get { return  userMarginDisabledBackgroundFill;  }
             
             set {
                 if (value == null) {
                     throw new ArgumentNullException();
                 }
     
-                if (matchHighlightFill != value) {
-                    if (matchHighlightFill != null) {
-                        matchHighlightFill.PropertyChanged -= new EventHandler(this.HandleBorderChanged);
+                if (userMarginDisabledBackgroundFill != value) {
+                    if (userMarginDisabledBackgroundFill != null) {
+                        userMarginDisabledBackgroundFill.PropertyChanged -= new EventHandler(this.HandleBorderChanged);
                     }
                     
-                    matchHighlightFill = value;
-                    matchHighlightFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
+                    userMarginDisabledBackgroundFill = value;
+                    userMarginDisabledBackgroundFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
                     
-                    editorHelper.ResetBackgroundFills();
+                    renderingCache.ResetBackgroundFills();
                     this.ApplyInvalidation(EditorChangeKind.Display);
                 }
             }
@@ -49,14 +49,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The default font used to draw text in the user margin.")]
         public Font  UserMarginFont {
-            get { return  this.printFont;  }
+            get { return  this.userMarginFont;  }
             
             set {
-                if (this.printFont == value) {
+                if (this.userMarginFont == value) {
                     return;
                 }
                 
-                this.printFont = value;
+                this.userMarginFont = value;
                                                 
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
@@ -69,16 +69,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The default Color to use when drawing text in the user margin.")]
         public Color  UserMarginForeColor {
-            get { return  this.printTextColor;  }
+            get { return  this.userMarginForeColor;  }
             
             set {
-                if (this.printTextColor == value) {
+                if (this.userMarginForeColor == value) {
                     return;
                 }
                 
-                this.printTextColor = value;
+                this.userMarginForeColor = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -91,16 +91,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(StringAlignment.Near)]
         [DescriptionAttribute("The default alignment of text in the user margin.")]
         public StringAlignment  UserMarginTextAlignment {
-            get { return  columnAlignment;  }
+            get { return  userMarginTextAlignment;  }
             
             set {
-                if (columnAlignment == value) {
+                if (userMarginTextAlignment == value) {
                     return;
                 }
                 
-                columnAlignment = value;
+                userMarginTextAlignment = value;
 
-                editorHelper.ResetStringFormat();
+                renderingCache.ResetStringFormat();
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -113,14 +113,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to show the user margin.")]
         public bool  UserMarginVisible {
-            get { return  isHyperlinksEnabled;  }
+            get { return  userMarginVisible;  }
             
             set {
-                if (isHyperlinksEnabled == value) {
+                if (userMarginVisible == value) {
                     return;
                 }
                 
-                isHyperlinksEnabled = value;
+                userMarginVisible = value;
                 
                 this.ApplyInvalidation(EditorChangeKind.Margin);                
             }
@@ -134,14 +134,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(75)]
         [DescriptionAttribute("The width of the user margin.")]
         public int  UserMarginWidth {
-            get { return  selectionStartOffset;  }
+            get { return  userMarginWidth;  }
             
             set {
-                if (selectionStartOffset == value) {
+                if (userMarginWidth == value) {
                     return;
                 }
                 
-                selectionStartOffset = value;
+                userMarginWidth = value;
                 this.ApplyInvalidation(EditorChangeKind.Margin);
             }
         }
@@ -152,7 +152,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [BrowsableAttribute(false)]
         [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Hidden)]
         public bool  VariableWidthFont {
-            get { return  this.isSmoothScrolling;  }
+            get { return  this.variableWidthFont;  }
         }
                         
         /// <summary>
@@ -163,10 +163,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute("Line <b>{0}</b> of <b>{1}</b>")]
         [DescriptionAttribute("The default text to display as a vertical scrollbar hint.")]
         public string  VerticalScrollBarHintDefaultText {
-            get { return  this.lastSearchText;  }
+            get { return  this.verticalScrollBarHintDefaultText;  }
             
             set {
-                this.lastSearchText = value;
+                this.verticalScrollBarHintDefaultText = value;
             }
         }
 
@@ -178,10 +178,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to display a popup scrollbar hint when scrolling the vertical scrollbar.")]
         public bool  VerticalScrollBarHintEnabled {
-            get { return  isDoubleClickSelecting;  }
+            get { return  verticalScrollBarHintEnabled;  }
             
             set {
-                isDoubleClickSelecting = value;
+                verticalScrollBarHintEnabled = value;
             }
         }
                         
@@ -310,14 +310,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute('¶')]
         [DescriptionAttribute("The character to use when drawing a hard end-of-line character in place of line feeds.")]
         public char  WhitespaceHardLineEndCharacter {
-            get { return  this.autoCloseOpenChar;  }
+            get { return  this.whitespaceHardLineEndCharacter;  }
             
             set {
-                if (this.autoCloseOpenChar == value) {
+                if (this.whitespaceHardLineEndCharacter == value) {
                     return;
                 }
                 
-                this.autoCloseOpenChar = value;
+                this.whitespaceHardLineEndCharacter = value;
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -330,14 +330,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to show an end-of-line character in place of line feeds.")]
         public bool  WhitespaceLineEndsVisible {
-            get { return  isAutoCloseEnabled;  }
+            get { return  whitespaceLineEndsVisible;  }
             
             set {
-                if (isAutoCloseEnabled == value) {
+                if (whitespaceLineEndsVisible == value) {
                     return;
                 }
 
-                isAutoCloseEnabled = value;                
+                whitespaceLineEndsVisible = value;                
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -350,14 +350,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute('¶')]
         [DescriptionAttribute("The character to use when drawing a soft end-of-line character in place of line feeds.")]
         public char  WhitespaceSoftLineEndCharacter {
-            get { return  this.autoCloseCloseChar;  }
+            get { return  this.whitespaceSoftLineEndCharacter;  }
             
             set {
-                if (this.autoCloseCloseChar == value) {
+                if (this.whitespaceSoftLineEndCharacter == value) {
                     return;
                 }
                 
-                this.autoCloseCloseChar = value;
+                this.whitespaceSoftLineEndCharacter = value;
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -369,16 +369,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The Color to use when drawing spaces in the text area.")]
         public Color  WhitespaceSpaceForeColor {
-            get { return  this.printBackColor;  }
+            get { return  this.whitespaceSpaceForeColor;  }
             
             set {
-                if (this.printBackColor == value) {
+                if (this.whitespaceSpaceForeColor == value) {
                     return;
                 }
                 
-                this.printBackColor = value;
+                this.whitespaceSpaceForeColor = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -391,14 +391,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to display a space glyph in place of spaces.")]
         public bool  WhitespaceSpacesVisible {
-            get { return  this.isTokenHovered;  }
+            get { return  this.whitespaceSpacesVisible;  }
             
             set {
-                if (this.isTokenHovered == value) {
+                if (this.whitespaceSpacesVisible == value) {
                     return;
                 }
                 
-                this.isTokenHovered = value;
+                this.whitespaceSpacesVisible = value;
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -410,16 +410,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The Color to use when drawing tabs in the text area.")]
         public Color  WhitespaceTabForeColor {
-            get { return  this.printLineColor;  }
+            get { return  this.whitespaceTabForeColor;  }
             
             set {
-                if (this.printLineColor == value) {
+                if (this.whitespaceTabForeColor == value) {
                     return;
                 }
                 
-                this.printLineColor = value;
+                this.whitespaceTabForeColor = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -432,14 +432,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to display a tab glyph in place of tabs.")]
         public bool  WhitespaceTabsVisible {
-            get { return  this.isSelectionEnabled;  }
+            get { return  this.whitespaceTabsVisible;  }
             
             set {
-                if (this.isSelectionEnabled == value) {
+                if (this.whitespaceTabsVisible == value) {
                     return;
                 }
                 
-                this.isSelectionEnabled = value;
+                this.whitespaceTabsVisible = value;
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -518,16 +518,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The Color to use when drawing word wrap glyphs.")]
         public Color  WordWrapGlyphColor {
-            get { return  this.printMarginColor;  }
+            get { return  this.wordWrapGlyphColor;  }
             
             set {
-                if (this.printMarginColor == value) {
+                if (this.wordWrapGlyphColor == value) {
                     return;
                 }
                 
-                this.printMarginColor = value;
+                this.wordWrapGlyphColor = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -540,14 +540,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(false)]
         [DescriptionAttribute("Whether to draw a word wrap glyph along the right side of lines with soft line breaks.")]
         public bool  WordWrapGlyphVisible {
-            get { return  this.isBorderVisible;  }
+            get { return  this.wordWrapGlyphVisible;  }
             
             set {
-                if (this.isBorderVisible == value) {
+                if (this.wordWrapGlyphVisible == value) {
                     return;
                 }
                 
-                this.isBorderVisible = value;
+                this.wordWrapGlyphVisible = value;
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }            
         }
@@ -559,22 +559,22 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The BackgroundFill for the word wrap margin.")]
         public BackgroundFill  WordWrapMarginBackgroundFill {
-            get { return  printBackgroundFill;  }
+            get { return  wordWrapMarginBackgroundFill;  }
             
             set {
                 if (value == null) {
                     throw new ArgumentNullException();
                 }
                 
-                if (printBackgroundFill != value) {
-                    if (printBackgroundFill != null) {
-                        printBackgroundFill.PropertyChanged -= new EventHandler(this.HandleBorderChanged);
+                if (wordWrapMarginBackgroundFill != value) {
+                    if (wordWrapMarginBackgroundFill != null) {
+                        wordWrapMarginBackgroundFill.PropertyChanged -= new EventHandler(this.HandleBorderChanged);
                     }
                     
-                    printBackgroundFill = value;
-                    printBackgroundFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
+                    wordWrapMarginBackgroundFill = value;
+                    wordWrapMarginBackgroundFill.PropertyChanged += new EventHandler(this.HandleBorderChanged);
                     
-                    editorHelper.ResetBackgroundFills();
+                    renderingCache.ResetBackgroundFills();
                     this.ApplyInvalidation(EditorChangeKind.Display);
                 }
             }
@@ -587,16 +587,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [CategoryAttribute("Appearance")]
         [DescriptionAttribute("The Color to use when drawing the border of the word wrap margin.")]
         public Color  WordWrapMarginBorderColor {
-            get { return  this.printSelectionColor;  }
+            get { return  this.wordWrapMarginBorderColor;  }
             
             set {
-                if (this.printSelectionColor == value) {
+                if (this.wordWrapMarginBorderColor == value) {
                     return;
                 }
                 
-                this.printSelectionColor = value;
+                this.wordWrapMarginBorderColor = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }
@@ -609,16 +609,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(DashStyle.Solid)]
         [DescriptionAttribute("The DashStyle to use when drawing the border of the word wrap margin.")]
         public DashStyle  WordWrapMarginBorderDashStyle {
-            get { return  printDashStyle;  }
+            get { return  wordWrapMarginBorderDashStyle;  }
             
             set {
-                if (printDashStyle == value) {
+                if (wordWrapMarginBorderDashStyle == value) {
                     return;
                 }
                 
-                printDashStyle = value;
+                wordWrapMarginBorderDashStyle = value;
                 
-                editorHelper.ResetBrushAndPenItems();
+                renderingCache.ResetBrushAndPenItems();
                 this.ApplyInvalidation(EditorChangeKind.Display);
             }
         }

@@ -22,9 +22,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 	{
 		internal void DetachListener(IMemberListListener listener)
 		{
-			if (pendingTokens.Contains(listener))
-				pendingTokens.Remove(listener);
-			if (pendingTokens.Count == 0 && isFocusPending)
+			if (memberListListeners.Contains(listener))
+				memberListListeners.Remove(listener);
+			if (memberListListeners.Count == 0 && isHostFormHooked)
 			{
 				try
 				{
@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 				finally
 				{
-					isFocusPending = false;
+					isHostFormHooked = false;
 				}
 				ownerForm = null;
 			}
@@ -203,9 +203,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (textCursor == (Cursor) null)
-					textCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchBackward);
-				return textCursor;
+				if (incrementalSearchBackwardCursor == (Cursor) null)
+					incrementalSearchBackwardCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchBackward);
+				return incrementalSearchBackwardCursor;
 			}
 		}
 
@@ -213,9 +213,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (dragCursor == (Cursor) null)
-					dragCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchForward);
-				return dragCursor;
+				if (incrementalSearchForwardCursor == (Cursor) null)
+					incrementalSearchForwardCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchForward);
+				return incrementalSearchForwardCursor;
 			}
 		}
 
@@ -223,17 +223,17 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (this.dragImage == null)
+				if (this.panVerticalImage == null)
 				{
 					Graphics graphics = CreateGraphics();
-					this.dragImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
+					this.panVerticalImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
 					graphics.Dispose();
-					graphics = Graphics.FromImage((Image) this.dragImage);
+					graphics = Graphics.FromImage((Image) this.panVerticalImage);
 					graphics.Clear(Color.Transparent);
-					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, (int) this.dragImage.Width, (int) this.dragImage.Height));
+					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, (int) this.panVerticalImage.Width, (int) this.panVerticalImage.Height));
 					graphics.Dispose();
 				}
-				return this.dragImage;
+				return this.panVerticalImage;
 			}
 		}
 
@@ -251,11 +251,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 			OnKeyTyping(e);
 			if (e.Cancel)
 				return false;
-			for (int index = this.pendingTokens.Count - 1; index >= 0; --index)
+			for (int index = this.memberListListeners.Count - 1; index >= 0; --index)
 			{
-				if (index < this.pendingTokens.Count)
+				if (index < this.memberListListeners.Count)
 				{
-					((IMemberListListener) this.pendingTokens[index]).OnKeyTyping(e);
+					((IMemberListListener) this.memberListListeners[index]).OnKeyTyping(e);
 					if (e.Cancel)
 						return false;
 				}
@@ -283,7 +283,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				this.HandleAutoReplaceCharacter(characterAlias);
 			if (e.Command != null)
 				view.ExecuteEditCommand(e.Command, true);
-			if (characterAlias != char.MinValue && this.isAutoIndent)
+			if (characterAlias != char.MinValue && this.keyPressTriggersEnabled)
 			{
 				Token token = activeDocument.Tokens[activeDocument.Tokens.IndexOf(firstOffset)];
 				SyntaxLanguage language = token.Language;
@@ -360,22 +360,22 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>Called when the selected view changes.</summary>
 		internal void RelaySelectedViewChanged(EventArgs e)
 		{
-			for (int index = this.pendingTokens.Count - 1; index >= 0; --index)
+			for (int index = this.memberListListeners.Count - 1; index >= 0; --index)
 			{
-				if (index < this.pendingTokens.Count)
-					((IMemberListListener) this.pendingTokens[index]).OnSelectedViewChanged(e);
+				if (index < this.memberListListeners.Count)
+					((IMemberListListener) this.memberListListeners[index]).OnSelectedViewChanged(e);
 			}
-			if (this.ViewPane)
+			if (this.isDisposing)
 				return;
 			OnSelectedViewChanged(e);
 		}
 
 		internal void RelaySelectionChanged(SelectionEventArgs e)
 		{
-			for (int index = this.pendingTokens.Count - 1; index >= 0; --index)
+			for (int index = this.memberListListeners.Count - 1; index >= 0; --index)
 			{
-				if (index < this.pendingTokens.Count)
-					((IMemberListListener) this.pendingTokens[index]).OnSelectionChanged(e);
+				if (index < this.memberListListeners.Count)
+					((IMemberListListener) this.memberListListeners[index]).OnSelectionChanged(e);
 			}
 			OnSelectionChanged(e);
 		}
@@ -388,9 +388,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		internal void RelayTokenMouseHover(TokenMouseEventArgs e)
 		{
-			for (int index = this.pendingTokens.Count - 1; index >= 0; --index)
+			for (int index = this.memberListListeners.Count - 1; index >= 0; --index)
 			{
-				if (index < this.pendingTokens.Count && ((IMemberListListener) this.pendingTokens[index]).OnTokenMouseHover(e))
+				if (index < this.memberListListeners.Count && ((IMemberListListener) this.memberListListeners[index]).OnTokenMouseHover(e))
 					break;
 			}
 			OnTokenMouseHover(e);
@@ -414,17 +414,17 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		internal void RelayViewVerticalScroll(EditorViewEventArgs e) => this.OnViewVerticalScroll(e);
 
-		internal bool RenderCharacterByCharacter => this.isSmoothScrolling || this.isCaretVisible;
+		internal bool RenderCharacterByCharacter => this.variableWidthFont || this.unicodeEnabled;
 
-		internal PaintCache RenderingCache => this.editorHelper;
+		internal PaintCache RenderingCache => this.renderingCache;
 
 		internal Cursor ReverseArrowCursor
 		{
 			get
 			{
-				if (overwriteCursor == (Cursor) null)
-					overwriteCursor = QuaneniaSoftware.Products.WinUICore.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.WinUICore.CursorResource.PanReverseArrow);
-				return overwriteCursor;
+				if (reverseArrowCursor == (Cursor) null)
+					reverseArrowCursor = QuaneniaSoftware.Products.WinUICore.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.WinUICore.CursorResource.PanReverseArrow);
+				return reverseArrowCursor;
 			}
 		}
 
@@ -505,8 +505,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior")]
 		public bool AcceptsTab
 		{
-			get => this.isUpdating;
-			set => this.isUpdating = value;
+			get => this.acceptsTab;
+			set => this.acceptsTab = value;
 		}
 
 		/// <summary>
@@ -521,8 +521,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[DefaultValue(true)]
 		public bool AllowDrag
 		{
-			get => this.isLayoutSuspended;
-			set => this.isLayoutSuspended = value;
+			get => this.allowDrag;
+			set => this.allowDrag = value;
 		}
 
 		/// <summary>
@@ -589,8 +589,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Behavior")]
 		public bool AutoReplaceTriggersEnabled
 		{
-			get => this.isMouseCaptured;
-			set => this.isMouseCaptured = value;
+			get => this.autoReplaceTriggersEnabled;
+			set => this.autoReplaceTriggersEnabled = value;
 		}
 
 		/// <summary>

@@ -325,9 +325,9 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="e">A DragEventArgs that provides data for the event.</param>
         protected override void OnDragDrop(System.Windows.Forms.DragEventArgs e)
         {
-            if (lastView != null) {
+            if (dropTargetView != null) {
                 // Check to see if it's being dropped within the selection of the same view
-                if ((lastView == hoverView) && (printPageIndex >= dragEndOffset) && (printPageIndex <= dragEndOffset + dragStartOffset)) {
+                if ((dropTargetView == dragSourceView) && (dropOffset >= dragSourceOffset) && (dropOffset <= dragSourceOffset + dragSourceLength)) {
                     e.Effect = System.Windows.Forms.DragDropEffects.None;
                 }
                 else {
@@ -341,13 +341,13 @@ namespace QuaneniaSoftware.SyntaxEditor
                         }
                     }
 
-                    if ((e.Effect == System.Windows.Forms.DragDropEffects.Move) && (internalDrop || (hoverView != null))) {
+                    if ((e.Effect == System.Windows.Forms.DragDropEffects.Move) && (internalDrop || (dragSourceView != null))) {
                         // Internal move
-                        if (hoverView == null) {
-                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, dataObject.StartLine, dataObject.EndLine, printPageIndex);
+                        if (dragSourceView == null) {
+                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, dataObject.StartLine, dataObject.EndLine, dropOffset);
                         }
                         else {
-                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, printPageIndex);
+                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, this.dragSourceView.Selection.FirstOffset, this.dragSourceView.Selection.Length, dropOffset);
                         }
                         e.Effect = System.Windows.Forms.DragDropEffects.Copy;
                     }
@@ -368,7 +368,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                         PasteDragDropEventArgs pasteEventArgs = new PasteDragDropEventArgs(PasteDragDropSource.DragDrop, e, text);
                         RelayPasteDragDrop(pasteEventArgs);
                         if (pasteEventArgs.Text != null) {
-                            activeDocument.UndoableInsert(DocumentModificationType.DragAndDrop, printPageIndex, 0, pasteEventArgs.Text);
+                            activeDocument.UndoableInsert(DocumentModificationType.DragAndDrop, dropOffset, 0, pasteEventArgs.Text);
                         }
                     }
                 }
@@ -377,11 +377,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             if (this.Focused) caret.ResetBlink();
             else caret.SetVisibleState(false);
 
-            if (lastView != null) lastView.IsDropSite = false;
+            if (dropTargetView != null) dropTargetView.IsDropSite = false;
 
-            isPrinting = false;
-            printPageIndex = 0;
-            lastView = null;
+            dropAllowed = false;
+            dropOffset = 0;
+            dropTargetView = null;
         }
 
         #endregion
@@ -392,7 +392,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <param name="e">A DragEventArgs that provides data for the event.</param>
         protected override void OnDragEnter(System.Windows.Forms.DragEventArgs e) {
-            isPrinting = (!activeDocument.ReadOnly);
+            dropAllowed = (!activeDocument.ReadOnly);
 
             // Check for unicode support
             string text = null;
@@ -405,9 +405,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 
             PasteDragDropEventArgs eventArgs = new PasteDragDropEventArgs(PasteDragDropSource.DragEnter, e, text);
             RelayPasteDragDrop(eventArgs);
-            isPrinting &= (eventArgs.Text != null);
-            printPageIndex = 0;
-            lastView = null;
+            dropAllowed &= (eventArgs.Text != null);
+            dropOffset = 0;
+            dropTargetView = null;
             caret.SetVisibleState(true);
         }
         #endregion
@@ -418,17 +418,17 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <param name="e">An EventArgs that provides data for the event.</param>
         protected override void OnDragLeave(System.EventArgs e) {
-            if (lastView != null) {
-                lastView.UpdateCaretPosition(lastView.Selection.EndOffset);
+            if (dropTargetView != null) {
+                dropTargetView.UpdateCaretPosition(dropTargetView.Selection.EndOffset);
             }
             if (this.Focused) caret.ResetBlink();
             else caret.SetVisibleState(false);
 
-            if (lastView != null) lastView.IsDropSite = false;
+            if (dropTargetView != null) dropTargetView.IsDropSite = false;
 
-            isPrinting = false;
-            printPageIndex = 0;
-            lastView = null;
+            dropAllowed = false;
+            dropOffset = 0;
+            dropTargetView = null;
         }
 
         #endregion
@@ -441,19 +441,19 @@ namespace QuaneniaSoftware.SyntaxEditor
         protected override void OnDragOver(System.Windows.Forms.DragEventArgs e) {
             
             // Check access
-            if (isPrinting) {
+            if (dropAllowed) {
 
                 System.Drawing.Point pt = PointToClient(new System.Drawing.Point(e.X, e.Y));
-                EditorView view = lastView;
+                EditorView view = dropTargetView;
                 if (view != null) view.IsDropSite = false;
-                lastView = (EditorView)((HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(pt))).Element;
-                if (lastView != null) {
-                    lastView.IsDropSite = true;
-                    lastView.Focus();
+                dropTargetView = (EditorView)((HitTestResult)((IUIElement)this).HitTest(new PointHitTestParameters(pt))).Element;
+                if (dropTargetView != null) {
+                    dropTargetView.IsDropSite = true;
+                    dropTargetView.Focus();
 
                     if (!caret.Visible) caret.SetVisibleState(true);
-                    printPageIndex = lastView.OffsetFromLocation(pt, LocationToOffsetAlgorithm.BestFit);
-                    lastView.UpdateCaretPosition(printPageIndex);
+                    dropOffset = dropTargetView.OffsetFromLocation(pt, LocationToOffsetAlgorithm.BestFit);
+                    dropTargetView.UpdateCaretPosition(dropOffset);
                     // Check for a control key
                     if (((e.AllowedEffect & System.Windows.Forms.DragDropEffects.Move) == System.Windows.Forms.DragDropEffects.Move) && ((e.KeyState & 8) != 8))
                         e.Effect = System.Windows.Forms.DragDropEffects.Move;
@@ -464,7 +464,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             }
 
             if (caret.Visible) caret.SetVisibleState(false);
-            printPageIndex = 0;
+            dropOffset = 0;
             e.Effect = System.Windows.Forms.DragDropEffects.None;
         }
         #endregion
@@ -678,7 +678,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="e">A MouseEventArgs that provides data for the event.</param>
         protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e) {
             // Check for splitter bar drag
-            if (isSplit) {System.Drawing.Point pointToScreen = PointToScreen(new System.Drawing.Point(e.X, e.Y));
+            if (splitterResizing) {System.Drawing.Point pointToScreen = PointToScreen(new System.Drawing.Point(e.X, e.Y));
                 ResizeSplitter(pointToScreen.X, pointToScreen.Y);
             }
 

@@ -122,14 +122,14 @@ namespace QuaneniaSoftware.SyntaxEditor
             this.selectionMarginBorderDashStyle = DashStyle.Custom;
             this.userMarginBorderDashStyle = DashStyle.Solid;
             this.wordWrapMarginBorderDashStyle = DashStyle.Solid;
-            this.zoomFactor = 0f;
-            this.firstVisibleLine = 0;
-            this.maxLineWidth = SystemInformation.HorizontalScrollBarHeight * 3;
+            this.horizontalSplitRatio = 0f;
+            this.horizontalSplitPosition = 0;
+            this.minimumViewSize = SystemInformation.HorizontalScrollBarHeight * 3;
             this.splitOrientation = Orientation.Horizontal;
             this.splitType = SyntaxEditorSplitType.FourWay;
-            this.splitPosition = 5;
-            this.printScale = 0f;
-            this.printPageCount = 0;
+            this.splitterSize = 5;
+            this.verticalSplitRatio = 0f;
+            this.verticalSplitPosition = 0;
 
             base.SetStyle(ControlStyles.Selectable, true);
             base.SetStyle(ControlStyles.Opaque, true);
@@ -376,11 +376,11 @@ namespace QuaneniaSoftware.SyntaxEditor
                 }
             }
 
-            if (this.displayLines != null)
-                this.displayLines.HandleDocumentModified(eventArgs);
+            if (this.leftDisplayLines != null)
+                this.leftDisplayLines.HandleDocumentModified(eventArgs);
 
-            if (this.printLines != null)
-                this.printLines.HandleDocumentModified(eventArgs);
+            if (this.rightDisplayLines != null)
+                this.rightDisplayLines.HandleDocumentModified(eventArgs);
 
             foreach (EditorView view in this.Views)
             {
@@ -685,15 +685,15 @@ namespace QuaneniaSoftware.SyntaxEditor
             {
                 case EditorDefaults.Third:
                 case EditorDefaults.Fourth:
-                    if (this.displayLines == null)
-                        this.displayLines = new DisplayLineCollection(this, false);
-                    viewDisplayLines = this.displayLines;
+                    if (this.leftDisplayLines == null)
+                        this.leftDisplayLines = new DisplayLineCollection(this, false);
+                    viewDisplayLines = this.leftDisplayLines;
                     break;
 
                 default:
-                    if (this.printLines == null)
-                        this.printLines = new DisplayLineCollection(this, false);
-                    viewDisplayLines = this.printLines;
+                    if (this.rightDisplayLines == null)
+                        this.rightDisplayLines = new DisplayLineCollection(this, false);
+                    viewDisplayLines = this.rightDisplayLines;
                     break;
             }
 
@@ -704,16 +704,16 @@ namespace QuaneniaSoftware.SyntaxEditor
             switch (position)
             {
                 case EditorDefaults.First:
-                    this.primaryView = view;
+                    this.firstView = view;
                     break;
                 case EditorDefaults.Fourth:
-                    this.bottomView = view;
+                    this.fourthView = view;
                     break;
                 case EditorDefaults.Second:
-                    this.secondaryView = view;
+                    this.secondView = view;
                     break;
                 case EditorDefaults.Third:
-                    this.topView = view;
+                    this.thirdView = view;
                     break;
             }
 
@@ -738,19 +738,19 @@ namespace QuaneniaSoftware.SyntaxEditor
             switch (position)
             {
                 case EditorDefaults.Third:
-                    this.topView = null;
+                    this.thirdView = null;
                     break;
 
                 case EditorDefaults.Fourth:
-                    this.bottomView = null;
+                    this.fourthView = null;
                     break;
 
                 case EditorDefaults.Second:
-                    this.secondaryView = null;
+                    this.secondView = null;
                     break;
 
                 case EditorDefaults.First:
-                    this.primaryView = null;
+                    this.firstView = null;
                     break;
             }
             if (this.Views.IndexOf(view) == 0)
@@ -765,11 +765,11 @@ namespace QuaneniaSoftware.SyntaxEditor
             view.Dispose();
             view = null;
 
-            if (this.displayLines != null && this.topView == null && this.bottomView == null)
-                this.displayLines = null;
+            if (this.leftDisplayLines != null && this.thirdView == null && this.fourthView == null)
+                this.leftDisplayLines = null;
 
-            if (this.printLines != null && this.primaryView == null && this.secondaryView == null)
-                this.printLines = null;
+            if (this.rightDisplayLines != null && this.firstView == null && this.secondView == null)
+                this.rightDisplayLines = null;
         }
         #endregion
 
@@ -781,20 +781,20 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="view">The <see cref="EditorView"/> whose selection is dragged.</param>
         internal void SetSelectedViewReference(EditorView view)
         {
-            this.hoverView = view;
-            this.dragEndOffset = this.hoverView.Selection.FirstOffset;
-            this.dragStartOffset = this.hoverView.Selection.LastOffset - this.hoverView.Selection.FirstOffset;
+            this.dragSourceView = view;
+            this.dragSourceOffset = this.dragSourceView.Selection.FirstOffset;
+            this.dragSourceLength = this.dragSourceView.Selection.LastOffset - this.dragSourceView.Selection.FirstOffset;
 
             IDataObject dataObject = new DataObject();
             if (this.cutCopyDragWithRtf)
-                dataObject.SetData(DataFormats.Rtf, true, this.activeDocument.GetSubstringAsRtf(this.Font, this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length, LineEndStyle.CarriageReturnNewline));
-            dataObject.SetData(DataFormats.UnicodeText, true, this.hoverView.SelectedText);
-            dataObject.SetData(DataFormats.Text, true, this.hoverView.SelectedText);
+                dataObject.SetData(DataFormats.Rtf, true, this.activeDocument.GetSubstringAsRtf(this.Font, this.dragSourceView.Selection.FirstOffset, this.dragSourceView.Selection.Length, LineEndStyle.CarriageReturnNewline));
+            dataObject.SetData(DataFormats.UnicodeText, true, this.dragSourceView.SelectedText);
+            dataObject.SetData(DataFormats.Text, true, this.dragSourceView.SelectedText);
 
             CutCopyDragEventArgs dragEventArgs = new CutCopyDragEventArgs(CutCopyDragSource.Drag, dataObject);
             this.OnCutCopyDrag(dragEventArgs);
 
-            RegionKey regionKey = new RegionKey(this.hoverView.Selection.FirstOffset, this.hoverView.Selection.Length);
+            RegionKey regionKey = new RegionKey(this.dragSourceView.Selection.FirstOffset, this.dragSourceView.Selection.Length);
             this.activeDocument.DragDropGuid = regionKey.Key;
             dragEventArgs.DataObject.SetData(typeof(RegionKey).FullName, false, regionKey);
 
@@ -809,16 +809,16 @@ namespace QuaneniaSoftware.SyntaxEditor
             switch (effect)
             {
                 case DragDropEffects.None:
-                    this.hoverView.ScrollToCaret();
+                    this.dragSourceView.ScrollToCaret();
                     break;
                 case DragDropEffects.Move:
-                    this.activeDocument.UndoableDelete(DocumentModificationType.DragAndDrop, this.dragEndOffset, this.dragStartOffset);
+                    this.activeDocument.UndoableDelete(DocumentModificationType.DragAndDrop, this.dragSourceOffset, this.dragSourceLength);
                     break;
             }
 
-            this.hoverView = null;
-            this.dragEndOffset = 0;
-            this.dragStartOffset = 0;
+            this.dragSourceView = null;
+            this.dragSourceOffset = 0;
+            this.dragSourceLength = 0;
         }
         #endregion
 
@@ -862,7 +862,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <value><c>true</c> if a splitter is being resized; otherwise, <c>false</c>.</value>
         internal bool SplitterResizing {
-            get { return this.isSplit; }
+            get { return this.splitterResizing; }
         }
 
         #endregion
@@ -883,13 +883,13 @@ namespace QuaneniaSoftware.SyntaxEditor
             switch (position)
             {
                 case EditorDefaults.Third:
-                    return this.topView;
+                    return this.thirdView;
                 case EditorDefaults.Second:
-                    return this.secondaryView;
+                    return this.secondView;
                 case EditorDefaults.Fourth:
-                    return this.bottomView;
+                    return this.fourthView;
                 case EditorDefaults.First:
-                    return this.primaryView;
+                    return this.firstView;
                 default:
                     return null;
             }
@@ -905,7 +905,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         {
             get
             {
-                return (this.primaryView != null || this.secondaryView != null || this.topView != null || this.bottomView != null);
+                return (this.firstView != null || this.secondView != null || this.thirdView != null || this.fourthView != null);
             }
         }
         #endregion
@@ -921,7 +921,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             get
             {
                 if (this.HasHorizontalSplit)
-                    return new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.firstVisibleLine - this.splitPosition / 2, this.ClientRectangle.Width, this.splitPosition);
+                    return new Rectangle(this.ClientRectangle.Left, this.ClientRectangle.Top + this.horizontalSplitPosition - this.splitterSize / 2, this.ClientRectangle.Width, this.splitterSize);
                 return Rectangle.Empty;
             }
         }
@@ -939,25 +939,25 @@ namespace QuaneniaSoftware.SyntaxEditor
         internal bool BeginSplitterDrag(Orientation dragOrientation, int mousePositionWindowsX, int mousePositionWindowsY)
         {
             this.splitOrientation = dragOrientation;
-            this.scrollPosition = this.PointToScreen(new Point(mousePositionWindowsX, mousePositionWindowsY));
-            this.caretColumn = 0;
+            this.splitterDragOrigin = this.PointToScreen(new Point(mousePositionWindowsX, mousePositionWindowsY));
+            this.splitterDragOffset = 0;
             Rectangle screenBounds = this.RectangleToScreen(this.ClientRectangle);
 
             if (this.splitOrientation != Orientation.Horizontal)
             { // we're resizing the vertical splitter
-                this.visibleRange = new Range(screenBounds.Left - this.scrollPosition.X + (int)Math.Ceiling((float)splitPosition / 2), screenBounds.Right - this.scrollPosition.X - this.maxLineWidth);
+                this.splitterDragRange = new Range(screenBounds.Left - this.splitterDragOrigin.X + (int)Math.Ceiling((float)splitterSize / 2), screenBounds.Right - this.splitterDragOrigin.X - this.minimumViewSize);
             }
             else
             { // we're resizing the horizontal splitter
-                this.visibleRange = new Range(screenBounds.Top - this.scrollPosition.Y + (int)Math.Ceiling((float)splitPosition / 2), screenBounds.Bottom - this.scrollPosition.Y - this.maxLineWidth);
+                this.splitterDragRange = new Range(screenBounds.Top - this.splitterDragOrigin.Y + (int)Math.Ceiling((float)splitterSize / 2), screenBounds.Bottom - this.splitterDragOrigin.Y - this.minimumViewSize);
             }
 
             // If there is enough room to resize the splitter based on its current position, 
             // then we're good and we allow the resize operation to begin
-            if (this.visibleRange.Min < this.visibleRange.Max)
-                this.isSplit = true;
+            if (this.splitterDragRange.Min < this.splitterDragRange.Max)
+                this.splitterResizing = true;
 
-            return this.isSplit;
+            return this.splitterResizing;
         }
         #endregion
 
@@ -970,7 +970,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="dragPositionY">The position y.</param>
         internal void ResizeSplitter(int dragPositionX, int dragPositionY)
         {
-            if (this.isSplit)
+            if (this.splitterResizing)
             {
                 this.SuspendPainting();
 
@@ -978,13 +978,13 @@ namespace QuaneniaSoftware.SyntaxEditor
                 {
                     if (this.splitOrientation == Orientation.Horizontal)
                     {
-                        this.caretColumn = Math.Max(this.visibleRange.Min, Math.Min(this.visibleRange.Max, dragPositionY - this.scrollPosition.Y));
-                        this.HorizontalSplitPosition = this.PointToClient(new Point(0, this.scrollPosition.Y)).Y + this.caretColumn;
+                        this.splitterDragOffset = Math.Max(this.splitterDragRange.Min, Math.Min(this.splitterDragRange.Max, dragPositionY - this.splitterDragOrigin.Y));
+                        this.HorizontalSplitPosition = this.PointToClient(new Point(0, this.splitterDragOrigin.Y)).Y + this.splitterDragOffset;
                     }
                     else
                     {
-                        this.caretColumn = Math.Max(this.visibleRange.Min, Math.Min(this.visibleRange.Max, dragPositionX - this.scrollPosition.X));
-                        this.VerticalSplitPosition = this.PointToClient(new Point(this.scrollPosition.X, 0)).X + this.caretColumn;
+                        this.splitterDragOffset = Math.Max(this.splitterDragRange.Min, Math.Min(this.splitterDragRange.Max, dragPositionX - this.splitterDragOrigin.X));
+                        this.VerticalSplitPosition = this.PointToClient(new Point(this.splitterDragOrigin.X, 0)).X + this.splitterDragOffset;
                     }
                 }
                 finally
@@ -993,22 +993,22 @@ namespace QuaneniaSoftware.SyntaxEditor
                 }
 
                 this.Update();
-                if (this.horizontalScrollBar != null)
-                    this.horizontalScrollBar.Update();
-                if (this.splitterScrollBar != null)
-                    this.splitterScrollBar.Update();
-                if (this.rightScrollBar != null)
-                    this.rightScrollBar.Update();
-                if (this.bottomScrollBar != null)
-                    this.bottomScrollBar.Update();
-                if (this.verticalScrollBar != null)
-                    this.verticalScrollBar.Update();
-                if (this.leftScrollBar != null)
-                    this.leftScrollBar.Update();
-                if (this.topScrollBar != null)
-                    this.topScrollBar.Update();
-                if (this.marginScrollBar != null)
-                    this.marginScrollBar.Update();
+                if (this.firstHorizontalScrollBar != null)
+                    this.firstHorizontalScrollBar.Update();
+                if (this.secondHorizontalScrollBar != null)
+                    this.secondHorizontalScrollBar.Update();
+                if (this.thirdHorizontalScrollBar != null)
+                    this.thirdHorizontalScrollBar.Update();
+                if (this.fourthHorizontalScrollBar != null)
+                    this.fourthHorizontalScrollBar.Update();
+                if (this.firstVerticalScrollBar != null)
+                    this.firstVerticalScrollBar.Update();
+                if (this.secondVerticalScrollBar != null)
+                    this.secondVerticalScrollBar.Update();
+                if (this.thirdVerticalScrollBar != null)
+                    this.thirdVerticalScrollBar.Update();
+                if (this.fourthVerticalScrollBar != null)
+                    this.fourthVerticalScrollBar.Update();
             }
         }
         #endregion
@@ -1020,16 +1020,16 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         /// <param name="moveSplitter">if set to <c>true</c> [move splitter].</param>
         internal void ResetSplitterPosition(bool moveSplitter) {
-            if(this.isSplit) {
-                this.isSplit = false;
+            if(this.splitterResizing) {
+                this.splitterResizing = false;
 
                 if(this.splitOrientation != Orientation.Horizontal) {
                     // check to see if the splitter would be closer than 1/6 of the left window
-                    if(this.VerticalSplitPosition < Math.Floor((double)(this.maxLineWidth / 6)))
+                    if(this.VerticalSplitPosition < Math.Floor((double)(this.minimumViewSize / 6)))
                         this.VerticalSplitPosition = 0;
                 } else {
                     // check to see if the splitter would be closer than 1/6 of the top window
-                    if(this.HorizontalSplitPosition < Math.Floor((double)(this.maxLineWidth / 6)))
+                    if(this.HorizontalSplitPosition < Math.Floor((double)(this.minimumViewSize / 6)))
                         this.HorizontalSplitPosition = 0;
                 }
             }
@@ -1043,14 +1043,14 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// </summary>
         internal void RefreshViews()
         {
-            if (this.primaryView != null)
-                this.primaryView.StopPanning();
-            if (this.secondaryView != null)
-                this.secondaryView.StopPanning();
-            if (this.topView != null)
-                this.topView.StopPanning();
-            if (this.bottomView != null)
-                this.bottomView.StopPanning();
+            if (this.firstView != null)
+                this.firstView.StopPanning();
+            if (this.secondView != null)
+                this.secondView.StopPanning();
+            if (this.thirdView != null)
+                this.thirdView.StopPanning();
+            if (this.fourthView != null)
+                this.fourthView.StopPanning();
         }
         #endregion
 
@@ -1065,7 +1065,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             get
             {
                 if (this.HasVerticalSplit)
-                    return new Rectangle(this.ClientRectangle.Left + this.printPageCount - this.splitPosition / 2, this.ClientRectangle.Top, this.splitPosition, this.ClientRectangle.Height);
+                    return new Rectangle(this.ClientRectangle.Left + this.verticalSplitPosition - this.splitterSize / 2, this.ClientRectangle.Top, this.splitterSize, this.ClientRectangle.Height);
                 return Rectangle.Empty;
             }
         }

@@ -73,53 +73,53 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.intelliPromptControl = null;
 				}
 				this.SetDocument((Document) null);
-				if (this.horizontalScrollBar != null)
+				if (this.firstHorizontalScrollBar != null)
 				{
-					base.Controls.Remove(this.horizontalScrollBar);
-					this.horizontalScrollBar.Dispose();
-					this.horizontalScrollBar = null;
+					base.Controls.Remove(this.firstHorizontalScrollBar);
+					this.firstHorizontalScrollBar.Dispose();
+					this.firstHorizontalScrollBar = null;
 				}
-				if (this.verticalScrollBar != null)
+				if (this.firstVerticalScrollBar != null)
 				{
-					base.Controls.Remove(this.verticalScrollBar);
-					this.verticalScrollBar.Dispose();
-					this.verticalScrollBar = null;
+					base.Controls.Remove(this.firstVerticalScrollBar);
+					this.firstVerticalScrollBar.Dispose();
+					this.firstVerticalScrollBar = null;
 				}
-				if (this.splitterScrollBar != null)
+				if (this.secondHorizontalScrollBar != null)
 				{
-					base.Controls.Remove(this.splitterScrollBar);
-					this.splitterScrollBar.Dispose();
-					this.splitterScrollBar = null;
+					base.Controls.Remove(this.secondHorizontalScrollBar);
+					this.secondHorizontalScrollBar.Dispose();
+					this.secondHorizontalScrollBar = null;
 				}
-				if (this.leftScrollBar != null)
+				if (this.secondVerticalScrollBar != null)
 				{
-					base.Controls.Remove(this.leftScrollBar);
-					this.leftScrollBar.Dispose();
-					this.leftScrollBar = null;
+					base.Controls.Remove(this.secondVerticalScrollBar);
+					this.secondVerticalScrollBar.Dispose();
+					this.secondVerticalScrollBar = null;
 				}
-				if (this.rightScrollBar != null)
+				if (this.thirdHorizontalScrollBar != null)
 				{
-					base.Controls.Remove(this.rightScrollBar);
-					this.rightScrollBar.Dispose();
-					this.rightScrollBar = null;
+					base.Controls.Remove(this.thirdHorizontalScrollBar);
+					this.thirdHorizontalScrollBar.Dispose();
+					this.thirdHorizontalScrollBar = null;
 				}
-				if (this.topScrollBar != null)
+				if (this.thirdVerticalScrollBar != null)
 				{
-					base.Controls.Remove(this.topScrollBar);
-					this.topScrollBar.Dispose();
-					this.topScrollBar = null;
+					base.Controls.Remove(this.thirdVerticalScrollBar);
+					this.thirdVerticalScrollBar.Dispose();
+					this.thirdVerticalScrollBar = null;
 				}
-				if (this.bottomScrollBar != null)
+				if (this.fourthHorizontalScrollBar != null)
 				{
-					base.Controls.Remove(this.bottomScrollBar);
-					this.bottomScrollBar.Dispose();
-					this.bottomScrollBar = null;
+					base.Controls.Remove(this.fourthHorizontalScrollBar);
+					this.fourthHorizontalScrollBar.Dispose();
+					this.fourthHorizontalScrollBar = null;
 				}
-				if (this.marginScrollBar != null)
+				if (this.fourthVerticalScrollBar != null)
 				{
-					base.Controls.Remove(this.marginScrollBar);
-					this.marginScrollBar.Dispose();
-					this.marginScrollBar = null;
+					base.Controls.Remove(this.fourthVerticalScrollBar);
+					this.fourthVerticalScrollBar.Dispose();
+					this.fourthVerticalScrollBar = null;
 				}
 				if (this.border != null)
 				{
@@ -308,10 +308,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		public Font GetFont(HighlightingStyle highlightingStyle) => this.renderingCache.GetFont(highlightingStyle);
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public bool HasHorizontalSplit => this.zoomFactor != 0f;
+		public bool HasHorizontalSplit => this.horizontalSplitRatio != 0f;
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public bool HasVerticalSplit => this.printScale != 0f;
+		public bool HasVerticalSplit => this.verticalSplitRatio != 0f;
 
 		[Category("Appearance"), Description("Whether to hide the selection when the control loses focus."), DefaultValue(false)]
 		public bool HideSelection
@@ -330,7 +330,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		[Category("Appearance"), Description("The horizontal split position."), DefaultValue(0)]
 		public int HorizontalSplitPosition
 		{
-			get => this.firstVisibleLine;
+			get => this.horizontalSplitPosition;
 			set
 			{
 				bool splitAdded = false;
@@ -338,7 +338,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				bool splitRemoved = false;
 				const int id = 2;
 				value = Math.Max(0, value);
-				if (this.firstVisibleLine != value)
+				if (this.horizontalSplitPosition != value)
 				{
 					if (!this.HasViews)
 					{
@@ -356,7 +356,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							this.RemoveView(EditorDefaults.Fourth);
 							this.RemoveView(EditorDefaults.Second);
 						}
-						this.firstVisibleLine = value;
+						this.horizontalSplitPosition = value;
 					}
 					else
 					{
@@ -368,7 +368,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							throw new ApplicationException(Module.DecryptString("㫜纞壠儢㿤㻦汨牪⃬㭮椰愲䇴⣶䫸Ȼↁ瘿曀拂拄攆䳈憊ࡌ⧎㷐ൖ䗖捘᭚㳜๞縠繢", id));
 						}
-						if (this.firstVisibleLine != 0)
+						if (this.horizontalSplitPosition != 0)
 						{
 							splitMoved = true;
 						}
@@ -385,20 +385,20 @@ namespace QuaneniaSoftware.SyntaxEditor
 								this.CreateView(EditorDefaults.Fourth);
 							}
 						}
-						this.firstVisibleLine = value;
+						this.horizontalSplitPosition = value;
 						Rectangle clientRectangle = base.ClientRectangle;
-						if (this.firstVisibleLine > clientRectangle.Height - this.maxLineWidth)
+						if (this.horizontalSplitPosition > clientRectangle.Height - this.minimumViewSize)
 						{
-							this.firstVisibleLine = Math.Max(0, clientRectangle.Height - this.maxLineWidth);
+							this.horizontalSplitPosition = Math.Max(0, clientRectangle.Height - this.minimumViewSize);
 						}
 					}
-					float position = this.firstVisibleLine;
+					float position = this.horizontalSplitPosition;
 					int height = base.ClientRectangle.Height;
 					if (height == 0)
 					{
 						height = 1;
 					}
-					this.zoomFactor = position / height;
+					this.horizontalSplitRatio = position / height;
 					this.ApplyInvalidation(EditorChangeKind.Text2 | EditorChangeKind.Display);
 					if (splitAdded)
 					{

@@ -194,7 +194,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
         [DefaultValueAttribute(0)]
         [DescriptionAttribute("The vertical split position.")]
         public int  VerticalSplitPosition {
-            get { return  this.printPageCount;  }
+            get { return  this.verticalSplitPosition;  }
             
             set {
                 bool  isAdded = false;
@@ -202,7 +202,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                 bool  isRemoved = false;
                 int  newPosition = Math.Max(0, value);
                 
-                if (this.printPageCount == newPosition) {
+                if (this.verticalSplitPosition == newPosition) {
                     return;
                 }
                 
@@ -225,7 +225,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                         this.RemoveView(EditorDefaults.Third);
                     }
                     
-                    this.printPageCount = newPosition;
+                    this.verticalSplitPosition = newPosition;
                 }
                 else {
                     if (splitType == SyntaxEditorSplitType.None) {
@@ -236,7 +236,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
                         throw new ApplicationException();
                     }
                     
-                    if (this.printPageCount != 0) {
+                    if (this.verticalSplitPosition != 0) {
                         isMoved = true;
                     }
                     else {
@@ -251,14 +251,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
                         }
                     }
                     
-                    this.printPageCount = newPosition;
+                    this.verticalSplitPosition = newPosition;
                     
-                    if (this.printPageCount > this.ClientRectangle.Width - this.maxLineWidth) {
-                        this.printPageCount = Math.Max(0, this.ClientRectangle.Width - this.maxLineWidth);
+                    if (this.verticalSplitPosition > this.ClientRectangle.Width - this.minimumViewSize) {
+                        this.verticalSplitPosition = Math.Max(0, this.ClientRectangle.Width - this.minimumViewSize);
                     }
                 }
                 
-                this.printScale = ((float) this.printPageCount) / ((float) ((this.ClientRectangle.Width == 0) ? 1 : this.ClientRectangle.Width));
+                this.verticalSplitRatio = ((float) this.verticalSplitPosition) / ((float) ((this.ClientRectangle.Width == 0) ? 1 : this.ClientRectangle.Width));
                 
                 if (wordWrap == WordWrapType.None) {
                     this.ApplyInvalidation(EditorChangeKind.Text2 | EditorChangeKind.Display);

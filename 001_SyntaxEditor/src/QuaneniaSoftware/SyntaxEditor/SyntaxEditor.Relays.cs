@@ -84,10 +84,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 			if ((whatChanged & EditorChangeKind.Selection2) == EditorChangeKind.Selection2)
 			{
 				UpdateWordWrapWidths();
-				if (printLines != null)
-					printLines.Rebuild();
-				if (displayLines != null)
-					displayLines.Rebuild();
+				if (rightDisplayLines != null)
+					rightDisplayLines.Rebuild();
+				if (leftDisplayLines != null)
+					leftDisplayLines.Rebuild();
 			}
 			if ((whatChanged & EditorChangeKind.Display) == EditorChangeKind.Display)
 				Invalidate();
@@ -100,37 +100,37 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (segment)
 				{
 					case EditorDefaults.First:
-						if (verticalScrollBar == null)
+						if (firstVerticalScrollBar == null)
 						{
-							this.verticalScrollBar = new ScrollBar();
-							this.verticalScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.verticalScrollBar);
+							this.firstVerticalScrollBar = new ScrollBar();
+							this.firstVerticalScrollBar.Orientation = Orientation.Vertical;
+							this.Controls.Add((Control) this.firstVerticalScrollBar);
 						}
-						return verticalScrollBar;
+						return firstVerticalScrollBar;
 					case EditorDefaults.Second:
-						if (leftScrollBar == null)
+						if (secondVerticalScrollBar == null)
 						{
-							this.leftScrollBar = new ScrollBar();
-							this.leftScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.leftScrollBar);
+							this.secondVerticalScrollBar = new ScrollBar();
+							this.secondVerticalScrollBar.Orientation = Orientation.Vertical;
+							this.Controls.Add((Control) this.secondVerticalScrollBar);
 						}
-						return leftScrollBar;
+						return secondVerticalScrollBar;
 					case EditorDefaults.Third:
-						if (topScrollBar == null)
+						if (thirdVerticalScrollBar == null)
 						{
-							this.topScrollBar = new ScrollBar();
-							this.topScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.topScrollBar);
+							this.thirdVerticalScrollBar = new ScrollBar();
+							this.thirdVerticalScrollBar.Orientation = Orientation.Vertical;
+							this.Controls.Add((Control) this.thirdVerticalScrollBar);
 						}
-						return topScrollBar;
+						return thirdVerticalScrollBar;
 					case EditorDefaults.Fourth:
-						if (marginScrollBar == null)
+						if (fourthVerticalScrollBar == null)
 						{
-							this.marginScrollBar = new ScrollBar();
-							this.marginScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.marginScrollBar);
+							this.fourthVerticalScrollBar = new ScrollBar();
+							this.fourthVerticalScrollBar.Orientation = Orientation.Vertical;
+							this.Controls.Add((Control) this.fourthVerticalScrollBar);
 						}
-						return marginScrollBar;
+						return fourthVerticalScrollBar;
 					default:
 						return (ScrollBar) null;
 				}
@@ -140,37 +140,37 @@ namespace QuaneniaSoftware.SyntaxEditor
 				switch (segment)
 				{
 					case EditorDefaults.First:
-						if (horizontalScrollBar == null)
+						if (firstHorizontalScrollBar == null)
 						{
-							this.horizontalScrollBar = new ScrollBar();
-							this.horizontalScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.horizontalScrollBar);
+							this.firstHorizontalScrollBar = new ScrollBar();
+							this.firstHorizontalScrollBar.Orientation = Orientation.Horizontal;
+							this.Controls.Add((Control) this.firstHorizontalScrollBar);
 						}
-						return horizontalScrollBar;
+						return firstHorizontalScrollBar;
 					case EditorDefaults.Second:
-						if (splitterScrollBar == null)
+						if (secondHorizontalScrollBar == null)
 						{
-							this.splitterScrollBar = new ScrollBar();
-							this.splitterScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.splitterScrollBar);
+							this.secondHorizontalScrollBar = new ScrollBar();
+							this.secondHorizontalScrollBar.Orientation = Orientation.Horizontal;
+							this.Controls.Add((Control) this.secondHorizontalScrollBar);
 						}
-						return splitterScrollBar;
+						return secondHorizontalScrollBar;
 					case EditorDefaults.Third:
-						if (rightScrollBar == null)
+						if (thirdHorizontalScrollBar == null)
 						{
-							this.rightScrollBar = new ScrollBar();
-							this.rightScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.rightScrollBar);
+							this.thirdHorizontalScrollBar = new ScrollBar();
+							this.thirdHorizontalScrollBar.Orientation = Orientation.Horizontal;
+							this.Controls.Add((Control) this.thirdHorizontalScrollBar);
 						}
-						return rightScrollBar;
+						return thirdHorizontalScrollBar;
 					case EditorDefaults.Fourth:
-						if (bottomScrollBar == null)
+						if (fourthHorizontalScrollBar == null)
 						{
-							this.bottomScrollBar = new ScrollBar();
-							this.bottomScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.bottomScrollBar);
+							this.fourthHorizontalScrollBar = new ScrollBar();
+							this.fourthHorizontalScrollBar.Orientation = Orientation.Horizontal;
+							this.Controls.Add((Control) this.fourthHorizontalScrollBar);
 						}
-						return bottomScrollBar;
+						return fourthHorizontalScrollBar;
 					default:
 						return (ScrollBar) null;
 				}
@@ -475,11 +475,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 
 		private void UpdateWordWrapWidths()
 		{
-			if (primaryView != null)
-				printLines.SetWrapWidth(Math.Max((int) wordWrap != 0 ? (primaryView.EffectiveWordWrapColumnIndex > 0 ? primaryView.EffectiveWordWrapColumnIndex * characterWidth + 1 : primaryView.GetVisibleTextBounds().Width) : int.MaxValue, characterWidth * 5) - characterWidth);
-			if (this.topView == null)
+			if (firstView != null)
+				rightDisplayLines.SetWrapWidth(Math.Max((int) wordWrap != 0 ? (firstView.EffectiveWordWrapColumnIndex > 0 ? firstView.EffectiveWordWrapColumnIndex * characterWidth + 1 : firstView.GetVisibleTextBounds().Width) : int.MaxValue, characterWidth * 5) - characterWidth);
+			if (this.thirdView == null)
 				return;
-			this.displayLines.SetWrapWidth(Math.Max((int) this.wordWrap != 0 ? (this.topView.EffectiveWordWrapColumnIndex > 0 ? this.topView.EffectiveWordWrapColumnIndex * this.characterWidth + 1 : this.topView.GetVisibleTextBounds().Width) : int.MaxValue, this.characterWidth * 5) - this.characterWidth);
+			this.leftDisplayLines.SetWrapWidth(Math.Max((int) this.wordWrap != 0 ? (this.thirdView.EffectiveWordWrapColumnIndex > 0 ? this.thirdView.EffectiveWordWrapColumnIndex * this.characterWidth + 1 : this.thirdView.GetVisibleTextBounds().Width) : int.MaxValue, this.characterWidth * 5) - this.characterWidth);
 		}
 
 		internal void UpdateMouseCursor()
@@ -532,46 +532,46 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			if (HasViews)
 			{
-				this.firstVisibleLine = (int) Math.Max(0.0f, Math.Min(this.zoomFactor * (float) ClientRectangle.Height, (float) (ClientRectangle.Height - this.maxLineWidth)));
-				this.printPageCount = (int) Math.Max(0.0f, Math.Min(this.printScale * (float) ClientRectangle.Width, (float) (ClientRectangle.Width - this.maxLineWidth)));
-				if (this.firstVisibleLine > 0)
+				this.horizontalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.horizontalSplitRatio * (float) ClientRectangle.Height, (float) (ClientRectangle.Height - this.minimumViewSize)));
+				this.verticalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.verticalSplitRatio * (float) ClientRectangle.Width, (float) (ClientRectangle.Width - this.minimumViewSize)));
+				if (this.horizontalSplitPosition > 0)
 				{
-					if (this.printPageCount > 0)
+					if (this.verticalSplitPosition > 0)
 					{
-						if (this.bottomView != null)
-							this.bottomView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, this.printPageCount - this.splitPosition / 2, this.firstVisibleLine - this.splitPosition / 2));
-						if (this.topView != null)
-							this.topView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top + this.firstVisibleLine + this.splitPosition / 2, this.printPageCount - this.splitPosition / 2, ClientRectangle.Height - this.firstVisibleLine - this.splitPosition / 2));
-						if (this.secondaryView != null)
-							this.secondaryView.Arrange(new Rectangle(ClientRectangle.Left + this.printPageCount + this.splitPosition / 2, ClientRectangle.Top, ClientRectangle.Width - this.printPageCount - this.splitPosition / 2, this.firstVisibleLine - this.splitPosition / 2));
-						if (this.primaryView == null)
+						if (this.fourthView != null)
+							this.fourthView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, this.verticalSplitPosition - this.splitterSize / 2, this.horizontalSplitPosition - this.splitterSize / 2));
+						if (this.thirdView != null)
+							this.thirdView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top + this.horizontalSplitPosition + this.splitterSize / 2, this.verticalSplitPosition - this.splitterSize / 2, ClientRectangle.Height - this.horizontalSplitPosition - this.splitterSize / 2));
+						if (this.secondView != null)
+							this.secondView.Arrange(new Rectangle(ClientRectangle.Left + this.verticalSplitPosition + this.splitterSize / 2, ClientRectangle.Top, ClientRectangle.Width - this.verticalSplitPosition - this.splitterSize / 2, this.horizontalSplitPosition - this.splitterSize / 2));
+						if (this.firstView == null)
 							return;
-						this.primaryView.Arrange(new Rectangle(ClientRectangle.Left + this.printPageCount + this.splitPosition / 2, ClientRectangle.Top + this.firstVisibleLine + this.splitPosition / 2, ClientRectangle.Width - this.printPageCount - this.splitPosition / 2, ClientRectangle.Height - this.firstVisibleLine - this.splitPosition / 2));
+						this.firstView.Arrange(new Rectangle(ClientRectangle.Left + this.verticalSplitPosition + this.splitterSize / 2, ClientRectangle.Top + this.horizontalSplitPosition + this.splitterSize / 2, ClientRectangle.Width - this.verticalSplitPosition - this.splitterSize / 2, ClientRectangle.Height - this.horizontalSplitPosition - this.splitterSize / 2));
 					}
 					else
 					{
-						if (this.secondaryView != null)
-							this.secondaryView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, ClientRectangle.Width, this.firstVisibleLine - this.splitPosition / 2));
-						if (this.primaryView == null)
+						if (this.secondView != null)
+							this.secondView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, ClientRectangle.Width, this.horizontalSplitPosition - this.splitterSize / 2));
+						if (this.firstView == null)
 							return;
-						this.primaryView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top + this.firstVisibleLine + this.splitPosition / 2, ClientRectangle.Width, ClientRectangle.Height - this.firstVisibleLine - this.splitPosition / 2));
+						this.firstView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top + this.horizontalSplitPosition + this.splitterSize / 2, ClientRectangle.Width, ClientRectangle.Height - this.horizontalSplitPosition - this.splitterSize / 2));
 					}
 				}
 				else
 				{
-					if (this.printPageCount > 0)
+					if (this.verticalSplitPosition > 0)
 					{
-						if (this.topView != null)
-							this.topView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, this.printPageCount - this.splitPosition / 2, ClientRectangle.Height));
-						if (this.primaryView == null)
+						if (this.thirdView != null)
+							this.thirdView.Arrange(new Rectangle(ClientRectangle.Left, ClientRectangle.Top, this.verticalSplitPosition - this.splitterSize / 2, ClientRectangle.Height));
+						if (this.firstView == null)
 							return;
-						this.primaryView.Arrange(new Rectangle(ClientRectangle.Left + this.printPageCount + this.splitPosition / 2, ClientRectangle.Top, ClientRectangle.Width - this.printPageCount - this.splitPosition / 2, ClientRectangle.Height));
+						this.firstView.Arrange(new Rectangle(ClientRectangle.Left + this.verticalSplitPosition + this.splitterSize / 2, ClientRectangle.Top, ClientRectangle.Width - this.verticalSplitPosition - this.splitterSize / 2, ClientRectangle.Height));
 					}
 					else
 					{
-						if (this.primaryView == null)
+						if (this.firstView == null)
 							return;
-						this.primaryView.Arrange(ClientRectangle);
+						this.firstView.Arrange(ClientRectangle);
 					}
 				}
 			}

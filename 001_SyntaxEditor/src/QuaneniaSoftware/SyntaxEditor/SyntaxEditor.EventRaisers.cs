@@ -902,13 +902,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 
         #region ViewSplitMoved
         protected virtual void OnViewSplitMoved(SyntaxEditorSplitEventArgs e) {
-            if (viewSplitRemovedHandler != null) viewSplitRemovedHandler(this, e);
+            if (viewSplitMovedHandler != null) viewSplitMovedHandler(this, e);
         }
         #endregion
 
         #region ViewSplitRemoved
         protected virtual void OnViewSplitRemoved(SyntaxEditorSplitEventArgs e) {
-            if (viewSplitChangedHandler != null) viewSplitChangedHandler(this, e);
+            if (viewSplitRemovedHandler != null) viewSplitRemovedHandler(this, e);
         }
         #endregion
 
@@ -926,7 +926,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// Raises the WordWrapChanged event.
         /// </summary>
         protected virtual void OnWordWrapChanged(System.EventArgs e) {
-            if (focusChangedHandler != null) focusChangedHandler(this, e);
+            if (wordWrapChangedHandler != null) wordWrapChangedHandler(this, e);
         }
         #endregion
 

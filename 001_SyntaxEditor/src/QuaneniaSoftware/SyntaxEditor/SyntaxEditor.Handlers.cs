@@ -25,8 +25,8 @@ namespace QuaneniaSoftware.SyntaxEditor
         [Category("Action")]
         public event SyntaxEditorSplitEventHandler ViewSplitMoved
         {
-            add { this.viewSplitRemovedHandler += value; }
-            remove { this.viewSplitRemovedHandler -= value; }
+            add { this.viewSplitMovedHandler += value; }
+            remove { this.viewSplitMovedHandler -= value; }
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace QuaneniaSoftware.SyntaxEditor
         [Category("Action")]
         public event SyntaxEditorSplitEventHandler ViewSplitRemoved
         {
-            add { this.viewSplitChangedHandler += value; }
-            remove { this.viewSplitChangedHandler -= value; }
+            add { this.viewSplitRemovedHandler += value; }
+            remove { this.viewSplitRemovedHandler -= value; }
         }
 
         /// <summary>
@@ -58,8 +58,8 @@ namespace QuaneniaSoftware.SyntaxEditor
         [Category("Action")]
         public event EventHandler WordWrapChanged
         {
-            add { this.focusChangedHandler += value; }
-            remove { this.focusChangedHandler -= value; }
+            add { this.wordWrapChangedHandler += value; }
+            remove { this.wordWrapChangedHandler -= value; }
         }
 
         #endregion

@@ -204,10 +204,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		UserMarginPaintEventHandler userMarginPaintHandler;
 		EditorViewEventHandler viewHorizontalScrollHandler;
 		SyntaxEditorSplitEventHandler viewSplitAddedHandler;
+		SyntaxEditorSplitEventHandler viewSplitMovedHandler;
 		SyntaxEditorSplitEventHandler viewSplitRemovedHandler;
-		SyntaxEditorSplitEventHandler viewSplitChangedHandler;
 		EditorViewEventHandler viewVerticalScrollHandler;
-		EventHandler focusChangedHandler;
+		EventHandler wordWrapChangedHandler;
 
 	//*********************************************************
 	// Events

@@ -242,14 +242,14 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
         #endregion
 
-        #region HandleDocumentReplaced
+        #region HandleDocumentMultilineChanged
 
         /// <summary>
-        /// Handles when the <see cref="Document"/> has been replaced.
+        /// Handles when the <see cref="Document"/> switches between single-line and multiline.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">An <see cref="EventArgs"/> containing the event data.</param>
-        private void HandleDocumentReplaced(object sender, EventArgs eventArgs)
+        private void HandleDocumentMultilineChanged(object sender, EventArgs eventArgs)
         {
             foreach (EditorView view in this.Views)
                 view.RefreshScrollBarType();
@@ -353,14 +353,14 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
         #endregion
 
-        #region HandleDocumentTextChanging
+        #region HandleDocumentTextChangedForUserInterface
 
         /// <summary>
         /// Updates the display lines and views for a modification of the <see cref="Document"/> text.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
-        private void HandleDocumentTextChanging(object sender, DocumentModificationEventArgs eventArgs)
+        private void HandleDocumentTextChangedForUserInterface(object sender, DocumentModificationEventArgs eventArgs)
         {
             if (this.lineNumberMarginVisible)
             {
@@ -390,14 +390,14 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
         #endregion
 
-        #region HandleDocumentTextChangingBubble
+        #region HandleDocumentTextChanging
 
         /// <summary>
         /// Handles when the <see cref="Document"/> text is about to be modified.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">A <see cref="DocumentModificationEventArgs"/> containing the event data.</param>
-        private void HandleDocumentTextChangingBubble(object sender, DocumentModificationEventArgs eventArgs)
+        private void HandleDocumentTextChanging(object sender, DocumentModificationEventArgs eventArgs)
         {
             // Notify the listeners in reverse order
             for (int index = this.memberListListeners.Count - 1; index >= 0; index--)
@@ -425,14 +425,14 @@ namespace QuaneniaSoftware.SyntaxEditor
         }
         #endregion
 
-        #region HandleSomethingChanged
+        #region HandleDocumentUserInterfaceCommand
 
         /// <summary>
         /// Handles when an edit notification is raised.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="eventArgs">The <see cref="EditNotification"/> instance containing the event data.</param>
-        private void HandleSomethingChanged(object sender, EditNotification eventArgs)
+        private void HandleDocumentUserInterfaceCommand(object sender, EditNotification eventArgs)
         {
             this.ApplyInvalidation(eventArgs.Kind);
         }

@@ -438,16 +438,16 @@ namespace QuaneniaSoftware.SyntaxEditor
 					activeDocument.IndicatorRemoved -= new IndicatorEventHandler(HandleDocumentIndicatorRemoved);
 					activeDocument.IndicatorResized -= new IndicatorEventHandler(HandleDocumentIndicatorResized);
 					activeDocument.ModifiedChanged -= new EventHandler(HandleDocumentModifiedChanged);
-					activeDocument.MultilineChanged -= new EventHandler(HandleDocumentReplaced);
+					activeDocument.MultilineChanged -= new EventHandler(HandleDocumentMultilineChanged);
 					activeDocument.OutliningNodeExpandedChanged -= new OutliningNodeEventHandler(HandleDocumentOutliningNodeExpandedChanged);
 					activeDocument.SyntaxLanguageChanged -= new SyntaxLanguageEventHandler(RefreshHighlightingStyles);
 					activeDocument.SyntaxLanguageLoaded -= new SyntaxLanguageEventHandler(HandleDocumentSyntaxLanguageLoaded);
 					activeDocument.SyntaxLanguageLoading -= new SyntaxLanguageEventHandler(HandleDocumentSyntaxLanguageLoading);
 					activeDocument.TextChanged -= new DocumentModificationEventHandler(HandleDocumentTextChangedEvent);
-					activeDocument.TextChangedForUserInterface -= new DocumentModificationEventHandler(HandleDocumentTextChanging);
-					activeDocument.TextChanging -= new DocumentModificationEventHandler(HandleDocumentTextChangingBubble);
+					activeDocument.TextChangedForUserInterface -= new DocumentModificationEventHandler(HandleDocumentTextChangedForUserInterface);
+					activeDocument.TextChanging -= new DocumentModificationEventHandler(HandleDocumentTextChanging);
 					activeDocument.UndoRedoStateChanged -= new UndoRedoStateChangedEventHandler(HandleUndoRedoStateChanged);
-					activeDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.HandleSomethingChanged);
+					activeDocument.UserInterfaceCommand -= new UserInterfaceCommandEventHandler(this.HandleDocumentUserInterfaceCommand);
 				}
 				this.activeDocument = newDocument;
 				if (activeDocument != null)
@@ -456,16 +456,16 @@ namespace QuaneniaSoftware.SyntaxEditor
 					activeDocument.IndicatorRemoved += new IndicatorEventHandler(HandleDocumentIndicatorRemoved);
 					activeDocument.IndicatorResized += new IndicatorEventHandler(HandleDocumentIndicatorResized);
 					activeDocument.ModifiedChanged += new EventHandler(HandleDocumentModifiedChanged);
-					activeDocument.MultilineChanged += new EventHandler(HandleDocumentReplaced);
+					activeDocument.MultilineChanged += new EventHandler(HandleDocumentMultilineChanged);
 					activeDocument.OutliningNodeExpandedChanged += new OutliningNodeEventHandler(HandleDocumentOutliningNodeExpandedChanged);
 					activeDocument.SyntaxLanguageChanged += new SyntaxLanguageEventHandler(RefreshHighlightingStyles);
 					activeDocument.SyntaxLanguageLoaded += new SyntaxLanguageEventHandler(HandleDocumentSyntaxLanguageLoaded);
 					activeDocument.SyntaxLanguageLoading += new SyntaxLanguageEventHandler(HandleDocumentSyntaxLanguageLoading);
 					activeDocument.TextChanged += new DocumentModificationEventHandler(HandleDocumentTextChangedEvent);
-					activeDocument.TextChangedForUserInterface += new DocumentModificationEventHandler(HandleDocumentTextChanging);
-					activeDocument.TextChanging += new DocumentModificationEventHandler(HandleDocumentTextChangingBubble);
+					activeDocument.TextChangedForUserInterface += new DocumentModificationEventHandler(HandleDocumentTextChangedForUserInterface);
+					activeDocument.TextChanging += new DocumentModificationEventHandler(HandleDocumentTextChanging);
 					activeDocument.UndoRedoStateChanged += new UndoRedoStateChangedEventHandler(HandleUndoRedoStateChanged);
-					activeDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleSomethingChanged);
+					activeDocument.UserInterfaceCommand += new UserInterfaceCommandEventHandler(this.HandleDocumentUserInterfaceCommand);
 				}
 				if (activeDocument == null)
 					return;

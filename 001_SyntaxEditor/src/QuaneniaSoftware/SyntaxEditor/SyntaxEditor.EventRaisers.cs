@@ -165,7 +165,7 @@ namespace QuaneniaSoftware.SyntaxEditor
         [
             Category("Appearance"),
             Description("The minimum height of a display line."),
-            DefaultValue((int)17)
+            DefaultValue(17)
         ]
         public int MinimumDisplayLineHeight {
             get { return this.minimumDisplayLineHeight; }

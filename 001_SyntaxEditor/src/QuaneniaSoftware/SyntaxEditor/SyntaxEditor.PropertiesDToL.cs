@@ -72,7 +72,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					this.intelliPromptControl.Dispose();
 					this.intelliPromptControl = null;
 				}
-				this.SetDocument((Document) null);
+				this.SetDocument(null);
 				if (this.firstHorizontalScrollBar != null)
 				{
 					base.Controls.Remove(this.firstHorizontalScrollBar);
@@ -347,7 +347,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (value == 0)
 					{
 						splitRemoved = true;
-						if (((LogicalTreeNodeCollection) this.Views).Count == 2)
+						if (this.Views.Count == 2)
 						{
 							this.RemoveView(EditorDefaults.Second);
 						}
@@ -375,7 +375,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						else
 						{
 							splitAdded = true;
-							if (((LogicalTreeNodeCollection) this.Views).Count == 1)
+							if (this.Views.Count == 1)
 							{
 								this.CreateView(EditorDefaults.Second);
 							}
@@ -404,11 +404,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						if (this.activeView != null && this.activeView.FirstVisibleDisplayLineIndex != 0)
 						{
-							if (((LogicalTreeNodeCollection) this.Views).Count == 2)
+							if (this.Views.Count == 2)
 							{
 								this.GetView(EditorDefaults.Second).FirstVisibleDisplayLineIndex = this.activeView.FirstVisibleDisplayLineIndex;
 							}
-							else if (((LogicalTreeNodeCollection) this.Views).Count == 4)
+							else if (this.Views.Count == 4)
 							{
 								this.GetView(EditorDefaults.Second).FirstVisibleDisplayLineIndex = this.activeView.FirstVisibleDisplayLineIndex;
 								this.GetView(EditorDefaults.Fourth).FirstVisibleDisplayLineIndex = this.activeView.FirstVisibleDisplayLineIndex;

@@ -67,15 +67,15 @@ namespace QuaneniaSoftware.SyntaxEditor
 					ResumePainting();
 					return;
 				case EditorChangeKind.CaretReset:
-					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
+					foreach (EditorView editorView in Views)
 						editorView.Selection.CollapseTo(0);
 					return;
 				case EditorChangeKind.CaretRefresh:
-					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
+					foreach (EditorView editorView in Views)
 						editorView.Selection.UpdatePreferredX();
 					return;
 				case EditorChangeKind.CaretVisible:
-					foreach (EditorView editorView in (LogicalTreeNodeCollection) Views)
+					foreach (EditorView editorView in Views)
 						editorView.ScrollToCaret();
 					return;
 			}
@@ -104,7 +104,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.firstVerticalScrollBar = new ScrollBar();
 							this.firstVerticalScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.firstVerticalScrollBar);
+							this.Controls.Add(this.firstVerticalScrollBar);
 						}
 						return firstVerticalScrollBar;
 					case EditorDefaults.Second:
@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.secondVerticalScrollBar = new ScrollBar();
 							this.secondVerticalScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.secondVerticalScrollBar);
+							this.Controls.Add(this.secondVerticalScrollBar);
 						}
 						return secondVerticalScrollBar;
 					case EditorDefaults.Third:
@@ -120,7 +120,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.thirdVerticalScrollBar = new ScrollBar();
 							this.thirdVerticalScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.thirdVerticalScrollBar);
+							this.Controls.Add(this.thirdVerticalScrollBar);
 						}
 						return thirdVerticalScrollBar;
 					case EditorDefaults.Fourth:
@@ -128,11 +128,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.fourthVerticalScrollBar = new ScrollBar();
 							this.fourthVerticalScrollBar.Orientation = Orientation.Vertical;
-							this.Controls.Add((Control) this.fourthVerticalScrollBar);
+							this.Controls.Add(this.fourthVerticalScrollBar);
 						}
 						return fourthVerticalScrollBar;
 					default:
-						return (ScrollBar) null;
+						return null;
 				}
 			}
 			else
@@ -144,7 +144,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.firstHorizontalScrollBar = new ScrollBar();
 							this.firstHorizontalScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.firstHorizontalScrollBar);
+							this.Controls.Add(this.firstHorizontalScrollBar);
 						}
 						return firstHorizontalScrollBar;
 					case EditorDefaults.Second:
@@ -152,7 +152,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.secondHorizontalScrollBar = new ScrollBar();
 							this.secondHorizontalScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.secondHorizontalScrollBar);
+							this.Controls.Add(this.secondHorizontalScrollBar);
 						}
 						return secondHorizontalScrollBar;
 					case EditorDefaults.Third:
@@ -160,7 +160,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.thirdHorizontalScrollBar = new ScrollBar();
 							this.thirdHorizontalScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.thirdHorizontalScrollBar);
+							this.Controls.Add(this.thirdHorizontalScrollBar);
 						}
 						return thirdHorizontalScrollBar;
 					case EditorDefaults.Fourth:
@@ -168,18 +168,18 @@ namespace QuaneniaSoftware.SyntaxEditor
 						{
 							this.fourthHorizontalScrollBar = new ScrollBar();
 							this.fourthHorizontalScrollBar.Orientation = Orientation.Horizontal;
-							this.Controls.Add((Control) this.fourthHorizontalScrollBar);
+							this.Controls.Add(this.fourthHorizontalScrollBar);
 						}
 						return fourthHorizontalScrollBar;
 					default:
-						return (ScrollBar) null;
+						return null;
 				}
 			}
 		}
 
 		private EditorView GetViewAt(int x, int y)
 		{
-			System.Collections.IEnumerator enumerator = ((LogicalTreeNodeCollection) Views).GetEnumerator();
+			System.Collections.IEnumerator enumerator = Views.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -189,7 +189,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (bounds.Contains(new Point(x, y)))
 						return editorView;
 				}
-				return (EditorView) null;
+				return null;
 			}
 			finally
 			{
@@ -203,7 +203,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (incrementalSearchBackwardCursor == (Cursor) null)
+				if (incrementalSearchBackwardCursor == null)
 					incrementalSearchBackwardCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchBackward);
 				return incrementalSearchBackwardCursor;
 			}
@@ -213,7 +213,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (incrementalSearchForwardCursor == (Cursor) null)
+				if (incrementalSearchForwardCursor == null)
 					incrementalSearchForwardCursor = QuaneniaSoftware.Products.SyntaxEditor.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.SyntaxEditor.CursorResource.IncrementalSearchForward);
 				return incrementalSearchForwardCursor;
 			}
@@ -228,9 +228,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 					Graphics graphics = CreateGraphics();
 					this.panVerticalImage = new Bitmap(Cursors.NoMoveVert.Size.Width, Cursors.NoMoveVert.Size.Height, graphics);
 					graphics.Dispose();
-					graphics = Graphics.FromImage((Image) this.panVerticalImage);
+					graphics = Graphics.FromImage(this.panVerticalImage);
 					graphics.Clear(Color.Transparent);
-					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, (int) this.panVerticalImage.Width, (int) this.panVerticalImage.Height));
+					Cursors.NoMoveVert.Draw(graphics, new Rectangle(0, 0, this.panVerticalImage.Width, this.panVerticalImage.Height));
 					graphics.Dispose();
 				}
 				return this.panVerticalImage;
@@ -241,7 +241,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			KeyTypingEventArgs e = new KeyTypingEventArgs(keyData, characterAlias, ignoreKeyTypingData);
 			if (e.KeyData == Keys.None)
-				e.Command = (EditCommand) new TypingCommand(e.KeyChar, e.Overwrite);
+				e.Command = new TypingCommand(e.KeyChar, e.Overwrite);
 			else
 			{
 				CommandLink[] applicableCommandLinks = commandLinks.GetApplicableCommandLinks(e.KeyData);
@@ -288,7 +288,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				Token token = activeDocument.Tokens[activeDocument.Tokens.IndexOf(firstOffset)];
 				SyntaxLanguage language = token.Language;
 				LexicalState lexicalState = token.LexicalState;
-				foreach (Trigger trigger in (LogicalTreeNodeCollection) language.Triggers)
+				foreach (Trigger trigger in language.Triggers)
 				{
 					if (activeDocument.ReadOnly && !trigger.AllowInReadOnlyMode)
 						continue;
@@ -422,7 +422,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if (reverseArrowCursor == (Cursor) null)
+				if (reverseArrowCursor == null)
 					reverseArrowCursor = QuaneniaSoftware.Products.WinUICore.AssemblyInfo.Instance.Resources.GetCursor(QuaneniaSoftware.Products.WinUICore.CursorResource.PanReverseArrow);
 				return reverseArrowCursor;
 			}
@@ -476,10 +476,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		private void UpdateWordWrapWidths()
 		{
 			if (firstView != null)
-				rightDisplayLines.SetWrapWidth(Math.Max((int) wordWrap != 0 ? (firstView.EffectiveWordWrapColumnIndex > 0 ? firstView.EffectiveWordWrapColumnIndex * characterWidth + 1 : firstView.GetVisibleTextBounds().Width) : int.MaxValue, characterWidth * 5) - characterWidth);
+				rightDisplayLines.SetWrapWidth(Math.Max(wordWrap != WordWrapType.None ? (firstView.EffectiveWordWrapColumnIndex > 0 ? firstView.EffectiveWordWrapColumnIndex * characterWidth + 1 : firstView.GetVisibleTextBounds().Width) : int.MaxValue, characterWidth * 5) - characterWidth);
 			if (this.thirdView == null)
 				return;
-			this.leftDisplayLines.SetWrapWidth(Math.Max((int) this.wordWrap != 0 ? (this.thirdView.EffectiveWordWrapColumnIndex > 0 ? this.thirdView.EffectiveWordWrapColumnIndex * this.characterWidth + 1 : this.thirdView.GetVisibleTextBounds().Width) : int.MaxValue, this.characterWidth * 5) - this.characterWidth);
+			this.leftDisplayLines.SetWrapWidth(Math.Max(this.wordWrap != WordWrapType.None ? (this.thirdView.EffectiveWordWrapColumnIndex > 0 ? this.thirdView.EffectiveWordWrapColumnIndex * this.characterWidth + 1 : this.thirdView.GetVisibleTextBounds().Width) : int.MaxValue, this.characterWidth * 5) - this.characterWidth);
 		}
 
 		internal void UpdateMouseCursor()
@@ -491,7 +491,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				if (pointHitTestResult.Element is EditorView)
 				{
 					Cursor cursor = ((EditorView) pointHitTestResult.Element).GetCursor(point);
-					if (!(this.cursor != (Cursor) null) && base.Cursor != cursor)
+					if (!(this.cursor != null) && base.Cursor != cursor)
 						base.Cursor = cursor;
 				}
 			}
@@ -532,8 +532,8 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			if (HasViews)
 			{
-				this.horizontalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.horizontalSplitRatio * (float) ClientRectangle.Height, (float) (ClientRectangle.Height - this.minimumViewSize)));
-				this.verticalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.verticalSplitRatio * (float) ClientRectangle.Width, (float) (ClientRectangle.Width - this.minimumViewSize)));
+				this.horizontalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.horizontalSplitRatio * ClientRectangle.Height, ClientRectangle.Height - this.minimumViewSize));
+				this.verticalSplitPosition = (int) Math.Max(0.0f, Math.Min(this.verticalSplitRatio * ClientRectangle.Width, ClientRectangle.Width - this.minimumViewSize));
 				if (this.horizontalSplitPosition > 0)
 				{
 					if (this.verticalSplitPosition > 0)
@@ -668,7 +668,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <summary>
 		/// Gets and sets the <see cref="P:QuaneniaSoftware.SyntaxEditor.SyntaxEditor.Border" /> to its default value.
 		/// </summary>
-		public virtual void ResetBorder() => this.Border = (Border) new SimpleBorder(SimpleBorderStyle.ThreeDInset, SystemColors.ControlDark);
+		public virtual void ResetBorder() => this.Border = new SimpleBorder(SimpleBorderStyle.ThreeDInset, SystemColors.ControlDark);
 
 		/// <summary>
 		/// Gets whether the <see cref="P:QuaneniaSoftware.SyntaxEditor.SyntaxEditor.Border" /> should be serialized.
@@ -676,7 +676,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		public virtual bool ShouldSerializeBorder()
 		{
 			if (this.Border != null)
-				return !this.Border.Equals((object) new SimpleBorder(SimpleBorderStyle.ThreeDInset, SystemColors.ControlDark));
+				return !this.Border.Equals(new SimpleBorder(SimpleBorderStyle.ThreeDInset, SystemColors.ControlDark));
 			return true;
 		}
 	}

@@ -333,10 +333,10 @@ namespace QuaneniaSoftware.SyntaxEditor
                 else {
                     // Check to see if it's an internal drop
                     bool internalDrop = false;
-                    RegionKey dataObject = null;
+                    RegionKey regionKey = null;
                     if (e.Data.GetDataPresent(typeof(RegionKey).FullName)) {
-                        dataObject = (RegionKey)e.Data.GetData(typeof(RegionKey).FullName);
-                        if (dataObject.Key == activeDocument.DragDropGuid) {
+                        regionKey = (RegionKey)e.Data.GetData(typeof(RegionKey).FullName);
+                        if (regionKey.Key == activeDocument.DragDropGuid) {
                             internalDrop = true;
                         }
                     }
@@ -344,7 +344,7 @@ namespace QuaneniaSoftware.SyntaxEditor
                     if ((e.Effect == System.Windows.Forms.DragDropEffects.Move) && (internalDrop || (dragSourceView != null))) {
                         // Internal move
                         if (dragSourceView == null) {
-                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, dataObject.StartLine, dataObject.EndLine, dropOffset);
+                            activeDocument.MoveText(DocumentModificationType.DragAndDrop, regionKey.StartLine, regionKey.EndLine, dropOffset);
                         }
                         else {
                             activeDocument.MoveText(DocumentModificationType.DragAndDrop, this.dragSourceView.Selection.FirstOffset, this.dragSourceView.Selection.Length, dropOffset);
@@ -792,12 +792,12 @@ namespace QuaneniaSoftware.SyntaxEditor
         /// <param name="e">A System.Windows.Forms.PaintEventArgs that provides data for the event.</param>
         protected override void OnRender(System.Windows.Forms.PaintEventArgs e) {
             if (this.HasHorizontalSplit) {
-                System.Drawing.Rectangle rectLine = System.Drawing.Rectangle.Intersect(HorizontalSplitterBounds, System.Drawing.Rectangle.Ceiling(e.Graphics.ClipBounds));
-                if ((rectLine.Width != 0) && (rectLine.Height != 0)) e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Control, rectLine);
+                System.Drawing.Rectangle splitterBounds = System.Drawing.Rectangle.Intersect(HorizontalSplitterBounds, System.Drawing.Rectangle.Ceiling(e.Graphics.ClipBounds));
+                if ((splitterBounds.Width != 0) && (splitterBounds.Height != 0)) e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Control, splitterBounds);
             }
             if (this.HasVerticalSplit) {
-                System.Drawing.Rectangle rectLine = System.Drawing.Rectangle.Intersect(VerticalSplitterBounds, System.Drawing.Rectangle.Ceiling(e.Graphics.ClipBounds));
-                if ((rectLine.Width != 0) && (rectLine.Height != 0)) e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Control, rectLine);
+                System.Drawing.Rectangle splitterBounds = System.Drawing.Rectangle.Intersect(VerticalSplitterBounds, System.Drawing.Rectangle.Ceiling(e.Graphics.ClipBounds));
+                if ((splitterBounds.Width != 0) && (splitterBounds.Height != 0)) e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Control, splitterBounds);
             }
         }
         #endregion

@@ -46,10 +46,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			if (activeDocument != null && !activeDocument.Multiline)
 			{
-				int num = Font.Height + 6;
-				if (Height != num)
+				int singleLineHeight = Font.Height + 6;
+				if (Height != singleLineHeight)
 				{
-					Height = num;
+					Height = singleLineHeight;
 					return false;
 				}
 			}
@@ -237,9 +237,9 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 		}
 
-		internal bool ProcessKeyTyping(EditorView view, Keys keyData, char characterAlias, bool ignoreKeyTypingData)
+		internal bool ProcessKeyTyping(EditorView view, Keys keyData, char keyChar, bool overwrite)
 		{
-			KeyTypingEventArgs e = new KeyTypingEventArgs(keyData, characterAlias, ignoreKeyTypingData);
+			KeyTypingEventArgs e = new KeyTypingEventArgs(keyData, keyChar, overwrite);
 			if (e.KeyData == Keys.None)
 				e.Command = new TypingCommand(e.KeyChar, e.Overwrite);
 			else
@@ -261,7 +261,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 				}
 			}
 			int firstOffset = view.Selection.FirstOffset;
-			characterAlias = e.KeyChar;
+			keyChar = e.KeyChar;
 			keyData = e.KeyData;
 			if (keyData != Keys.None)
 			{
@@ -269,21 +269,21 @@ namespace QuaneniaSoftware.SyntaxEditor
 				{
 					if (keyData == Keys.Return)
 					{
-						characterAlias = '\r';
-						this.HandleAutoReplaceCharacter(characterAlias);
+						keyChar = '\r';
+						this.HandleAutoReplaceCharacter(keyChar);
 					}
 				}
 				else
 				{
-					characterAlias = '\t';
-					this.HandleAutoReplaceCharacter(characterAlias);
+					keyChar = '\t';
+					this.HandleAutoReplaceCharacter(keyChar);
 				}
 			}
 			else
-				this.HandleAutoReplaceCharacter(characterAlias);
+				this.HandleAutoReplaceCharacter(keyChar);
 			if (e.Command != null)
 				view.ExecuteEditCommand(e.Command, true);
-			if (characterAlias != char.MinValue && this.keyPressTriggersEnabled)
+			if (keyChar != char.MinValue && this.keyPressTriggersEnabled)
 			{
 				Token token = activeDocument.Tokens[activeDocument.Tokens.IndexOf(firstOffset)];
 				SyntaxLanguage language = token.Language;
@@ -293,7 +293,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					if (activeDocument.ReadOnly && !trigger.AllowInReadOnlyMode)
 						continue;
 					KeyPressTrigger keyPressTrigger = trigger as KeyPressTrigger;
-					if (keyPressTrigger != null && keyPressTrigger.Character == characterAlias && ((LogicalTreeNodeCollection) keyPressTrigger.ValidLexicalStates).Contains((ILogicalTreeNode) lexicalState))
+					if (keyPressTrigger != null && keyPressTrigger.Character == keyChar && ((LogicalTreeNodeCollection) keyPressTrigger.ValidLexicalStates).Contains((ILogicalTreeNode) lexicalState))
 					{
 						language.SemanticParser.TriggerActivatedInternal(this, keyPressTrigger);
 						OnTrigger(new TriggerEventArgs(keyPressTrigger));

@@ -86,9 +86,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
                         continue;
                     }
 
-                    OutliningNode parent2 = parentNode.ParentNode;
-                    parent2.InnerRemove(parentNode, parent2);
-                    parentNode = parent2;
+                    OutliningNode outerNode = parentNode.ParentNode;
+                    outerNode.InnerRemove(parentNode, outerNode);
+                    parentNode = outerNode;
                 }
 
                 // Get the parent node again
@@ -121,16 +121,16 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Closes the specified node at the offset and moves its child nodes after the offset to its parent node.
 		/// </summary>
-		internal static void SplitNode(OutliningNode rootNode, int offset) {
+		internal static void SplitNode(OutliningNode node, int offset) {
 
-			if (rootNode.IsRoot) return;
+			if (node.IsRoot) return;
 
 			// The starting offset must be less than the specified offset
-			if (rootNode.StartOffset >= offset) throw new ApplicationException("Node.StartOffset must be less than the specified offset");
+			if (node.StartOffset >= offset) throw new ApplicationException("Node.StartOffset must be less than the specified offset");
 
 			// Move the child nodes after the offset to the parent node
-			rootNode.InnerMoveChildNodes(rootNode.ParentNode, offset);
-			rootNode.InnerSetEndOffset(offset);
+			node.InnerMoveChildNodes(node.ParentNode, offset);
+			node.InnerSetEndOffset(offset);
 		}
 		
 		/// <summary>
@@ -167,10 +167,10 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (node.IsRoot) return null;
 
 			// Remove from the parent node
-			OutliningNode rootNode = node.ParentNode;
-			rootNode.InnerRemove(node, (keepChildren) ? rootNode : null);
+			OutliningNode parentNode = node.ParentNode;
+			parentNode.InnerRemove(node, (keepChildren) ? parentNode : null);
 
-			return rootNode;
+			return parentNode;
 		}
 
         int IComparable.CompareTo(object obj) {

@@ -17,12 +17,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
         private OutliningNode			parentNode;			// The parent outlining node
         private IOutliningNodeParseData parseData;			// The parse data (for example, a collapsible region is stored as a "key" that specifies the text to be used to display of the "blurb")
 
-        private int						endOffset = -1;		// The ending offset of the outlining region; -1 when open
+        private int						endOffset = openEndOffset;		// The ending offset of the outlining region; -1 when open
         private bool					expanded = true;	// Determines whether the node is expanded or not
         private int						index = 0;			// The index of the outlining node in the collection of child nodes
         private int						startOffset = 0;	// The starting offset of the outlining region
 
-        internal OutliningNode(Document document): this(document, null, -1, -1) {}
+        internal OutliningNode(Document document): this(document, null, -1, openEndOffset) {}
         private OutliningNode(Document document, IOutliningNodeParseData parseData, int startOffset, int endOffset) {
 			
 			// Save document
@@ -45,7 +45,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			rootNode.RemoveNodesAt(startOffset);
 
             // Create the new node
-            OutliningNode newNode = new OutliningNode(rootNode.Document, parseData, startOffset, -1);
+            OutliningNode newNode = new OutliningNode(rootNode.Document, parseData, startOffset, openEndOffset);
 
             // Get the parent node
             OutliningNode lastNode = rootNode.FindNodeRecursive(startOffset);
@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		internal static OutliningNode AddNode(OutliningNode rootNode, IOutliningNodeParseData parseData, int startOffset, int endOffset) {
 			
 			// Validate the offsets
-			if ((endOffset != -1) && (startOffset >= endOffset)) throw new ApplicationException("\"startOffset\" must be less than \"endOffset\"");
+			if ((endOffset != openEndOffset) && (startOffset >= endOffset)) throw new ApplicationException("\"startOffset\" must be less than \"endOffset\"");
 			
 			// Remove any nodes that start or end at the offset
 			rootNode.RemoveNodesAt(startOffset);
@@ -142,7 +142,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
 			// If the node isn't open, then get nodes affected by the change
 			if (!node.IsOpen) {
-				node.InnerSetEndOffset(-1);
+				node.InnerSetEndOffset(openEndOffset);
 				int parentIndex = node.Index + 1;
 
 				// Move any following sibling nodes into this node
@@ -249,7 +249,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				else {
 					// The child node spans the offset
 					childNode.InnerMoveChildNodes(newParent, offset);
-					childNode.InnerSetEndOffset(-1);
+					childNode.InnerSetEndOffset(openEndOffset);
 				}
 			}
 		}
@@ -435,7 +435,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 					this.parentNode.InnerRemove(this, null);
 					return true;
 				}
-				if (EndOffset > ParentNode.EndOffset) this.endOffset = -1;
+				if (EndOffset > ParentNode.EndOffset) this.endOffset = openEndOffset;
 			}
 
 			// Update any child nodes
@@ -690,7 +690,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Gets a value indicating whether the end offset of the outlining node is open or not.
 		/// </summary>
 		/// <value>A <see cref="bool"/> value.</value>
-        public bool IsOpen => endOffset == -1;
+        public bool IsOpen => endOffset == openEndOffset;
 
 		/// <summary>
 		/// Gets a value indicating whether this node is a root node.

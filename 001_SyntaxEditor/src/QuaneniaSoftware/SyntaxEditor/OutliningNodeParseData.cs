@@ -29,10 +29,9 @@ namespace QuaneniaSoftware.SyntaxEditor {
             if (obj == null) return false;
             if (! (obj is OutliningNodeParseData)) return false;
 
-            OutliningNodeParseData myOutliningNodeParseData1 = this;
-            OutliningNodeParseData myOutliningNodeParseData2 = (OutliningNodeParseData) obj;
+            OutliningNodeParseData other = (OutliningNodeParseData) obj;
 
-            return (myOutliningNodeParseData1.Key == myOutliningNodeParseData2.Key);
+            return (this.Key == other.Key);
         }
 
         ///<summary>

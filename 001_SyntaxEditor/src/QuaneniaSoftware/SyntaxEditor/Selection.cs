@@ -11,8 +11,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 	public class Selection : DisposableObject {
 		private float preferredPixelX = 0;
 		private int endOffset = 0;
-		private float lineEndPixelY = 0;
-		private float lineStartPixelY = 0;
+		private float lineEndPixelX = 0;
+		private float lineStartPixelX = 0;
 		private bool isBlockSelection = false;
 		private bool isFindReplaceSelection = false;
 		private bool preventLossOfFocus = false;
@@ -299,8 +299,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				// Calculate pixel positions for the text
 				if (lineInfo.SegmentCount > 1) {
 					// Get hit test results for the text
-					int startIndex = lineInfo.FindNearestIndex(lineStartPixelY);
-					int endIndex = lineInfo.FindNearestIndex(lineEndPixelY);
+					int startIndex = lineInfo.FindNearestIndex(lineStartPixelX);
+					int endIndex = lineInfo.FindNearestIndex(lineEndPixelX);
 					return new Range(lineInfo[startIndex].EndOffset, lineInfo[endIndex].EndOffset);
 				}
 				return Range.Empty;
@@ -503,12 +503,12 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			TextSegment end = realEndingLineInfo[realEndingLineInfo.FindIndexByEnd((float)LastOffset)];
 
 			if (start.Position < end.Position) {
-				lineStartPixelY = start.Position;
-				lineEndPixelY = end.Position + end.Width - 1;
+				lineStartPixelX = start.Position;
+				lineEndPixelX = end.Position + end.Width - 1;
 			}
 			else {
-				lineEndPixelY = start.Position;
-				lineStartPixelY = end.Position + end.Width - 1;
+				lineEndPixelX = start.Position;
+				lineStartPixelX = end.Position + end.Width - 1;
 			}
 		}
 		/// <summary>

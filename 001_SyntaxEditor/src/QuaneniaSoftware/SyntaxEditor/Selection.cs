@@ -496,11 +496,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			// Cache the line info's matching text
 			int realStartingLineInfoIndex = view.DisplayLines.IndexOf(FirstOffset);
 			LineLayout realStartingLineInfo = view.DisplayLines.CreateLayout(realStartingLineInfoIndex);
-			TextSegment start = realStartingLineInfo[realStartingLineInfo.FindIndexByEnd((float)FirstOffset)];
+			TextSegment start = realStartingLineInfo[realStartingLineInfo.FindIndexByEnd(FirstOffset)];
 
 			int realEndingLineInfoIndex = view.DisplayLines.IndexOf(LastOffset);
 			LineLayout realEndingLineInfo = view.DisplayLines.CreateLayout(realEndingLineInfoIndex);
-			TextSegment end = realEndingLineInfo[realEndingLineInfo.FindIndexByEnd((float)LastOffset)];
+			TextSegment end = realEndingLineInfo[realEndingLineInfo.FindIndexByEnd(LastOffset)];
 
 			if (start.Position < end.Position) {
 				lineStartPixelX = start.Position;
@@ -518,7 +518,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			int displayIndex = view.DisplayLines.IndexOf(endOffset);
 			LineLayout lineInfo = view.DisplayLines.CreateLayout(displayIndex);
 			if (lineInfo.SegmentCount == 0) preferredPixelX = 0;
-			int index = lineInfo.FindIndexByEnd((float)endOffset);
+			int index = lineInfo.FindIndexByEnd(endOffset);
 			preferredPixelX = lineInfo[index].Position;
 		}
 		#region Public Methods

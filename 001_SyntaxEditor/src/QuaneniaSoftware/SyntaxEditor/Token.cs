@@ -239,7 +239,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				if ((object)this.customHighlightingStyle == null)
+				if (this.customHighlightingStyle == null)
 				{
 					return this.definition.c();
 				}

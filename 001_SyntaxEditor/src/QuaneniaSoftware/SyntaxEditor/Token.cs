@@ -379,12 +379,12 @@ namespace QuaneniaSoftware.SyntaxEditor
 		{
 			get
 			{
-				int num = 0;
+				int depth = 0;
 				for (Token parentToken = this.ParentToken; parentToken != null; parentToken = parentToken.ParentToken)
 				{
-					num++;
+					depth++;
 				}
-				return num;
+				return depth;
 			}
 		}
 

@@ -212,8 +212,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <summary>
 		/// Inserts a token into the inner list.
 		/// </summary>
-		private void Insert(int index, Token toke) {
-			base.InnerList.Insert(index, toke);
+		private void Insert(int index, Token token) {
+			base.InnerList.Insert(index, token);
 		}
 		
 		/// <summary>

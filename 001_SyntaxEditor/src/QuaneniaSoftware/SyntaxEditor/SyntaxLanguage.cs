@@ -22,8 +22,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		private Color							backColor = Color.Empty;
 		private SyntaxLanguageCollection		childLanguages;
 		private LexicalState					defaultLexicalState;
-		private CharClass						dummyCharClass;
-		private CharClass						dummyCharClass2;
+		private CharClass						defaultWordContainsAdditionalCharacters;
+		private CharClass						defaultWordStandaloneCharacters;
 		private string							exampleText;
 		private HighlightingStyleCollection		highlightingStyles;
 		private bool							isUpdating = true;
@@ -63,27 +63,27 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			this.lexicalStates.Add(new LexicalState(null));
 			this.defaultLexicalState = this.lexicalStates[0];
 			
-			this.dummyCharClass = new CharClass('_');
-			this.dummyCharClass2 = new CharClass();
+			this.defaultWordContainsAdditionalCharacters = new CharClass('_');
+			this.defaultWordStandaloneCharacters = new CharClass();
 
-			this.dummyCharClass2.Add('.');
-			this.dummyCharClass2.Add(',');
-			this.dummyCharClass2.Add('(');
-			this.dummyCharClass2.Add(')');
-			this.dummyCharClass2.Add('<');
-			this.dummyCharClass2.Add('>');
-			this.dummyCharClass2.Add('[');
-			this.dummyCharClass2.Add(']');
-			this.dummyCharClass2.Add('{');
-			this.dummyCharClass2.Add('}');
-			this.dummyCharClass2.Add('?');
-			this.dummyCharClass2.Add('!');
-			this.dummyCharClass2.Add('\\');
-			this.dummyCharClass2.Add('/');
-			this.dummyCharClass2.Add(':');
-			this.dummyCharClass2.Add(';');
-			this.dummyCharClass2.Add('\'');
-			this.dummyCharClass2.Add('"');
+			this.defaultWordStandaloneCharacters.Add('.');
+			this.defaultWordStandaloneCharacters.Add(',');
+			this.defaultWordStandaloneCharacters.Add('(');
+			this.defaultWordStandaloneCharacters.Add(')');
+			this.defaultWordStandaloneCharacters.Add('<');
+			this.defaultWordStandaloneCharacters.Add('>');
+			this.defaultWordStandaloneCharacters.Add('[');
+			this.defaultWordStandaloneCharacters.Add(']');
+			this.defaultWordStandaloneCharacters.Add('{');
+			this.defaultWordStandaloneCharacters.Add('}');
+			this.defaultWordStandaloneCharacters.Add('?');
+			this.defaultWordStandaloneCharacters.Add('!');
+			this.defaultWordStandaloneCharacters.Add('\\');
+			this.defaultWordStandaloneCharacters.Add('/');
+			this.defaultWordStandaloneCharacters.Add(':');
+			this.defaultWordStandaloneCharacters.Add(';');
+			this.defaultWordStandaloneCharacters.Add('\'');
+			this.defaultWordStandaloneCharacters.Add('"');
 
 			ResetWordContainsAdditionalCharacters();
 			ResetWordStandaloneCharacters();
@@ -697,14 +697,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Resets the value of the WordContainsAdditionalCharacters property to its default.
 		/// </summary>
 		public virtual void ResetWordContainsAdditionalCharacters() {
-			this.WordContainsAdditionalCharacters = new CharClass(dummyCharClass);
+			this.WordContainsAdditionalCharacters = new CharClass(defaultWordContainsAdditionalCharacters);
 		}
 
 		/// <summary>
 		/// Determines whether the WordContainsAdditionalCharacters property should be persisted.
 		/// </summary>
 		public virtual bool ShouldSerializeWordContainsAdditionalCharacters() {
-			return !this.WordContainsAdditionalCharacters.Equals(dummyCharClass);
+			return !this.WordContainsAdditionalCharacters.Equals(defaultWordContainsAdditionalCharacters);
 		}
 		
 		/// <summary>
@@ -723,14 +723,14 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// Resets the value of the WordStandaloneCharacters property to its default.
 		/// </summary>
 		public virtual void ResetWordStandaloneCharacters() {
-			this.WordStandaloneCharacters = new CharClass(dummyCharClass2);
+			this.WordStandaloneCharacters = new CharClass(defaultWordStandaloneCharacters);
 		}
 
 		/// <summary>
 		/// Determines whether the WordStandaloneCharacters property should be persisted.
 		/// </summary>
 		public virtual bool ShouldSerializeWordStandaloneCharacters() {
-			return !this.WordStandaloneCharacters.Equals(dummyCharClass2);
+			return !this.WordStandaloneCharacters.Equals(defaultWordStandaloneCharacters);
 		}
 		#endregion
 		

@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 		/// <param name="sender">The object that raised the message.</param>
 		/// <param name="e">A <see cref="PrintPageEventArgs"/> that describes the event arguments.</param>
 		private void OnPrintPage(object sender, PrintPageEventArgs e) {
-			int offset;
+			int firstDisplayLineIndex;
 			if (previewView.Bounds != e.MarginBounds) {
 				previewView.Arrange(e.MarginBounds);
 				DisplayLineCollection displayLines = previewView.DisplayLines;
@@ -93,13 +93,13 @@ namespace QuaneniaSoftware.SyntaxEditor {
 						break;
 					
 					case System.Drawing.Printing.PrintRange.SomePages:
-						offset = previewView.VisibleDisplayLineCount * (printDocument.PrinterSettings.FromPage - 1);
-						if (offset >= 0) {
-							if ((offset >= previewView.DisplayLines.Count) || (pageNumber > printDocument.PrinterSettings.ToPage)) {
+						firstDisplayLineIndex = previewView.VisibleDisplayLineCount * (printDocument.PrinterSettings.FromPage - 1);
+						if (firstDisplayLineIndex >= 0) {
+							if ((firstDisplayLineIndex >= previewView.DisplayLines.Count) || (pageNumber > printDocument.PrinterSettings.ToPage)) {
 								e.Cancel = true;
 								return;
 							} else
-								previewView.FirstVisibleDisplayLineIndex = offset;
+								previewView.FirstVisibleDisplayLineIndex = firstDisplayLineIndex;
 						} else {
 							e.Cancel = true;
 							return;

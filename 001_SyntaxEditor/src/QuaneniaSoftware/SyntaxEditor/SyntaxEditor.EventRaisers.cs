@@ -566,7 +566,7 @@ namespace QuaneniaSoftware.SyntaxEditor
             if (e.Handled) return;
 
             // Check for a character input process
-            char charCode = (char)CaretNativeMethods.MapVirtualKey((uint)e.KeyData & 0xFFFF, (uint)2);
+            char charCode = (char)CaretNativeMethods.MapVirtualKey((uint)e.KeyData & 0xFFFF, 2);
             bool ignore = false;
             if (!char.IsControl(charCode) && (charCode != 0) && (!e.Alt)) {
                 // Printable characters are left to KeyPress unless CTRL is down

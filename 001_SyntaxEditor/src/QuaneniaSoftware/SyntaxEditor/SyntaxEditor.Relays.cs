@@ -80,7 +80,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 					return;
 			}
 			if ((whatChanged & EditorChangeKind.Text2) == EditorChangeKind.Text2)
-				Invalidate((InvalidationLevels) 24, (InvalidationTypes) 7);
+				Invalidate((InvalidationLevels) 24, InvalidationTypes.All);
 			if ((whatChanged & EditorChangeKind.Selection2) == EditorChangeKind.Selection2)
 			{
 				UpdateWordWrapWidths();

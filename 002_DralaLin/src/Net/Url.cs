@@ -211,9 +211,9 @@ namespace DralaLin.Net
 
 			url = url.Substring(ndx+3);
 
-			ndx = url.IndexOfAny(new char[] {'?', '#'});
+			int queryStart = url.IndexOfAny(new char[] {'?', '#'});
 
-			if((ndx < 0 ? url : url.Substring(0, ndx)).IndexOf("//") > -1)
+			if((queryStart < 0 ? url : url.Substring(0, queryStart)).IndexOf("//") > -1)
 			{
 				throw new ArgumentException("Invalid url.");
 			}
@@ -223,11 +223,7 @@ namespace DralaLin.Net
 			// With no slash after the host, the host ends at the first ? or #, or at the end.
 			if(ndx < 0)
 			{
-				ndx = url.IndexOfAny(new char[] {'?', '#'});
-				if(ndx < 0)
-				{
-					ndx = url.Length;
-				}
+				ndx = queryStart < 0 ? url.Length : queryStart;
 				url = url.Insert(ndx, "/");
 			}
 

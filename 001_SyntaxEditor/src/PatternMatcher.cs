@@ -273,7 +273,8 @@ internal class PatternMatcher
 				other = PopCounter();
 				if (other <= 0)
 				{
-					PushCounter(PopCounter(), other - 1);
+					PopCounter();
+					PushCounter(value, other - 1);
 					break;
 				}
 				position = PopCounter();
@@ -393,9 +394,13 @@ internal class PatternMatcher
 				}
 				break;
 			case 34:
-				Step();
-				Advance(1);
-				continue;
+				if (Remaining() > 0)
+				{
+					Step();
+					Advance(1);
+					continue;
+				}
+				break;
 			case 35:
 				break;
 			case 36:

@@ -53,6 +53,8 @@ namespace DralaLin.Text
 					hasContents = token.TokenType == TokenType.Symbol;
 				}
 
+				if (tokenName == null) continue;
+
 				if (tabCount > 0 && tabCount <= previousTabCount)
 				{
 					writer.WriteEndElement();

@@ -177,11 +177,12 @@ namespace DralaLin.Text.Parse
 					}
 					prevdel = true;
 				} else {
-					// Every non-word character flushes the buffer, so each one, including spaces,
-					// ends up as its own single-character token.
+					// Every non-word character flushes a non-empty buffer, so each one, including
+					// spaces, ends up as its own single-character token.
 					prevdel = false;
 					// word break
-					tokens.Add( new Token( wstart, i, wbuild.ToString() ) );
+					if( wbuild.Length > 0 )
+						tokens.Add( new Token( wstart, i, wbuild.ToString() ) );
 					wbuild = new StringBuilder();
 					wstart = i;
 				}

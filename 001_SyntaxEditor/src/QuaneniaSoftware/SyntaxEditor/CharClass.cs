@@ -589,7 +589,10 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// </returns>
 		public override int GetHashCode()
 		{
-			return this.InnerList.GetHashCode();
+			int hashCode = 0;
+			foreach (CharInterval interval in this.InnerList)
+				hashCode = (hashCode * 31) + interval.GetHashCode();
+			return hashCode;
 		}
 		
 		/// <summary>
@@ -665,7 +668,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 		/// <param name="ch">The character to remove.</param>
 		public void Remove(char ch)
 		{
-			for (int i = 0; i < this.intervals.Count; i++)
+			for (int i = 0; i < this.InnerList.Count; i++)
 			{
 				if (!this[i].Contains(ch)) 
 					continue;

@@ -1599,13 +1599,13 @@ namespace QuaneniaSoftware.SyntaxEditor
 					{
 						// Check for formatting
 						if (style.Underline)
-							text.Append(@"}");
+							text.Append(@"\ulnone ");
 						
 						if (style.Italic)
-							text.Append(@"}");
+							text.Append(@"\i0 ");
 
 						if (style.Bold)
-							text.Append(@"}");
+							text.Append(@"\b0 ");
 					}
 
 					break;
@@ -1626,11 +1626,11 @@ namespace QuaneniaSoftware.SyntaxEditor
 						if (style != null)
 						{
 							if (style.Bold)
-								text.Append(@"}");
+								text.Append(@"\b0 ");
 							if (style.Italic)
-								text.Append(@"}");
+								text.Append(@"\i0 ");
 							if (style.Underline)
-								text.Append(@"}");
+								text.Append(@"\ulnone ");
 						}
 						
 						if (newStyle.Bold)

@@ -252,6 +252,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 			}
 			else
 			{
+				this.noMatch = false;
 				this.findReplace.EditorView.SyntaxEditor.RelayIncrementalSearch(new IncrementalSearchEventArgs(IncrementalSearchEventType.Search, new FindReplaceResultSet(true)));
 				return;
 			}

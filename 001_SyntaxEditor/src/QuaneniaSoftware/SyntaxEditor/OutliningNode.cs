@@ -412,7 +412,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 							}
 
 							if (!IsOpen) {
-								this.endOffset -= length - (this.startOffset - offset);
+								this.endOffset -= length;
 								this.startOffset = offset;
 
 								if (this.endOffset - this.startOffset < 1) {

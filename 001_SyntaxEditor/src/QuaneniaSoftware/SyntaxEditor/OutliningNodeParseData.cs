@@ -37,7 +37,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
         ///<summary>
         /// Returns the hashcode for the current instance.
         ///</summary>
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => (this.Key == null) ? 0 : this.Key.GetHashCode();
         
 		/// <summary>
 		/// Gets or sets a value indicating whether a node indicator (usually a "..." for document folding) is visible for this node.

@@ -507,8 +507,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
 				lineEndPixelX = end.Position + end.Width - 1;
 			}
 			else {
-				lineEndPixelX = start.Position;
-				lineStartPixelX = end.Position + end.Width - 1;
+				lineEndPixelX = start.Position + start.Width - 1;
+				lineStartPixelX = end.Position;
 			}
 		}
 		/// <summary>

@@ -214,7 +214,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
                                 closeNode = closeNode.ParentNode;
 
                             // Language transitions close the nearest transition node
-                            if ((!closeNode.IsRoot) && (isLanguageTransition)) {
+                            if (isLanguageTransition) {
+                                closeNode = outliningNode;
                                 while ((!closeNode.IsRoot) && (!closeNode.ParseData.IsLanguageTransition))
                                     closeNode = closeNode.ParentNode;
                             }

@@ -657,8 +657,8 @@ namespace QuaneniaSoftware.SyntaxEditor {
                     this.RemoveView(EditorDefaults.Second);
                 }
                 
-                if (this.HasView(EditorDefaults.First)) {
-                    this.RemoveView(EditorDefaults.First);
+                if (this.HasView(EditorDefaults.Third)) {
+                    this.RemoveView(EditorDefaults.Third);
                 }
                 
                 if (this.HasView(EditorDefaults.Fourth)) {

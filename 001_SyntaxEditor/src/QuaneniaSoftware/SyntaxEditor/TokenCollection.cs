@@ -503,7 +503,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 			if (offset > 0)
 				this.position = Math.Min(this.position + offset, this.tokens.Count - 1);
 			else
-				this.position = Math.Max(this.position + offset, -1);
+				this.position = Math.Max(this.position + offset, 0);
 		}
 		
 		/// <summary>

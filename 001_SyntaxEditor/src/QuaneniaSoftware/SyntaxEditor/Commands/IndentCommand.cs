@@ -88,6 +88,7 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				// Determine lines to indent
 				StringBuilder builder = new StringBuilder();
 				int charsInserted = 0;
+				int firstLineCharsInserted = 0;
 				string[] lines = context.Document.GetSubstring(firstLineStartOffset, endOffset - firstLineStartOffset).Split('\n');
 				int spacesInTab = context.Document.SpacesInTab;
 				for (int i = 0; i < lines.Length - (adjustJustSelectionEnd ? 0 : 1); i++)
@@ -124,6 +125,8 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 						builder.Append(prefix);
 					}
 					charsInserted -= j;
+					if (i == 0)
+						firstLineCharsInserted = charsInserted;
 
 					// Append the rest of the string
 					if (j < s.Length)
@@ -141,11 +144,11 @@ namespace QuaneniaSoftware.SyntaxEditor.Commands
 				// Update the selection
 				if (selectionStartOffset > selectionEndOffset)
 				{
-					selection.SetRange(selectionStartOffset + charsInserted, selectionEndOffset + (adjustJustSelectionStart ? 0 : 1));
+					selection.SetRange(selectionStartOffset + charsInserted, selectionEndOffset + (adjustJustSelectionStart ? 0 : firstLineCharsInserted));
 				}
 				else
 				{
-					selection.SetRange(selectionStartOffset + (adjustJustSelectionStart ? 0 : 1), selectionEndOffset + charsInserted);
+					selection.SetRange(selectionStartOffset + (adjustJustSelectionStart ? 0 : firstLineCharsInserted), selectionEndOffset + charsInserted);
 				}
 			}
 			finally

@@ -257,6 +257,17 @@ namespace RegeXPath.Tests
     }
 
     [Fact]
+    public void BrokenValidationUtilityChecksTheDocumentAgainstTheGivenSchema()
+    {
+      BrokenValidationUtility utility = new BrokenValidationUtility();
+      Assert.True(utility.Validate("<r><n>5</n></r>", Xsd));
+      Assert.False(utility.Validate("<r><n>five</n></r>", Xsd));
+      Assert.True(utility.Validate("<r><z/></r>", "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='r'><xs:complexType>"
+        + "<xs:sequence><xs:any processContents='lax'/></xs:sequence></xs:complexType></xs:element></xs:schema>"));
+      Assert.NotEmpty(utility.Warnings);
+    }
+
+    [Fact]
     public void XmlSerializationUtilityRoundTripsAndRecordsUnknownNodes()
     {
       XmlSerializationUtility xsu = new XmlSerializationUtility(typeof(Point));

@@ -117,6 +117,18 @@ namespace RegeXPath.Tests
 			Assert.Equal(4, changes);
 		}
 
+		[Fact]
+		public void ARemovalOverAClosedNodesStartEndsItByTheRemovedLength()
+		{
+			Document document = NewDocument("0123456789abcdef");
+			document.Outlining.Mode = OutliningMode.Manual;
+			OutliningNode node = document.Outlining.Add(new OutliningNodeParseData("n", false), 4, 10);
+			document.UndoableDelete(DocumentModificationType.Delete, 2, 4);
+			Assert.Equal(2, node.StartOffset);
+			Assert.Equal(6, node.EndOffset);
+			Assert.Equal(new OutliningNodeParseData("n", false).GetHashCode(), node.ParseData.GetHashCode());
+		}
+
 		private class BraceParser : SemanticDefaultParser
 		{
 			public override AutomaticOutliningSupportType AutomaticOutliningSupportType
@@ -202,6 +214,10 @@ namespace RegeXPath.Tests
 			string rtf = document.GetTextAsRtf(new Font(FontFamily.GenericMonospace, 10), LineEndStyle.Newline);
 			Assert.Contains(@"\red0\green0\blue255;", rtf);
 			Assert.Contains(@"\red0\green128\blue0;", rtf);
+			document.Text = "// c\nint";
+			rtf = document.GetTextAsRtf(new Font(FontFamily.GenericMonospace, 10), LineEndStyle.Newline);
+			Assert.Equal(rtf.Split('{').Length, rtf.Split('}').Length);
+			Assert.EndsWith("int}", rtf);
 		}
 
 		[Fact]

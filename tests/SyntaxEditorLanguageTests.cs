@@ -97,6 +97,7 @@ namespace RegeXPath.Tests
 			Assert.Equal("CommentState", document.Tokens[10].LexicalState.Key);
 			Assert.True(document.Tokens[expected.Length].IsEndOfDocument);
 			Assert.Equal(document.Length, document.Tokens[expected.Length].StartOffset);
+			Assert.Equal("int", document.GetTokenText(document.GetTokenStream(0).ReadReverse()));
 		}
 
 		[Fact]
@@ -145,6 +146,19 @@ namespace RegeXPath.Tests
 			Assert.Equal("Identifier", document.Tokens[2].Key);
 			document.AutoCaseCorrectEnabled = true;
 			Assert.Equal("class classes class", document.Text);
+		}
+
+		[Fact]
+		public void CharClassesWithTheSameCharactersHashAlikeAndRemoveCharacters()
+		{
+			CharClass letters = new CharClass();
+			letters.Remove('a');
+			letters.Add('a');
+			letters.Add('b');
+			Assert.Equal(new CharClass('a', 'b').GetHashCode(), letters.GetHashCode());
+			letters.Remove('a');
+			Assert.False(letters.Contains('a'));
+			Assert.True(letters.Contains('b'));
 		}
 
 		[Fact]

@@ -42,6 +42,7 @@ namespace RegeXPath.Tests
     public void TextXmlizerTurnsTabIndentedLinesIntoElementsWithAttributeValues()
     {
       Assert.Equal("<root><child a=\"1\" /><child b=\"2\" /></root>", new TextXmlizer("root\n\tchild a=1\n\tchild b=2\n").Xml);
+      Assert.Equal("<root><child a=\"1\" /></root>", new TextXmlizer("root\n\n\tchild a=1").Xml);
     }
 
     [Fact]

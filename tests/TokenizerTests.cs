@@ -41,6 +41,7 @@ namespace RegeXPath.Tests
     public void GenericTokenizerMergesPipeCombinations()
     {
       Assert.Equal("[a Word][|| Symbol][b Word][  Word][|= Symbol][c Word]", Show(new GenericTokenizer("a||b |=c").Tokens));
+      Assert.Equal("[|= Symbol][c Word]", Show(new GenericTokenizer("|=c").Tokens));
     }
   }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Xml;
+using System.Xml.Resolvers;
 using System.Xml.Schema;
 
 namespace DralaLin.Xml
@@ -56,7 +57,7 @@ namespace DralaLin.Xml
         /// <returns>bool result of valid</returns>
         public bool Validate(string xml, string xsd)
         {
-            errors = new StringCollection(); warns = new StringCollection(); intValidErrors = 0; XmlParserContext xmlParserContext; XmlSchemaCollection xmlSchemaCollection; XmlSchema xmlSchema; TextReader textReader; xmlParserContext = new XmlParserContext(null, new XmlNamespaceManager(new NameTable()), null, XmlSpace.None); xmlReader = new XmlTextReader(xml, XmlNodeType.Element, xmlParserContext); xmlReader.XmlResolver = null; XmlValidatingReader xmlValidatingReader = new XmlValidatingReader(xmlReader); xmlValidatingReader.XmlResolver = null; xmlValidatingReader.ValidationType = ValidationType.Schema; xmlSchemaCollection = new XmlSchemaCollection(); xmlSchema = new XmlSchema(); textReader = new StringReader(xsd); xmlSchema = XmlSchema.Read(textReader, new ValidationEventHandler(SchemaError)); xmlSchemaCollection.Add(xmlSchema); xmlValidatingReader.Schemas.Add(xmlSchemaCollection); xmlValidatingReader.ValidationEventHandler += new ValidationEventHandler(ValidationError); try { while (xmlValidatingReader.Read()) { } if (intValidErrors > 0) { errors.Add("Validated with " + intValidErrors + " error(s) found"); } } catch (Exception ex) { errors.Add(ex.Message); } finally { xmlReader.Close(); }
+            errors = new StringCollection(); warns = new StringCollection(); intValidErrors = 0; XmlParserContext xmlParserContext; XmlSchemaCollection xmlSchemaCollection; XmlSchema xmlSchema; TextReader textReader; xmlParserContext = new XmlParserContext(null, new XmlNamespaceManager(new NameTable()), null, XmlSpace.None); xmlReader = new XmlTextReader(xml, XmlNodeType.Element, xmlParserContext); xmlReader.XmlResolver = null; XmlValidatingReader xmlValidatingReader = new XmlValidatingReader(xmlReader); xmlValidatingReader.XmlResolver = new XmlPreloadedResolver(XmlKnownDtds.None); xmlValidatingReader.ValidationType = ValidationType.Schema; xmlSchemaCollection = new XmlSchemaCollection(); xmlSchema = new XmlSchema(); textReader = new StringReader(xsd); xmlSchema = XmlSchema.Read(textReader, new ValidationEventHandler(SchemaError)); xmlSchemaCollection.Add(xmlSchema); xmlValidatingReader.Schemas.Add(xmlSchemaCollection); xmlValidatingReader.ValidationEventHandler += new ValidationEventHandler(ValidationError); try { while (xmlValidatingReader.Read()) { } if (intValidErrors > 0) { errors.Add("Validated with " + intValidErrors + " error(s) found"); } } catch (Exception ex) { errors.Add(ex.Message); } finally { xmlReader.Close(); }
 
             return errors.Count == 0; // return true in case there are no errors
         }

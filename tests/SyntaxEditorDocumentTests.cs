@@ -162,6 +162,27 @@ namespace RegeXPath.Tests
 		}
 
 		[Fact]
+		public void AutomaticOutliningClosesTheChildLanguageTransitionNode()
+		{
+			string xml = "<SyntaxLanguages>\n"
+				+ "<SyntaxLanguage key=\"P\" version=\"3.0\" secure=\"False\"><HighlightingStyles><HighlightingStyle key=\"D\" name=\"D\" /></HighlightingStyles><LexicalStates>\n"
+				+ "<LexicalState key=\"ROOT\" style=\"D\" defaultTokenKey=\"T\"><ChildLexicalStates><ChildLexicalState key=\"S\" /></ChildLexicalStates></LexicalState>\n"
+				+ "<LexicalState key=\"S\" style=\"D\" defaultTokenKey=\"T\" childLanguageKey=\"C\"><LexicalScopes><LexicalScope>"
+				+ "<ExplicitPatternGroup key=\"A\" lexicalScope=\"Start\" pattern=\"&lt;script&gt;\" /><ExplicitPatternGroup key=\"B\" lexicalScope=\"End\" pattern=\"&lt;/script&gt;\" />"
+				+ "</LexicalScope></LexicalScopes></LexicalState>\n</LexicalStates></SyntaxLanguage>\n"
+				+ "<SyntaxLanguage key=\"C\" version=\"3.0\" secure=\"False\"><HighlightingStyles><HighlightingStyle key=\"D\" name=\"D\" /></HighlightingStyles><LexicalStates>"
+				+ "<LexicalState key=\"ROOT\" style=\"D\" defaultTokenKey=\"T\" /></LexicalStates></SyntaxLanguage>\n</SyntaxLanguages>";
+			Document document = NewDocument("a <script>x y</script> b");
+			document.LoadLanguageFromXml(new MemoryStream(Encoding.UTF8.GetBytes(xml)), 0);
+			document.Outlining.Mode = OutliningMode.Automatic;
+			Assert.Equal(1, document.Outlining.RootNode.Count);
+			OutliningNode node = document.Outlining.RootNode[0];
+			Assert.True(node.ParseData.IsLanguageTransition);
+			Assert.Equal(2, node.StartOffset);
+			Assert.Equal(21, node.EndOffset);
+		}
+
+		[Fact]
 		public void IndicatorsMoveWithEdits()
 		{
 			Document document = NewDocument("one\ntwo\nthree");

@@ -210,12 +210,11 @@ namespace QuaneniaSoftware.SyntaxEditor {
 
                             // Navigate up to the node with a matching key
                             OutliningNode closeNode = outliningNode;
-                            while ((!closeNode.IsRoot) && (closeNode.ParseData.Key != outliningKey))
+                            while ((!closeNode.IsRoot) && (!isLanguageTransition) && (closeNode.ParseData.Key != outliningKey))
                                 closeNode = closeNode.ParentNode;
 
                             // Language transitions close the nearest transition node
                             if (isLanguageTransition) {
-                                closeNode = outliningNode;
                                 while ((!closeNode.IsRoot) && (!closeNode.ParseData.IsLanguageTransition))
                                     closeNode = closeNode.ParentNode;
                             }

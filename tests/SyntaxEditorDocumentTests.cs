@@ -231,7 +231,7 @@ namespace RegeXPath.Tests
 			string html = document.GetTextAsHtml(HtmlExportType.ClassBased, LineEndStyle.Newline);
 			Assert.Contains(".CSharpLite-KeywordStyle {", html);
 			Assert.Contains("class=\"CSharpLite-KeywordStyle\">int</span>", html);
-			Assert.Contains("0000FF", document.GetTextAsHtml(HtmlExportType.Inline, LineEndStyle.Newline));
+			Assert.Matches("<span style=\"[^\"]*0000FF[^\"]*\">int</span>", document.GetTextAsHtml(HtmlExportType.Inline, LineEndStyle.Newline));
 			string rtf = document.GetTextAsRtf(new Font(FontFamily.GenericMonospace, 10), LineEndStyle.Newline);
 			Assert.Contains(@"\red0\green0\blue255;", rtf);
 			Assert.Contains(@"\red0\green128\blue0;", rtf);

@@ -136,6 +136,8 @@ namespace RegeXPath.Tests
 			Assert.Null(document.FindReplace.Find(options, 0));
 			options.FindText = @"[^a-z ]{2}(?!\d)";
 			Assert.Equal(12, document.FindReplace.Find(options, 0).Offset);
+			options.FindText = @"count\";
+			Assert.Throws<InvalidRegexPatternException>(() => document.FindReplace.Find(options, 0));
 		}
 
 		[Fact]

@@ -65,6 +65,10 @@ internal class RegexParser {
 		c = Read();
 		if (c == '\\') {
 			escaped = true;
+			if (IsAtEnd()) {
+				throw new InvalidRegexPatternException("The pattern ends with an escape character.");
+			}
+
 			c = Peek();
 			switch (c) {
 			case 'a':

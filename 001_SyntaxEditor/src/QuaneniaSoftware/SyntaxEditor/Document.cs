@@ -1837,7 +1837,7 @@ namespace QuaneniaSoftware.SyntaxEditor
 							writer.WriteRaw(String.Format("<span class=\"{0}\">", className));
 						}
 						else
-							writer.WriteRaw(String.Format(@"<span {0}>", spanStyle.ToStyleString(token.Language.BackColor)));
+							writer.WriteRaw(String.Format(@"<span style=""{0}"">", spanStyle.ToStyleString(token.Language.BackColor)));
 					}
 				}
 

@@ -768,7 +768,7 @@ namespace QuaneniaSoftware.SyntaxEditor {
 								break;
 
 							if (isPrintView) {
-								if (layout[characterPosition].EndOffset >= printRange.Max)
+								if (layout[nextPosition].EndOffset >= printRange.Max)
 									break;
 							}
 
